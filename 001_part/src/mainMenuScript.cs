@@ -1,0 +1,476 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Main menu controller. iPhase 0 waits for a first press, 1 shows the top-level menu, 2 shows the
+/// difficulty submenu; iSelectedMenu indexes menuTexts in phase 1 and subMenuTexts in phase 2.
+/// </summary>
+[Serializable]
+public class mainMenuScript : MonoBehaviour
+{
+	public GameObject pointer;
+
+	public GameObject textPress;
+
+	public GameObject[] menuTexts;
+
+	public GameObject button;
+
+	public int iPhase;
+
+	public int iSelectedMenu = -1;
+
+	public GameObject oActiveMenu;
+
+	public Transform backgroundHint;
+
+	/// <summary>
+	/// Static so it survives scene reloads: stats and achievements load once per run, and later
+	/// returns to this scene skip the press prompt.
+	/// </summary>
+	[NonSerialized]
+	private static bool firstTime = true;
+
+	public Transform newsText;
+
+	public Transform newsArrow;
+
+	public string fullText = string.Empty;
+
+	public float iScroll;
+
+	public Transform errorText;
+
+	public GameObject[] buyTexts;
+
+	public GameObject[] subMenuTexts;
+
+	private Ray ray;
+
+	private RaycastHit hit;
+
+	private bool buttonVDown;
+
+	private bool buttonDown;
+
+	/// <summary>
+	/// Hides every menu element first so nothing shows before the first press or showMenu; then
+	/// starts the intro music and fetches the news text.
+	/// </summary>
+	public virtual System.Collections.IEnumerator Start()
+	{
+		int i = 0;
+		i = 0;
+		while (i < ((System.Array)menuTexts).Length)
+		{
+			menuTexts[i].GetComponent<Renderer>().enabled = false;
+			menuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
+			i++;
+		}
+		i = 0;
+		while (i < ((System.Array)subMenuTexts).Length)
+		{
+			subMenuTexts[i].GetComponent<Renderer>().enabled = false;
+			subMenuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
+			i++;
+		}
+		pointer.GetComponent<Renderer>().enabled = false;
+		((Component)backgroundHint).GetComponent<Renderer>().enabled = false;
+		((Component)backgroundHint.parent).GetComponent<Renderer>().enabled = false;
+		Component[] renderers = pointer.GetComponentsInChildren(typeof(Renderer));
+		int rendererIndex = 0;
+		Component[] rendererArray = renderers;
+		for (int rendererCount = ((System.Array)rendererArray).Length; rendererIndex < rendererCount; rendererIndex++)
+		{
+			((Renderer)rendererArray[rendererIndex]).enabled = false;
+		}
+		MusicManager.getInstance().PlayIntro();
+		// Only the first visit loads saved data and waits in phase 0; later visits open the menu
+		// at once.
+		if (firstTime)
+		{
+			firstTime = false;
+			StatsManager.getInstance().loadData();
+			AchievementManager.getInstance().loadData();
+		}
+		else
+		{
+			showMenu();
+		}
+		string url = "http://news.example/blackhole/getNews.php";
+		WWW www = new WWW(url);
+		// Suspends this coroutine until the request finishes; the menu keeps running in Update
+		// meanwhile. On error fullText stays empty and no news is drawn.
+		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			Debug.Log(www.error);
+		}
+		else
+		{
+			fullText = www.text;
+			((TextMesh)((Component)newsText).GetComponent(typeof(TextMesh))).text = string.Empty;
+		}
+	}
+
+	/// <summary>
+	/// Handles mouse hover, confirm, back, stick navigation, highlight, pointer motion and news
+	/// scrolling each frame. Order matters: the hover selection is applied before confirm is read,
+	/// so a click acts on the item under the cursor.
+	/// </summary>
+	public virtual void Update()
+	{
+		LorraraInputManager instance = LorraraInputManager.getInstance();
+		int i2 = 0;
+		bool buttonODown = instance.GetButtonO();
+		bool abuttonDown = instance.GetButtonA();
+		bool ybuttonDown = instance.GetButtonY();
+		bool ubuttonDown = instance.GetButtonU();
+		AudioClip audioClip = null;
+		int num = StatsManager.getInstance().hasSuspendedGame;
+		// Runs every frame, so the title and buy prompt follow a purchase made while the menu is
+		// open.
+		if (StatsManager.getInstance().isFullGame)
+		{
+			((TextMesh)menuTexts[0].GetComponent(typeof(TextMesh))).text = "SINGLE PLAYER";
+			buyTexts[0].GetComponent<Renderer>().enabled = false;
+			buyTexts[1].GetComponent<Renderer>().enabled = false;
+		}
+		else
+		{
+			((TextMesh)menuTexts[0].GetComponent(typeof(TextMesh))).text = "SINGLE PLAYER (DEMO)";
+			buyTexts[0].GetComponent<Renderer>().enabled = true;
+			buyTexts[1].GetComponent<Renderer>().enabled = true;
+		}
+		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		if (Physics.Raycast(ray, out hit))
+		{
+			if (iPhase == 1)
+			{
+				i2 = 0;
+				while (i2 < Extensions.get_length(menuTexts))
+				{
+					// Hover matching is by object name, so every menu text needs a distinct name
+					// that matches its collider.
+					if (((UnityEngine.Object)menuTexts[i2]).name == ((UnityEngine.Object)hit.collider).name)
+					{
+						iSelectedMenu = i2;
+						oActiveMenu = menuTexts[iSelectedMenu];
+						instance.CursorOn();
+						break;
+					}
+					i2++;
+				}
+			}
+			if (iPhase == 2)
+			{
+				i2 = 0;
+				while (i2 < Extensions.get_length(subMenuTexts))
+				{
+					if (((UnityEngine.Object)subMenuTexts[i2]).name == ((UnityEngine.Object)hit.collider).name)
+					{
+						iSelectedMenu = i2;
+						oActiveMenu = subMenuTexts[iSelectedMenu];
+						instance.CursorOn();
+						break;
+					}
+					i2++;
+				}
+			}
+			// A mouse release over any collider counts as confirm, even one that is not a menu
+			// item.
+			if (Input.GetMouseButtonUp(0))
+			{
+				buttonODown = true;
+			}
+		}
+		if (buttonODown)
+		{
+			if (iPhase == 0)
+			{
+				showMenu();
+			}
+			else if (iPhase == 1)
+			{
+				if (iSelectedMenu == 0)
+				{
+					showSubMenu();
+					// Set after showSubMenu so the submenu opens with its own selection, index 2.
+					iPhase = 2;
+				}
+				else if (iSelectedMenu == 1)
+				{
+					Application.LoadLevel("sceneHighscore");
+				}
+				else if (iSelectedMenu == 2)
+				{
+					Application.LoadLevel("sceneOptions");
+				}
+				else if (iSelectedMenu == 3)
+				{
+					Application.LoadLevel("sceneInstructions");
+				}
+				else if (iSelectedMenu == 4)
+				{
+					Application.LoadLevel("sceneAchievements");
+				}
+				else if (iSelectedMenu == 5)
+				{
+					Application.LoadLevel("sceneCredits");
+				}
+			}
+			else if (iPhase == 2)
+			{
+				if (iSelectedMenu == 0)
+				{
+					GameManager.difficulty = 0;
+					Application.LoadLevel("sceneSelect");
+				}
+				else if (iSelectedMenu == 1)
+				{
+					GameManager.difficulty = 1;
+					Application.LoadLevel("sceneSelect");
+				}
+				else if (iSelectedMenu == 2)
+				{
+					GameManager.difficulty = 2;
+					Application.LoadLevel("sceneSelect");
+				}
+				else if (iSelectedMenu == 3)
+				{
+					GameManager.difficulty = 3;
+					Application.LoadLevel("sceneSelect");
+				}
+				else if (iSelectedMenu == 4)
+				{
+					// Entry 4 only exists while a suspended game is present; showSubMenu hides it
+					// otherwise.
+					GameManager.loadSuspendedGame();
+					Application.LoadLevel("sceneGame");
+				}
+			}
+			audioClip = (Resources.Load("menu_yes") as AudioClip);
+			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+		}
+		if (abuttonDown)
+		{
+			if (iPhase == 2)
+			{
+				iPhase = 1;
+				showMenu();
+			}
+			audioClip = (Resources.Load("menu_no") as AudioClip);
+			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+		}
+		// Confirm is handled a second time here for the quit entry, index 6, which the branch
+		// above does not cover; a confirm therefore can play the yes sound twice.
+		bool dpadXDown = buttonODown;
+		if (iPhase != 0 && dpadXDown)
+		{
+			if (iSelectedMenu == 6)
+			{
+				// Quit is delayed so the confirm sound can finish.
+				StartCoroutine("QuitAfterSeconds");
+			}
+			audioClip = (Resources.Load("menu_yes") as AudioClip);
+			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+		}
+		// Stick and d-pad are summed; any nonzero sum moves one step per frame, so a held
+		// direction keeps moving.
+		float yDownGT = instance.GetLY() + instance.GetDY();
+		if (yDownGT < 0f)
+		{
+			if (iPhase == 1 && iSelectedMenu < ((System.Array)menuTexts).Length - 1)
+			{
+				iSelectedMenu++;
+			}
+			if (iPhase == 2 && iSelectedMenu < ((System.Array)subMenuTexts).Length - 1)
+			{
+				// Without a suspended game the submenu stops at index 3, keeping the hidden resume
+				// entry unreachable.
+				if (num != 0 || iSelectedMenu < 3)
+				{
+					iSelectedMenu++;
+				}
+			}
+			audioClip = (Resources.Load("menu_move") as AudioClip);
+			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+		}
+		else if (yDownGT > 0f)
+		{
+			if (iPhase == 1 && iSelectedMenu > 0)
+			{
+				iSelectedMenu--;
+			}
+			if (iPhase == 2 && iSelectedMenu > 0)
+			{
+				iSelectedMenu--;
+			}
+			audioClip = (Resources.Load("menu_move") as AudioClip);
+			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+		}
+		if (iPhase == 1)
+		{
+			i2 = 0;
+			while (i2 < Extensions.get_length(menuTexts))
+			{
+				menuTexts[i2].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
+				i2++;
+			}
+			// iSelectedMenu must be inside the current array here; it is reset whenever the phase
+			// changes so it cannot point past the end.
+			oActiveMenu = menuTexts[iSelectedMenu];
+			oActiveMenu.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
+		}
+		else if (iPhase == 2)
+		{
+			i2 = 0;
+			while (i2 < Extensions.get_length(subMenuTexts))
+			{
+				subMenuTexts[i2].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
+				i2++;
+			}
+			oActiveMenu = subMenuTexts[iSelectedMenu];
+			oActiveMenu.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
+		}
+		if (iPhase > 0 && ubuttonDown)
+		{
+			audioClip = (Resources.Load("menu_yes") as AudioClip);
+			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+			Application.LoadLevel("sceneFeedback");
+		}
+		if (ybuttonDown && !StatsManager.getInstance().isFullGame)
+		{
+			((scriptPurchase)((Component)this).GetComponent(typeof(scriptPurchase))).Buy();
+		}
+		// The pointer slides at most 0.1 units per frame toward the row just below the active item
+		// and spins one degree per frame.
+		if (iPhase == 1 || iPhase == 2)
+		{
+			float x = pointer.transform.position.x;
+			float y = oActiveMenu.transform.position.y - 0.3f;
+			Vector3 position = pointer.transform.position;
+			Vector3 vector = new Vector3(x, y, position.z);
+			Vector3 vector2 = Vector3.MoveTowards(pointer.transform.position, vector, 0.1f);
+			pointer.transform.position = vector2;
+			pointer.transform.Rotate(0f, 0f, 1f);
+		}
+		if (fullText.Length != 0)
+		{
+			string displayText = string.Empty;
+			string[] array = fullText.Split('\n');
+			// Shows a 12-line window from the rounded scroll offset. For 20 lines the offset is
+			// clamped to 0..8, so at most lines 8..19 appear.
+			int num2 = (int)Mathf.Round(iScroll);
+			int num3 = Mathf.Min(num2 + 12, ((System.Array)array).Length);
+			yDownGT = instance.GetRStickY();
+			iScroll -= yDownGT;
+			// The window was taken from the old offset, so new stick input shows on the next
+			// frame.
+			iScroll = Mathf.Clamp(iScroll, 0f, Mathf.Max(0, ((System.Array)array).Length - 12));
+			i2 = num2;
+			while (i2 < num3)
+			{
+				displayText = RuntimeServices.op_Addition(displayText, RuntimeServices.op_Addition(array[i2], "\r\n"));
+				i2++;
+			}
+			((TextMesh)((Component)newsText).GetComponent(typeof(TextMesh))).text = displayText;
+		}
+	}
+
+	public virtual System.Collections.IEnumerator QuitAfterSeconds()
+	{
+		yield return new WaitForSeconds(0.5f);
+		Application.Quit();
+	}
+
+	/// <summary>
+	/// Enters phase 1: shows the top menu with item 0 highlighted, hides the submenu and its
+	/// colliders, and shows the nausea hint only on a first game.
+	/// </summary>
+	public virtual void showMenu()
+	{
+		iPhase = 1;
+		iSelectedMenu = 0;
+		textPress.GetComponent<Renderer>().enabled = false;
+		button.GetComponent<Renderer>().enabled = false;
+		Component[] componentsInChildren = pointer.GetComponentsInChildren(typeof(Renderer));
+		int i = 0;
+		Component[] array = componentsInChildren;
+		for (int length = ((System.Array)array).Length; i < length; i++)
+		{
+			((Renderer)array[i]).enabled = true;
+		}
+		pointer.GetComponent<Renderer>().enabled = true;
+		oActiveMenu = menuTexts[0];
+		if (GameManager.firstTime)
+		{
+			((Component)backgroundHint).GetComponent<Renderer>().enabled = true;
+			((Component)backgroundHint.parent).GetComponent<Renderer>().enabled = true;
+			((TextMesh)((Component)backgroundHint).GetComponent(typeof(TextMesh))).text = "If the swirling background in the game \nmakes you feel nauseated you can \nturn it off in the options menu";
+			((Component)backgroundHint).GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.7f);
+		}
+		i = 0;
+		while (i < ((System.Array)menuTexts).Length)
+		{
+			menuTexts[i].GetComponent<Renderer>().enabled = true;
+			menuTexts[i].GetComponent<Collider>().enabled = true;
+			i++;
+		}
+		menuTexts[0].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
+		i = 0;
+		while (i < ((System.Array)subMenuTexts).Length)
+		{
+			subMenuTexts[i].GetComponent<Renderer>().enabled = false;
+			subMenuTexts[i].GetComponent<Collider>().enabled = false;
+			i++;
+		}
+		((Component)newsText.parent).gameObject.SetActive(true);
+	}
+
+	/// <summary>
+	/// Enters phase 2 with item 2 preselected. Top-menu colliders are switched off so hover only
+	/// matches submenu items.
+	/// </summary>
+	public virtual void showSubMenu()
+	{
+		int i = 0;
+		oActiveMenu = subMenuTexts[2];
+		iSelectedMenu = 2;
+		i = 0;
+		while (i < ((System.Array)menuTexts).Length)
+		{
+			menuTexts[i].GetComponent<Renderer>().enabled = false;
+			menuTexts[i].GetComponent<Collider>().enabled = false;
+			i++;
+		}
+		i = 0;
+		while (i < ((System.Array)subMenuTexts).Length)
+		{
+			subMenuTexts[i].GetComponent<Renderer>().enabled = true;
+			subMenuTexts[i].GetComponent<Collider>().enabled = true;
+			i++;
+		}
+		subMenuTexts[1].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
+		int num = StatsManager.getInstance().hasSuspendedGame;
+		// The resume entry is shown and clickable only when hasSuspendedGame is exactly 1.
+		subMenuTexts[4].GetComponent<Renderer>().enabled = num == 1;
+		subMenuTexts[4].GetComponent<Collider>().enabled = num == 1;
+	}
+
+	public virtual void showErrorText()
+	{
+		((Component)errorText).GetComponent<Renderer>().enabled = true;
+	}
+
+	public virtual void hideErrorText()
+	{
+		((Component)errorText).GetComponent<Renderer>().enabled = false;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,124 @@
+using UnityEngine;
+
+[System.Serializable]
+public class scriptMoveEnemy25 : MonoBehaviour
+{	
+		
+	public float rotSpeed = 2;
+	public float turnSpeed = 0.1f;
+	public Vector3 directionV;
+	public float worldRange = 24;
+
+	public float movementSpeed = 2;
+	public float maxSpeed = 10;
+	public float minSpeed = 3;
+	public float accSpeed = 2;
+	
+	public Transform explosion;
+	public float shotTimer;
+	public float shotDelay = 2;
+	public float lockRadius = 5;
+	public float lockTime = 3;
+	
+	public float lifeTimer = 10;
+	
+	public int phase;
+
+	public virtual void Start ()
+	{
+		Transform p = GameManager.getInstance().player;
+		Vector3 kp1 = p.position;
+		kp1.y = 0;
+		Vector3 kvx = (kp1-transform.position).normalized;
+		directionV = kvx;
+		
+		rotSpeed = Random.Range(20,40);
+		// The integer Range(-1,1) returns -1 or 0, so rotSpeed becomes either -1 times itself
+		// (reverse spin) or unchanged.
+		rotSpeed += rotSpeed*Random.Range(-1,1)*2;
+		GetComponent<scriptEnemy>().setFullScale();
+		GetComponent<scriptEnemy>().Spawn();
+	}
+	
+	public virtual void Update ()
+	{
+		float t = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+				
+		Transform p = GameManager.getInstance().player;
+		Vector3 kp1 = p.position;
+		kp1.y = 0;
+		Vector3 kdp = (kp1-transform.position).normalized;
+		kdp.y = 0;
+		kdp.Normalize();
+		
+		shotTimer += Time.deltaTime*t;	
+		lifeTimer -= Time.deltaTime*t;	
+		
+		float tfactor = turnSpeed*Time.deltaTime;
+		directionV = Vector3.RotateTowards(directionV,kdp,tfactor,0).normalized;
+		
+		if (phase == 0){
+			// The mine stays motionless until armed.
+			movementSpeed = 0;
+			if (shotTimer > shotDelay){
+				phase = 1;
+				((ParticleSystem)(GetComponentInChildren(typeof(ParticleSystem)))).enableEmission = true;
+				shotTimer = 0;
+			}
+		}
+		
+		if(phase == 1){
+			float k30 = Vector3.Distance(kp1,transform.position);
+			if (k30 < lockRadius){
+				phase = 2;
+				((ParticleSystem)(GetComponentInChildren(typeof(ParticleSystem)))).emissionRate = 2;
+				((ParticleSystem)(GetComponentInChildren(typeof(ParticleSystem)))).startLifetime = 0.25f;
+				// On lock, remaining life becomes lockTime, so detonation comes at most lockTime
+				// later.
+				lifeTimer = lockTime;
+			}
+		}
+		
+		
+		if (phase == 2){
+			// accSpeed is added per frame, not per second, so speed reaches maxSpeed within a few
+			// frames.
+			movementSpeed = Mathf.Clamp(movementSpeed + accSpeed, minSpeed,maxSpeed);
+			
+			// shotTimer was last reset at arming, not at lock, so this can fire sooner than
+			// lockTime after locking.
+			if (shotTimer >= lockTime)
+				GetComponent<scriptEnemy>().Die(false,null);
+		}
+		
+		if (lifeTimer <= 0)
+			GetComponent<scriptEnemy>().Die(false,null);
+		
+		Vector3 kff = movementSpeed*Time.deltaTime*directionV*t;
+		transform.Translate(kff,Space.World);
+			
+		float r1 = rotSpeed*Time.deltaTime*t;
+		transform.Rotate(new Vector3(0,r1,0));
+	}
+
+	public virtual object DamageLogic (object pfDamage)
+	{
+
+			return pfDamage;
+
+	}
+	
+	public virtual void DieLogic ()
+	{
+		
+	}
+
+	public virtual void Main ()
+	{
+
+	}
+	
+
+
+
+}
