@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
 
 /// <summary>
 /// Spawn settings copied into each enemy an event creates.

@@ -508,7 +508,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 	{
 		if(((bool)GetComponent(typeof(scriptMoveEnemy1))))
 		{
-			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).setSplit((int)enemyParams.@params[0], 1.2f);
+			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).setSplit((int)(float)enemyParams.@params[0], 1.2f);
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).minSpeed = enemyParams.speedMin;
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).accSpeed = enemyParams.speedAcc;
@@ -553,7 +553,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		}
 		else if(((bool)GetComponent(typeof(scriptMoveEnemy6))))
 		{
-			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).setSplit((int)enemyParams.@params[0], 1.5f);
+			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).setSplit((int)(float)enemyParams.@params[0], 1.5f);
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).minSpeed = enemyParams.speedMin;
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).accSpeed = enemyParams.speedAcc;
@@ -598,7 +598,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		}
 		else if(((bool)GetComponent(typeof(scriptMoveEnemy11))))
 		{
-			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).setSplit((int)enemyParams.@params[0], 1.4f);
+			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).setSplit((int)(float)enemyParams.@params[0], 1.4f);
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).minSpeed = enemyParams.speedMin;
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).accSpeed = enemyParams.speedAcc;
@@ -645,7 +645,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		}
 		else if(((bool)GetComponent(typeof(scriptMoveEnemy16))))
 		{
-			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).setSplit((int)enemyParams.@params[0]);
+			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).setSplit((int)(float)enemyParams.@params[0]);
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).initSize();
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).minSpeed = enemyParams.speedMin;

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
 
 /// <summary>
 /// Bar that fills with the player's overdrive charge, easing a third of the gap per frame toward

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
 
 /// <summary>
 /// Radial meter for the shield, shrinking one eighth slice at a time as the shield ratio drops.

@@ -1,0 +1,235 @@
+// Stand-in for the Unity engine's built-in components and assets (UnityEngine): renderers, text,
+// materials, textures, meshes, particles, animation, audio, fonts, cursor. They hold the state that
+// the scripts set and read; no sound and no pixels.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Texture : Object { }
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { }
+		public bool LoadImage(byte[] data) => data != null && data.Length > 0;
+	}
+	public class Font : Object { }
+	public class Shader : Object { }
+	public class AudioClip : Object { }
+	public class TextAsset : Object
+	{
+		public string text { get; internal set; } = "";
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Vector2 mainTextureOffset;
+		internal readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		public Material() { }
+		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
+		public void SetColor(string property, Color c) { if (property == "_Color") color = c; else colors[property] = c; }
+		public Color GetColor(string property) => property == "_Color" ? color : colors.TryGetValue(property, out var c) ? c : Color.white;
+		public void SetTextureOffset(string property, Vector2 offset) => mainTextureOffset = offset;
+		internal override Object CloneAsset() => new Material(this) { name = name + " (Instance)" };
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public Vector2[] uv = new Vector2[0];
+		public int[] triangles = new int[0];
+		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
+		public void RecalculateNormals() { }
+		public void RecalculateBounds() { }
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh sharedMesh;
+		public Mesh mesh { get => sharedMesh ??= new Mesh(); set => sharedMesh = value; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material shared;
+		bool instanced;
+		public Material sharedMaterial { get => shared; set { shared = value; instanced = false; } }
+		/// <summary>The first use makes this renderer's own copy of the shared material, as in Unity.</summary>
+		public Material material
+		{
+			get
+			{
+				if (!instanced) { shared = shared == null ? new Material() : (Material)shared.CloneAsset(); instanced = true; }
+				return shared;
+			}
+			set { shared = value; instanced = true; }
+		}
+		public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
+		public bool isVisible => enabled && gameObject.activeInHierarchy;
+	}
+	public class MeshRenderer : Renderer { }
+
+	public class LineRenderer : Renderer
+	{
+		public Vector3[] positions = new Vector3[2];
+		public Color startColor = Color.white, endColor = Color.white;
+		public float startWidth = 1, endWidth = 1;
+		public void SetPosition(int index, Vector3 p)
+		{
+			if (index >= positions.Length) System.Array.Resize(ref positions, index + 1);
+			positions[index] = p;
+		}
+		public void SetVertexCount(int n) => System.Array.Resize(ref positions, n);
+		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+	}
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+		public Font font;
+		public float characterSize = 1;
+		public TextAnchor anchor;
+	}
+
+	public class ParticleSystem : Component
+	{
+		public struct Particle
+		{
+			public Vector3 position, velocity;
+			public float lifetime, startLifetime, size;
+			public Color color;
+		}
+		public bool enableEmission = true;
+		public float emissionRate = 10;
+		public float startLifetime = 1, startSpeed = 1, startSize = 1, startDelay, time;
+		public bool loop = true, playOnAwake = true;
+		bool playing = true;
+		Particle[] particles = new Particle[0];
+		public bool isPlaying => playing;
+		public bool isStopped => !playing;
+		public int particleCount => particles.Length;
+		public void Play() { playing = true; time = 0; }
+		public void Play(bool withChildren) => Play();
+		public void Stop() => playing = false;
+		public void Stop(bool withChildren) => Stop();
+		public void Pause() => playing = false;
+		public void Clear() => particles = new Particle[0];
+		public void Emit(int count) { }
+		public bool IsAlive() => playing;
+		public bool IsAlive(bool withChildren) => playing;
+		public int GetParticles(Particle[] into)
+		{
+			int n = Math.Min(into.Length, particles.Length);
+			System.Array.Copy(particles, into, n);
+			return n;
+		}
+		public void SetParticles(Particle[] from, int size) => particles = from.Take(size).ToArray();
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public float speed = 1, time, length = 1;
+		public bool enabled;
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		readonly List<AnimationState> states = new List<AnimationState>();
+		string playing;
+		public bool isPlaying => playing != null;
+		public AnimationState this[string n] => State(n);
+		AnimationState State(string n)
+		{
+			var s = states.FirstOrDefault(x => x.name == n);
+			if (s == null) { s = new AnimationState { name = n }; states.Add(s); }
+			return s;
+		}
+		public bool Play() { playing = clip?.name ?? ""; return true; }
+		public bool Play(string n) { playing = n; State(n).enabled = true; State(n).time = 0; return true; }
+		public void Stop() { playing = null; foreach (var s in states) s.enabled = false; }
+		public void Stop(string n) { if (playing == n) playing = null; State(n).enabled = false; }
+		public void Rewind() { foreach (var s in states) s.time = 0; }
+		public void Rewind(string n) => State(n).time = 0;
+		public bool IsPlaying(string n) => playing == n;
+		public IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
+	}
+	public class AnimationClip : Object { }
+
+	public class Animator : Behaviour
+	{
+		public float speed = 1;
+		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		readonly HashSet<string> triggers = new HashSet<string>();
+		public string currentState = "";
+		public void SetBool(string n, bool v) => bools[n] = v;
+		public bool GetBool(string n) => bools.TryGetValue(n, out var v) && v;
+		public void SetTrigger(string n) { triggers.Add(n); currentState = n; }
+		public void ResetTrigger(string n) => triggers.Remove(n);
+		public bool HasTrigger(string n) => triggers.Contains(n);
+		public void Play(string state) => currentState = state;
+		public void Play(string state, int layer) => currentState = state;
+		public void Play(string state, int layer, float normalizedTime) => currentState = state;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1, pitch = 1;
+		public bool loop, playOnAwake = true, mute;
+		bool playing;
+		/// <summary>The clip played last, by Play or PlayOneShot.</summary>
+		public AudioClip lastPlayed;
+		public bool isPlaying => playing;
+		public void Play() { playing = clip != null; lastPlayed = clip; Audio.Played(this, clip); }
+		public void Stop() => playing = false;
+		public void Pause() => playing = false;
+		public void PlayOneShot(AudioClip c) { lastPlayed = c; Audio.Played(this, c); }
+		public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
+		public static void PlayClipAtPoint(AudioClip c, Vector3 position) => Audio.Played(null, c);
+		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) => Audio.Played(null, c);
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1;
+		public static bool pause;
+	}
+
+	/// <summary>What plays: each clip started goes to standard error when GAME_AUDIO_LOG is set.</summary>
+	public static class Audio
+	{
+		public static readonly List<string> Log = new List<string>();
+		internal static void Played(AudioSource source, AudioClip clip)
+		{
+			if (clip == null) return;
+			string line = $"play {clip.name}" + (source != null ? $" on {source.name} at volume {source.volume:0.##}" : "");
+			Log.Add(line);
+			if (Log.Count > 1000) Log.RemoveAt(0);
+			if (Environment.GetEnvironmentVariable("GAME_AUDIO_LOG") != null) Console.Error.WriteLine(line);
+		}
+	}
+
+	public enum CursorMode { Auto, ForceSoftware }
+	public static class Cursor
+	{
+		public static Texture2D current;
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) => current = texture;
+	}
+
+	public static class QualitySettings
+	{
+		public static int GetQualityLevel() => level;
+		public static void SetQualityLevel(int l) => level = l;
+		static int level = 2;
+	}
+}
