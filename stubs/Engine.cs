@@ -83,6 +83,9 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) => Objects.Add(go);
 
+		/// <summary>Makes an object a prefab: inactive, and its clones start active.</summary>
+		public static GameObject MakePrefab(GameObject go) { go.isPrefab = true; go.SetActive(false); return go; }
+
 		/// <summary>Runs an action at the start of the next frame (a service's answer).</summary>
 		public static void Post(Action action) => posted.Add(action);
 

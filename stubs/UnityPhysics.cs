@@ -87,9 +87,8 @@ namespace UnityEngine
 			float r = WorldRadius, b = Vector3.Dot(oc, ray.direction), c = oc.sqrMagnitude - r * r;
 			float disc = b * b - c;
 			if (disc < 0) return null;
-			float t = -b - (float)Math.Sqrt(disc);
-			if (t < 0) t = -b + (float)Math.Sqrt(disc);
-			return t < 0 ? (float?)null : Math.Max(0, -b - (float)Math.Sqrt(disc));
+			float far = -b + (float)Math.Sqrt(disc);
+			return far < 0 ? (float?)null : Math.Max(0, -b - (float)Math.Sqrt(disc));
 		}
 		internal override bool Overlaps(Collider other)
 		{
@@ -239,7 +238,9 @@ namespace UnityEngine
 					if (p.z > 0 && p.x >= 0 && p.x <= width && p.y >= 0 && p.y <= height)
 					{ where = string.Format(CultureInfo.InvariantCulture, " @ {0:0},{1:0}", p.x, p.y); break; }
 				}
-				o.WriteLine($"  [{go.name}] {tm.text.Replace("\r", "").Replace("\n", " | ")}{where}");
+				float alpha = r?.sharedMaterial?.color.a ?? 1f;
+				string dim = alpha < 0.99f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", alpha) : "";
+				o.WriteLine($"  [{go.name}] {tm.text.Replace("\r", "").TrimEnd('\n').Replace("\n", " | ")}{where}{dim}");
 			}
 			foreach (var g in GUI.drawn) o.WriteLine($"  gui: {g}");
 			o.Flush();

@@ -21,9 +21,30 @@ static class Fresh
 		GameManager.instance = null;
 		GameManager.score = 0; GameManager.gold = 0; GameManager.currentLevel = 0; GameManager.lives = 3;
 		GameManager.shipType = 1; GameManager.multiplier = 1; GameManager.difficulty = 1; GameManager.scoreneeded = 2000;
-		GameManager.playTime = 0;
+		GameManager.playTime = 0; GameManager.firstTime = true;
+		typeof(mainMenuScript).GetField("firstTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 		scriptPlayerUpgrades.Reset();
 	}
+
+	/// <summary>A fresh run of the program up to its first command; the screen print goes to Screen.</summary>
+	public static System.IO.StringWriter Screen;
+	public static void Boot()
+	{
+		Run();
+		Screen = new System.IO.StringWriter();
+		Engine.Out = Screen;
+		Program.Boot();
+	}
+
+	/// <summary>Carries out input commands, one a line, and returns what the screen printed meanwhile.</summary>
+	public static string Do(string commands)
+	{
+		Screen.GetStringBuilder().Clear();
+		foreach (var line in commands.Split('\n')) Input.Execute(line);
+		return Screen.ToString();
+	}
+
+	public static T OnCamera<T>() => GameObject.FindGameObjectWithTag("MainCamera").GetComponent<T>();
 
 	/// <summary>What a new run of the program reads back: the saved file, new singletons.</summary>
 	public static void NextRun()
