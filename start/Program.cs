@@ -30,7 +30,16 @@ public static class Program
 		manager.GameoverMusic = SceneKit.Clip("music_gameover");
 
 		Engine.RegisterScene("sceneMainMenu", MenuScenes.MainMenu);
+		Engine.RegisterScene("sceneOptions", MenuScenes.Options);
+		Engine.RegisterScene("sceneHighscore", MenuScenes.Highscore);
+		Engine.RegisterScene("sceneInstructions", MenuScenes.Instructions);
+		Engine.RegisterScene("sceneAchievements", MenuScenes.Achievements);
+		Engine.RegisterScene("sceneCredits", MenuScenes.Credits);
+		Engine.RegisterScene("sceneFeedback", MenuScenes.Feedback);
+		Engine.RegisterScene("sceneSelect", MenuScenes.Select);
 
+		// The options screen changes the listener's volume; a new run starts at the saved one.
+		AudioListener.volume = OptionManager.getInstance().iSoundVolume;
 		Engine.LoadScene("sceneMainMenu");
 		Engine.Frame();
 	}

@@ -78,6 +78,7 @@ namespace UnityEngine
 			Objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); delayedDestroys.Clear(); scenes.Clear();
 			pendingScene = null; quit = false; showAfterFrame = false; SceneName = "";
 			Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1;
+			Screen.SetResolution(1280, 720, true); AudioListener.volume = 1;
 			posted.Clear(); Input.Reset(); Physics.Reset(); GUI.drawn.Clear(); OuyaSDK.Reset();
 		}
 

@@ -238,8 +238,9 @@ namespace UnityEngine
 					if (p.z > 0 && p.x >= 0 && p.x <= width && p.y >= 0 && p.y <= height)
 					{ where = string.Format(CultureInfo.InvariantCulture, " @ {0:0},{1:0}", p.x, p.y); break; }
 				}
-				float alpha = r?.sharedMaterial?.color.a ?? 1f;
-				string dim = alpha < 0.99f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", alpha) : "";
+				Color c = r?.sharedMaterial?.color ?? Color.white;
+				string dim = c.r < 0.99f || c.g < 0.99f || c.b < 0.99f ? string.Format(CultureInfo.InvariantCulture, " (color {0:0.##} {1:0.##} {2:0.##} {3:0.##})", c.r, c.g, c.b, c.a)
+					: c.a < 0.99f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", c.a) : "";
 				o.WriteLine($"  [{go.name}] {tm.text.Replace("\r", "").TrimEnd('\n').Replace("\n", " | ")}{where}{dim}");
 			}
 			foreach (var g in GUI.drawn) o.WriteLine($"  gui: {g}");
