@@ -175,4 +175,14 @@ public static class MenuScenes
 			select.Icons[i] = icon;
 		}
 	}
+
+	public static void DemoEnd()
+	{
+		var demoEnd = MainCamera().AddComponent<scriptDemoEnd>();
+		Text("title", "THANK YOU FOR PLAYING THE DEMO", 0, 3);
+		Text("scoreLabel", "YOUR SCORE", 0, 1.5f);
+		demoEnd.scoreText = Text("scoreText", "", 0, 0.8f).transform;
+		Text("buyHint", "BUY THE FULL GAME FOR ALL 40 LEVELS", 0, -1);
+		Text("Backtext", "BACK", -5, -4, null, true);
+	}
 }

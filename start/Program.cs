@@ -37,6 +37,8 @@ public static class Program
 		Engine.RegisterScene("sceneCredits", MenuScenes.Credits);
 		Engine.RegisterScene("sceneFeedback", MenuScenes.Feedback);
 		Engine.RegisterScene("sceneSelect", MenuScenes.Select);
+		Engine.RegisterScene("sceneGame", GameScene.Build);
+		Engine.RegisterScene("sceneDemoEnd", MenuScenes.DemoEnd);
 
 		// The options screen changes the listener's volume; a new run starts at the saved one.
 		AudioListener.volume = OptionManager.getInstance().iSoundVolume;

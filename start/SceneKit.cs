@@ -9,7 +9,7 @@ public static class SceneKit
 	public static GameObject Obj(string name, float x, float y, Transform parent = null, float z = 0)
 	{
 		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
+		if (parent != null) go.transform.SetParent(parent, false);
 		go.transform.localPosition = new Vector3(x, y, z);
 		return go;
 	}

@@ -242,12 +242,12 @@ namespace UnityEngine
 			Input.BeginFrame();
 			foreach (var action in posted.ToList()) { posted.Remove(action); action(); }
 
-			foreach (var mb in Live()) if (mb.started) Call(mb, "FixedUpdate");
+			foreach (var mb in Live()) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate");
 			Physics.Step();
 
 			foreach (var mb in Live())
-				if (!mb.started) { mb.started = true; Call(mb, "Start"); }
-			foreach (var mb in Live()) if (mb.started) Call(mb, "Update");
+				if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }
+			foreach (var mb in Live()) if (mb.started && Runs(mb)) Call(mb, "Update");
 
 			foreach (var mb in behaviours.ToList())
 			{
@@ -272,10 +272,10 @@ namespace UnityEngine
 					if (!co.done && Ready(co)) Advance(co);
 			}
 
-			foreach (var mb in Live()) if (mb.started) Call(mb, "LateUpdate");
+			foreach (var mb in Live()) if (mb.started && Runs(mb)) Call(mb, "LateUpdate");
 
 			GUI.drawn.Clear();
-			foreach (var mb in Live()) if (mb.started) Call(mb, "OnGUI");
+			foreach (var mb in Live()) if (mb.started && Runs(mb)) Call(mb, "OnGUI");
 
 			foreach (var d in delayedDestroys.Where(d => Time.time >= d.at - 1e-5f).ToList())
 			{
@@ -294,8 +294,8 @@ namespace UnityEngine
 			if (pendingScene != null) LoadScene(pendingScene);
 		}
 
-		static List<MonoBehaviour> Live() =>
-			behaviours.Where(mb => !Object.IsNull(mb) && mb.enabled && mb.awoken && mb.gameObject.activeInHierarchy).ToList();
+		static bool Runs(MonoBehaviour mb) => !Object.IsNull(mb) && mb.enabled && mb.awoken && mb.gameObject.activeInHierarchy;
+		static List<MonoBehaviour> Live() => behaviours.Where(Runs).ToList();
 
 		/// <summary>Reads input commands a line at a time until the end of input or quit.</summary>
 		public static void Run(TextReader input)

@@ -108,22 +108,27 @@ namespace UnityEngine
 		}
 		public bool enableEmission = true;
 		public float emissionRate = 10;
-		public float startLifetime = 1, startSpeed = 1, startSize = 1, startDelay, time;
+		public float startLifetime = 1, startSpeed = 1, startSize = 1, startDelay;
+		/// <summary>Seconds since the system started playing.</summary>
+		public float time => Time.time - playedAt;
 		public bool loop = true, playOnAwake = true;
+		public float duration = 1;
 		bool playing = true;
+		[NonSerialized] float playedAt = Time.time;
 		Particle[] particles = new Particle[0];
 		public bool isPlaying => playing;
 		public bool isStopped => !playing;
 		public int particleCount => particles.Length;
-		public void Play() { playing = true; time = 0; }
+		public void Play() { playing = true; playedAt = Time.time; }
 		public void Play(bool withChildren) => Play();
 		public void Stop() => playing = false;
 		public void Stop(bool withChildren) => Stop();
 		public void Pause() => playing = false;
 		public void Clear() => particles = new Particle[0];
 		public void Emit(int count) { }
-		public bool IsAlive() => playing;
-		public bool IsAlive(bool withChildren) => playing;
+		/// <summary>A system that does not loop lives for its duration and its particles' lifetime.</summary>
+		public bool IsAlive() => playing && (loop || Time.time < playedAt + startDelay + duration + startLifetime);
+		public bool IsAlive(bool withChildren) => IsAlive();
 		public int GetParticles(Particle[] into)
 		{
 			int n = Math.Min(into.Length, particles.Length);

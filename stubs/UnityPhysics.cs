@@ -220,7 +220,7 @@ namespace UnityEngine
 		public static bool fullScreen = true;
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 
-		/// <summary>Prints the scene's name, each visible TextMesh with its screen position in pixels, then what OnGUI drew this frame.</summary>
+		/// <summary>Prints the scene's name, each TextMesh that an enabled camera sees with its screen position in pixels, then what OnGUI drew this frame.</summary>
 		public static void Show()
 		{
 			var o = Engine.Out;
@@ -241,6 +241,7 @@ namespace UnityEngine
 				Color c = r?.sharedMaterial?.color ?? Color.white;
 				string dim = c.r < 0.99f || c.g < 0.99f || c.b < 0.99f ? string.Format(CultureInfo.InvariantCulture, " (color {0:0.##} {1:0.##} {2:0.##} {3:0.##})", c.r, c.g, c.b, c.a)
 					: c.a < 0.99f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.##})", c.a) : "";
+				if (where == "") continue;
 				o.WriteLine($"  [{go.name}] {tm.text.Replace("\r", "").TrimEnd('\n').Replace("\n", " | ")}{where}{dim}");
 			}
 			foreach (var g in GUI.drawn) o.WriteLine($"  gui: {g}");
