@@ -103,6 +103,7 @@ public static partial class GameScene
 
 		var box = Obj("achievementBox", 0, 0, t);
 		box.transform.localPosition = new Vector3(0, -2.7f, 5);
+		script.achievementBox = box;
 		var row = box.AddComponent<scriptAchievementRow>();
 		box.AddComponent<Animation>();
 		row.title = Text("title", "", 0.5f, 0.15f, box.transform);

@@ -11,6 +11,7 @@ static class Fresh
 	public static void Run()
 	{
 		Engine.Reset();
+		UnityEngine.Random.InitState(7);
 		PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid().ToString("N") + ".txt");
 		System.Environment.SetEnvironmentVariable("GAME_PREFS", PrefsFile);
 		System.Environment.SetEnvironmentVariable("GAME_SERVER", null);
@@ -45,6 +46,30 @@ static class Fresh
 	}
 
 	public static T OnCamera<T>() => GameObject.FindGameObjectWithTag("MainCamera").GetComponent<T>();
+
+	static string F(float f) => f.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+	/// <summary>Plays for the given seconds of game time: aims at the nearest enemy and fires, circling slowly.</summary>
+	public static void Fight(int seconds)
+	{
+		for (int i = 0; i < seconds * 6; i++)
+		{
+			var gm = GameManager.getInstance();
+			if (Engine.SceneName != "sceneGame" || gm == null || gm.state != "game") { Do("wait 10"); continue; }
+			var e = gm.enemyManager.getNearestEnemy();
+			var d = e ? (e.position - gm.player.position).normalized : Vector3.forward;
+			Do($"pad RightStickX {F(d.x)}\npad RightStickY {F(d.z)}\npad LeftStickX {F(Mathf.Sin(i * 0.05f) * 0.3f)}\npad LeftStickY {F(Mathf.Cos(i * 0.05f) * 0.3f)}\nwait 10");
+		}
+		Do("pad RightStickX 0\npad RightStickY 0\npad LeftStickX 0\npad LeftStickY 0");
+	}
+
+	/// <summary>Loads sceneGame for a run of that difficulty and ship, at that level, and runs its first frame.</summary>
+	public static void Game(int difficulty, int ship, int level = 0)
+	{
+		GameManager.difficulty = difficulty; GameManager.shipType = ship; GameManager.currentLevel = level;
+		Engine.LoadScene("sceneGame");
+		Do("wait 1");
+	}
 
 	/// <summary>What a new run of the program reads back: the saved file, new singletons.</summary>
 	public static void NextRun()

@@ -9,12 +9,18 @@ using Xunit;
 public class MenuScreensTests
 {
 	/// <summary>The server stand-in on a free loopback port, with its files in a new folder.</summary>
-	static string StartServer(out string folder)
+	public static int FreePort()
 	{
 		var probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
+		return port;
+	}
+
+	static string StartServer(out string folder)
+	{
+		int port = FreePort();
 		folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-server-" + port)).FullName;
 		GameServer.Server.Start(port, folder);
 		return "http://127.0.0.1:" + port;

@@ -184,7 +184,7 @@ public class scriptMoveEnemy10 : MonoBehaviour {
 		} else if (shieldState == 2) shieldTimer = 0;
 		// Every hit raises the shield or keeps it held; damage is blocked only when it is fully up
 		// and the player is within 70 degrees of the heading.
-		if (!(shieldState == 2 && forward < 70)) return pfDamage; else return 0;}
+		if (!(shieldState == 2 && forward < 70)) return pfDamage; else return 0f;}
 		
 		
 		public virtual void DieLogic (){}
