@@ -56,7 +56,7 @@ static class Fresh
 		{
 			var gm = GameManager.getInstance();
 			if (Engine.SceneName != "sceneGame" || gm == null || gm.state != "game") { Do("wait 10"); continue; }
-			var e = gm.enemyManager.getNearestEnemy();
+			var e = gm.enemyManager.getNearestEnemy() ?? GameObject.FindGameObjectWithTag("boss")?.transform;
 			var d = e ? (e.position - gm.player.position).normalized : Vector3.forward;
 			Do($"pad RightStickX {F(d.x)}\npad RightStickY {F(d.z)}\npad LeftStickX {F(Mathf.Sin(i * 0.05f) * 0.3f)}\npad LeftStickY {F(Mathf.Cos(i * 0.05f) * 0.3f)}\nwait 10");
 		}
