@@ -39,6 +39,8 @@ public static class Program
 		Engine.RegisterScene("sceneSelect", MenuScenes.Select);
 		Engine.RegisterScene("sceneGame", GameScene.Build);
 		Engine.RegisterScene("sceneDemoEnd", MenuScenes.DemoEnd);
+		Engine.RegisterScene("sceneUpgrade", EndScenes.Upgrade);
+		Engine.RegisterScene("sceneGameEnd", EndScenes.GameEnd);
 
 		// The options screen changes the listener's volume; a new run starts at the saved one.
 		AudioListener.volume = OptionManager.getInstance().iSoundVolume;
