@@ -8,13 +8,6 @@ public class EndTests
 {
 	static GameManager Gm => GameManager.getInstance();
 
-	static void ClearLevel()
-	{
-		for (int i = 0; i < 200 && !Gm.levelManager.bLevelEndReached; i++) Fresh.Do("wait 30");
-		for (int i = 0; i < 5 && Gm.enemyManager.GetEnemiesLeft() > 0; i++) { Gm.enemyManager.killAllEnemies(); Fresh.Do("wait 2"); }
-		Fresh.Do("wait 480");
-	}
-
 	[Fact]
 	public void TheShopSellsUpgradesForCrystalsAndTheyHoldInTheNextLevel()
 	{
@@ -22,7 +15,7 @@ public class EndTests
 		GameManager.gold = 60;
 		Fresh.Game(1, 1);
 		GameManager.lives = 99;
-		ClearLevel();
+		Fresh.FinishLevel();
 		Fresh.Do("tap Action1\nwait 2");
 		Assert.Equal("sceneUpgrade", Engine.SceneName);
 		string screen = Fresh.Do("show");
@@ -90,7 +83,7 @@ public class EndTests
 			Fresh.Do("wait 90");
 			dynamic boss = GameObject.FindGameObjectWithTag("boss").GetComponent<scriptBoss4>();
 			for (int i = 0; i < 600 && (bool)(Object)boss; i++) { if (boss.phase > 0) boss.Damage(boss.maxHealth, boss.head); Fresh.Do("wait 30"); }
-			ClearLevel();
+			Fresh.FinishLevel();
 			int score = GameManager.score;
 			Fresh.Do("tap Action2\nwait 2");
 			Assert.Equal("sceneGameEnd", Engine.SceneName);

@@ -112,7 +112,7 @@ public class EnemyTests
 		Assert.True(GameManager.score > score);
 		Assert.True(GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name.StartsWith("pickup_")) >= 30);
 		Assert.False(Camera.main.GetComponent<scriptCamera>().health.GetComponent<Renderer>().enabled);
-		for (int i = 0; i < 5 && Gm.enemyManager.GetEnemiesLeft() > 0; i++) { Gm.enemyManager.killAllEnemies(); Fresh.Do("wait 2"); }
+		Fresh.KillAll();
 		Fresh.Do("wait 2");
 		Assert.Equal("complete", Gm.state);
 		Assert.DoesNotContain("EXCEPTION", err.ToString());

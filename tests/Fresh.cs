@@ -71,6 +71,21 @@ static class Fresh
 		Do("wait 1");
 	}
 
+	/// <summary>Kills the enemies that are left, as the game's own killAllEnemies does; split enemies leave children, so it takes a few rounds.</summary>
+	public static void KillAll()
+	{
+		var enemies = GameManager.getInstance().enemyManager;
+		for (int i = 0; i < 5 && enemies.GetEnemiesLeft() > 0; i++) { enemies.killAllEnemies(); Do("wait 2"); }
+	}
+
+	/// <summary>Waits until the level's events are done, kills what is left and waits for the results window.</summary>
+	public static void FinishLevel()
+	{
+		for (int i = 0; i < 200 && !GameManager.getInstance().levelManager.bLevelEndReached; i++) Do("wait 30");
+		KillAll();
+		Do("wait 480");
+	}
+
 	/// <summary>What a new run of the program reads back: the saved file, new singletons.</summary>
 	public static void NextRun()
 	{

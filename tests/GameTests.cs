@@ -9,15 +9,6 @@ public class GameTests
 	static GameManager Gm => GameManager.getInstance();
 	static scriptPlayer Player => Gm.player.GetComponent<scriptPlayer>();
 
-	/// <summary>Waits until the level's events are done, then kills what is left, as the game's own killAllEnemies does.</summary>
-	static void FinishLevel()
-	{
-		for (int i = 0; i < 200 && !Gm.levelManager.bLevelEndReached; i++) Fresh.Do("wait 30");
-		// Split enemies leave children behind, so it takes a few rounds.
-		for (int i = 0; i < 5 && Gm.enemyManager.GetEnemiesLeft() > 0; i++) { Gm.enemyManager.killAllEnemies(); Fresh.Do("wait 2"); }
-		Fresh.Do("wait 480");
-	}
-
 	[Fact]
 	public void PlayALevelKillsScoreAndTheResultsWindowLeadToTheNextLevel()
 	{
@@ -30,7 +21,7 @@ public class GameTests
 		string hud = Fresh.Do("show");
 		Assert.Contains($"[textScore] {GameManager.score} ", hud);
 		Assert.Contains($"[textLives] lives {GameManager.lives} ", hud);
-		FinishLevel();
+		Fresh.FinishLevel();
 		Assert.Equal("levelend", Gm.state);
 		string window = Fresh.Do("show");
 		Assert.Contains("LEVEL 1 COMPlETED", window);
@@ -110,7 +101,7 @@ public class GameTests
 		Assert.True(Gm.enemyManager.GetEnemiesLeft() > 0);
 		Fresh.Do("wait 60");
 		Assert.Equal("game", Gm.state);
-		for (int i = 0; i < 5 && Gm.enemyManager.GetEnemiesLeft() > 0; i++) { Gm.enemyManager.killAllEnemies(); Fresh.Do("wait 2"); }
+		Fresh.KillAll();
 		Assert.Equal("complete", Gm.state);
 		Assert.Equal("music_levelend", GameObject.Find("MusicManager").GetComponent<AudioSource>().clip.name);
 	}
@@ -170,7 +161,7 @@ public class GameTests
 		Fresh.Boot();
 		Fresh.Game(1, 1, 4);
 		GameManager.lives = 99;
-		FinishLevel();
+		Fresh.FinishLevel();
 		int score = GameManager.score;
 		Fresh.Do("tap Action2\nwait 2");
 		Assert.Equal("sceneDemoEnd", Engine.SceneName);
@@ -187,7 +178,7 @@ public class GameTests
 		Fresh.Game(1, 1);
 		Fresh.Fight(30);
 		Assert.Contains("[title] EXTERMINATOR", Fresh.Do("show"));
-		FinishLevel();
+		Fresh.FinishLevel();
 		Fresh.NextRun();
 		StatsManager.getInstance().loadData();
 		Assert.Contains("kills1000", StatsManager.getInstance().achievements);
