@@ -13,6 +13,9 @@ namespace UnityEngine
 	{
 		string objectName = "";
 		internal bool destroyed;
+		static long created;
+		/// <summary>Creation order, which keeps runs with the same GAME_SEED the same.</summary>
+		internal readonly long serial = ++created;
 		public virtual string name { get => objectName; set => objectName = value ?? ""; }
 
 		/// <summary>A destroyed object is equal to null and tests false, as in Unity.</summary>

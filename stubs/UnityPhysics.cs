@@ -122,7 +122,8 @@ namespace UnityEngine
 	public static class Physics
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-		internal static void Reset() => touching.Clear();
+		static List<(Collider, Collider)> touchingOrder = new List<(Collider, Collider)>();
+		internal static void Reset() { touching.Clear(); touchingOrder.Clear(); }
 
 		static List<Collider> AllColliders() =>
 			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Usable).ToList();
@@ -146,6 +147,7 @@ namespace UnityEngine
 		{
 			var all = AllColliders().Select(c => (c, b: c.bounds)).OrderBy(x => x.b.min.x).ToList();
 			var now = new HashSet<(Collider, Collider)>();
+			var found = new List<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 			{
 				var (a, ab) = all[i];
@@ -155,15 +157,16 @@ namespace UnityEngine
 					var (b, bb) = all[j];
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || !ab.Intersects(bb)) continue;
 					if (!(a is SphereCollider ? a.Overlaps(b) : b.Overlaps(a))) continue;
-					var key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
-					now.Add(key);
+					var key = a.serial < b.serial ? (a, b) : (b, a);
+					if (now.Add(key)) found.Add(key);
 				}
 			}
-			foreach (var pair in now)
+			foreach (var pair in found)
 				Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
-			foreach (var pair in touching)
+			foreach (var pair in touchingOrder)
 				if (!now.Contains(pair) && pair.Item1.Usable && pair.Item2.Usable) Send(pair, "OnTriggerExit");
 			touching = now;
+			touchingOrder = found;
 		}
 
 		static void Send((Collider a, Collider b) pair, string message)
