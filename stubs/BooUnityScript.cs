@@ -82,10 +82,6 @@ namespace UnityScript.Lang
 		}
 
 		public int Push(params object[] values) { foreach (var v in values) InnerList.Add(v); return InnerList.Count; }
-		public void Add(object value) => InnerList.Add(value);
-		public object Pop() { var v = InnerList[InnerList.Count - 1]; InnerList.RemoveAt(InnerList.Count - 1); return v; }
-		public int IndexOf(object value) => InnerList.IndexOf(value);
-		public void Remove(object value) => InnerList.Remove(value);
 
 		public System.Array ToBuiltin(Type type)
 		{

@@ -15,28 +15,21 @@ namespace UnityEngine
 		public const float step = 1f / 60f;
 		public static float timeScale = 1f;
 		public static float deltaTime => step * timeScale;
-		public static float fixedDeltaTime => step * timeScale;
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float realtimeSinceStartup => unscaledTime;
 		public static int frameCount { get; internal set; }
 	}
 
 	public static class Application
 	{
-		public static string loadedLevelName => Engine.SceneName;
-		public static bool isPlaying => true;
 		/// <summary>Takes effect at the end of the frame, through the start's registry of scene builders.</summary>
 		public static void LoadLevel(string name) => Engine.pendingScene = name;
 		public static void Quit() => Engine.quit = true;
-		public static string persistentDataPath => Directory.GetCurrentDirectory();
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) => Console.Error.WriteLine(message);
 		public static void LogError(object message) => Console.Error.WriteLine("ERROR: " + message);
-		public static void LogWarning(object message) => Console.Error.WriteLine("WARNING: " + message);
 		public static void LogException(Exception e) => Console.Error.WriteLine("EXCEPTION: " + e);
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
@@ -57,7 +50,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Object> destroyQueue = new List<Object>();
-		static readonly List<(Object obj, float at)> delayedDestroys = new List<(Object, float)>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<Action> posted = new List<Action>();
 		internal static string pendingScene;
@@ -75,9 +67,9 @@ namespace UnityEngine
 		/// <summary>Clears every object, scene builder and timer: a fresh engine for the next run or test.</summary>
 		public static void Reset()
 		{
-			Objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); delayedDestroys.Clear(); scenes.Clear();
+			Objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); scenes.Clear();
 			pendingScene = null; quit = false; showAfterFrame = false; SceneName = "";
-			Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1;
+			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1;
 			Screen.SetResolution(1280, 720, true); AudioListener.volume = 1;
 			posted.Clear(); Input.Reset(); Physics.Reset(); GUI.drawn.Clear(); OuyaSDK.Reset();
 		}
@@ -189,7 +181,6 @@ namespace UnityEngine
 
 		// ---- destroys ----
 		internal static void DestroyAtEndOfFrame(Object obj) { if (!destroyQueue.Contains(obj)) destroyQueue.Add(obj); }
-		internal static void DestroyLater(Object obj, float delay) => delayedDestroys.Add((obj, Time.time + delay));
 
 		static void DestroyNow(Object obj)
 		{
@@ -238,7 +229,6 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += Time.step;
 			Input.BeginFrame();
 			foreach (var action in posted.ToList()) { posted.Remove(action); action(); }
 
@@ -277,11 +267,6 @@ namespace UnityEngine
 			GUI.drawn.Clear();
 			foreach (var mb in Live()) if (mb.started && Runs(mb)) Call(mb, "OnGUI");
 
-			foreach (var d in delayedDestroys.Where(d => Time.time >= d.at - 1e-5f).ToList())
-			{
-				delayedDestroys.Remove(d);
-				DestroyNow(d.obj);
-			}
 			while (destroyQueue.Count > 0)
 			{
 				var list = destroyQueue.ToList();

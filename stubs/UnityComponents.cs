@@ -15,7 +15,6 @@ namespace UnityEngine
 		public bool LoadImage(byte[] data) => data != null && data.Length > 0;
 	}
 	public class Font : Object { }
-	public class Shader : Object { }
 	public class AudioClip : Object { }
 	public class TextAsset : Object
 	{
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public Material() { }
 		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
 		public void SetColor(string property, Color c) { if (property == "_Color") color = c; else colors[property] = c; }
-		public Color GetColor(string property) => property == "_Color" ? color : colors.TryGetValue(property, out var c) ? c : Color.white;
 		public void SetTextureOffset(string property, Vector2 offset) => mainTextureOffset = offset;
 		internal override Object CloneAsset() => new Material(this) { name = name + " (Instance)" };
 	}
@@ -41,15 +39,12 @@ namespace UnityEngine
 		public Vector3[] vertices = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
-		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
-		public void RecalculateNormals() { }
-		public void RecalculateBounds() { }
 	}
 
 	public class MeshFilter : Component
 	{
-		public Mesh sharedMesh;
-		public Mesh mesh { get => sharedMesh ??= new Mesh(); set => sharedMesh = value; }
+		Mesh shared;
+		public Mesh mesh { get => shared ??= new Mesh(); set => shared = value; }
 	}
 
 	public class Renderer : Component
@@ -68,8 +63,6 @@ namespace UnityEngine
 			}
 			set { shared = value; instanced = true; }
 		}
-		public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
-		public bool isVisible => enabled && gameObject.activeInHierarchy;
 	}
 	public class MeshRenderer : Renderer { }
 
@@ -83,19 +76,15 @@ namespace UnityEngine
 			if (index >= positions.Length) System.Array.Resize(ref positions, index + 1);
 			positions[index] = p;
 		}
-		public void SetVertexCount(int n) => System.Array.Resize(ref positions, n);
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
 		public Font font;
-		public float characterSize = 1;
-		public TextAnchor anchor;
 	}
 
 	public class ParticleSystem : Component
@@ -111,24 +100,17 @@ namespace UnityEngine
 		public float startLifetime = 1, startSpeed = 1, startSize = 1, startDelay;
 		/// <summary>Seconds since the system started playing.</summary>
 		public float time => Time.time - playedAt;
-		public bool loop = true, playOnAwake = true;
+		public bool loop = true;
 		public float duration = 1;
 		bool playing = true;
 		[NonSerialized] float playedAt = Time.time;
 		Particle[] particles = new Particle[0];
 		public bool isPlaying => playing;
-		public bool isStopped => !playing;
-		public int particleCount => particles.Length;
 		public void Play() { playing = true; playedAt = Time.time; }
-		public void Play(bool withChildren) => Play();
 		public void Stop() => playing = false;
-		public void Stop(bool withChildren) => Stop();
-		public void Pause() => playing = false;
 		public void Clear() => particles = new Particle[0];
-		public void Emit(int count) { }
 		/// <summary>A system that does not loop lives for its duration and its particles' lifetime.</summary>
 		public bool IsAlive() => playing && (loop || Time.time < playedAt + startDelay + duration + startLifetime);
-		public bool IsAlive(bool withChildren) => IsAlive();
 		public int GetParticles(Particle[] into)
 		{
 			int n = Math.Min(into.Length, particles.Length);
@@ -141,14 +123,12 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
-		public float speed = 1, time, length = 1;
+		public float speed = 1, time;
 		public bool enabled;
 	}
 
 	public class Animation : Behaviour, IEnumerable
 	{
-		public AnimationClip clip;
-		public bool playAutomatically = true;
 		readonly List<AnimationState> states = new List<AnimationState>();
 		string playing;
 		public bool isPlaying => playing != null;
@@ -159,30 +139,23 @@ namespace UnityEngine
 			if (s == null) { s = new AnimationState { name = n }; states.Add(s); }
 			return s;
 		}
-		public bool Play() { playing = clip?.name ?? ""; return true; }
+		public bool Play() { playing = ""; return true; }
 		public bool Play(string n) { playing = n; State(n).enabled = true; State(n).time = 0; return true; }
 		public void Stop() { playing = null; foreach (var s in states) s.enabled = false; }
 		public void Stop(string n) { if (playing == n) playing = null; State(n).enabled = false; }
 		public void Rewind() { foreach (var s in states) s.time = 0; }
-		public void Rewind(string n) => State(n).time = 0;
-		public bool IsPlaying(string n) => playing == n;
 		public IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
 	}
-	public class AnimationClip : Object { }
 
 	public class Animator : Behaviour
 	{
 		public float speed = 1;
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		readonly HashSet<string> triggers = new HashSet<string>();
+		/// <summary>The state played or triggered last.</summary>
 		public string currentState = "";
 		public void SetBool(string n, bool v) => bools[n] = v;
-		public bool GetBool(string n) => bools.TryGetValue(n, out var v) && v;
-		public void SetTrigger(string n) { triggers.Add(n); currentState = n; }
-		public void ResetTrigger(string n) => triggers.Remove(n);
-		public bool HasTrigger(string n) => triggers.Contains(n);
+		public void SetTrigger(string n) => currentState = n;
 		public void Play(string state) => currentState = state;
-		public void Play(string state, int layer) => currentState = state;
 		public void Play(string state, int layer, float normalizedTime) => currentState = state;
 	}
 
@@ -190,15 +163,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop;
 		bool playing;
-		/// <summary>The clip played last, by Play or PlayOneShot.</summary>
-		public AudioClip lastPlayed;
 		public bool isPlaying => playing;
-		public void Play() { playing = clip != null; lastPlayed = clip; Audio.Played(this, clip); }
+		public void Play() { playing = clip != null; Audio.Played(this, clip); }
 		public void Stop() => playing = false;
-		public void Pause() => playing = false;
-		public void PlayOneShot(AudioClip c) { lastPlayed = c; Audio.Played(this, c); }
+		public void PlayOneShot(AudioClip c) => Audio.Played(this, c);
 		public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position) => Audio.Played(null, c);
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) => Audio.Played(null, c);
@@ -207,7 +177,6 @@ namespace UnityEngine
 	public class AudioListener : Behaviour
 	{
 		public static float volume = 1;
-		public static bool pause;
 	}
 
 	/// <summary>What plays: each clip started goes to standard error when GAME_AUDIO_LOG is set.</summary>
@@ -229,12 +198,5 @@ namespace UnityEngine
 	{
 		public static Texture2D current;
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) => current = texture;
-	}
-
-	public static class QualitySettings
-	{
-		public static int GetQualityLevel() => level;
-		public static void SetQualityLevel(int l) => level = l;
-		static int level = 2;
 	}
 }

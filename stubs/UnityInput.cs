@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Return, Space, Backspace, Tab, UpArrow, DownArrow, LeftArrow, RightArrow, Y, U, O, A, N, B }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -34,9 +34,7 @@ namespace UnityEngine
 		internal static void EndFrame() { keysDown.Clear(); downThisFrame = upThisFrame = false; }
 
 		public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0f;
-		public static float GetAxisRaw(string name) => GetAxis(name);
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKey(KeyCode key) => keysDown.Contains(key);
 		public static bool GetMouseButton(int button) => button == 0 && (mouseHeld || downThisFrame);
 		public static bool GetMouseButtonDown(int button) => button == 0 && downThisFrame;
 		public static bool GetMouseButtonUp(int button) => button == 0 && upThisFrame;
@@ -78,20 +76,17 @@ namespace UnityEngine
 		static InControl.InputControlType Control(string name) => Enum.Parse<InControl.InputControlType>(name, true);
 	}
 
-	public enum TouchScreenKeyboardType { Default }
-
 	/// <summary>The on-screen keyboard: `type TEXT` is what the open keyboard returns, marked done.</summary>
 	public class TouchScreenKeyboard
 	{
 		internal static TouchScreenKeyboard current;
 		public string text = "";
-		public bool done, active = true;
+		public bool done;
 		public static TouchScreenKeyboard Open(string text) => current = new TouchScreenKeyboard { text = text ?? "" };
-		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type) => Open(text);
 		internal static void Type(string text)
 		{
 			if (current == null) { Console.Error.WriteLine("no keyboard is open"); return; }
-			current.text = text; current.done = true; current.active = false;
+			current.text = text; current.done = true;
 		}
 	}
 }
@@ -110,7 +105,6 @@ namespace InControl
 		internal InputControl(InputControlType type) { this.type = type; }
 		public float Value => Input.pad.TryGetValue(type, out var v) ? v : 0f;
 		public bool State => Math.Abs(Value) > 0.5f;
-		public bool IsPressed => State;
 	}
 
 	public class TwoAxisInputControl

@@ -28,14 +28,8 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
 
-		public static void Destroy(Object obj) => Destroy(obj, 0f);
-		public static void Destroy(Object obj, float delay)
-		{
-			if (IsNull(obj)) return;
-			if (delay > 0) Engine.DestroyLater(obj, delay); else Engine.DestroyAtEndOfFrame(obj);
-		}
+		public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.DestroyAtEndOfFrame(obj); }
 		public static void DestroyObject(Object obj) => Destroy(obj);
-		public static void DestroyObject(Object obj, float delay) => Destroy(obj, delay);
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			var go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -51,7 +45,6 @@ namespace UnityEngine
 	}
 
 	public enum Space { World, Self }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public sealed class GameObject : Object
 	{
@@ -60,7 +53,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		internal bool isPrefab;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -79,9 +71,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		/// <summary>Old API: the same as activeSelf, set with SetActive.</summary>
-		public bool active { get => activeSelfFlag; set => SetActive(value); }
-		internal bool InScene => !isPrefab && (transform.parent == null ? true : transform.parent.gameObject.InScene);
 
 		public void SetActive(bool value)
 		{
@@ -115,15 +104,11 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type) => transform.GetComponentsInChildren(type);
 		public Component GetComponentInChildren(Type type) => transform.GetComponentInChildren(type);
 		public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
-		public bool CompareTag(string t) => tag == t;
-		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(this, method, value);
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) =>
 			Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		public static GameObject FindGameObjectWithTag(string tag) =>
 			Engine.Objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject Find(string name) =>
-			Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 	}
 
 	public class Component : Object
@@ -134,7 +119,6 @@ namespace UnityEngine
 		public Transform transform => gameObjectRef?.transform;
 		public override string name { get => gameObjectRef?.name ?? ""; set { if (gameObjectRef != null) gameObjectRef.name = value; } }
 		public string tag { get => gameObjectRef.tag; set => gameObjectRef.tag = value; }
-		public bool CompareTag(string t) => gameObjectRef.tag == t;
 
 		static bool Is(Component c, Type type) => type.IsInstanceOfType(c) && !IsNull(c);
 
@@ -142,23 +126,18 @@ namespace UnityEngine
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(string type) => gameObjectRef.components.FirstOrDefault(c => c.GetType().Name == type && !IsNull(c));
 		public Component[] GetComponents(Type type) => gameObjectRef.components.Where(c => Is(c, type)).ToArray();
-		public T[] GetComponents<T>() => GetComponents(typeof(T)).Cast<T>().ToArray();
 
-		/// <summary>This object first, then its children depth first; inactive children are passed over unless asked for.</summary>
-		internal IEnumerable<Component> InChildren(Type type, bool includeInactive)
+		/// <summary>This object first, then its active children depth first.</summary>
+		IEnumerable<Component> InChildren(Type type)
 		{
 			foreach (var go in transform.SelfAndDescendants())
-				if (go == gameObjectRef || includeInactive || go.activeInHierarchy)
+				if (go == gameObjectRef || go.activeInHierarchy)
 					foreach (var c in go.components) if (Is(c, type)) yield return c;
 		}
-		public Component GetComponentInChildren(Type type) => InChildren(type, false).FirstOrDefault();
+		public Component GetComponentInChildren(Type type) => InChildren(type).FirstOrDefault();
 		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
-		public Component[] GetComponentsInChildren(Type type) => InChildren(type, false).ToArray();
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).ToArray();
-		public T[] GetComponentsInChildren<T>() => InChildren(typeof(T), false).Cast<T>().ToArray();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => InChildren(typeof(T), includeInactive).Cast<T>().ToArray();
-
-		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(gameObjectRef, method, value);
+		public Component[] GetComponentsInChildren(Type type) => InChildren(type).ToArray();
+		public T[] GetComponentsInChildren<T>() => InChildren(typeof(T)).Cast<T>().ToArray();
 	}
 
 	public class Behaviour : Component
@@ -169,7 +148,6 @@ namespace UnityEngine
 			get => enabledFlag;
 			set { if (enabledFlag == value) return; enabledFlag = value; Engine.EnabledChanged(this); }
 		}
-		public bool isActiveAndEnabled => enabledFlag && gameObjectRef != null && gameObjectRef.activeInHierarchy;
 	}
 
 	public class YieldInstruction { }
@@ -200,16 +178,14 @@ namespace UnityEngine
 			var m = Engine.FindMethod(GetType(), method);
 			return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-		public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; coroutines.Clear(); }
 		public void Invoke(string method, float time) => timers.Add(new Engine.Timer(method, Time.time + time, -1));
 		public void InvokeRepeating(string method, float time, float repeatRate) => timers.Add(new Engine.Timer(method, Time.time + time, repeatRate));
 		public void CancelInvoke() => timers.Clear();
 		public void CancelInvoke(string method) => timers.RemoveAll(t => t.method == method);
-		public bool IsInvoking(string method) => timers.Any(t => t.method == method);
 		public static void print(object message) => Debug.Log(message);
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		Transform parentRef;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -224,7 +200,6 @@ namespace UnityEngine
 			get => parentRef;
 			set => SetParent(value, true);
 		}
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
@@ -239,10 +214,6 @@ namespace UnityEngine
 		static float Div(float a, float b) => Math.Abs(b) < 1e-9f ? a : a / b;
 
 		public Transform root => parentRef == null ? this : parentRef.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-		public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 		public void DetachChildren() { foreach (var c in children.ToList()) c.parent = null; }
 		internal IEnumerable<GameObject> SelfAndDescendants()
 		{
@@ -264,7 +235,7 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;
 
@@ -276,13 +247,11 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public void Translate(Vector3 t) => Translate(t, Space.Self);
 		public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.World ? t : rotation * t;
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
 		public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Translate(Vector3 t, Transform relativeTo) => position += relativeTo == null ? t : relativeTo.rotation * t;
 
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(Vector3 euler, Space relativeTo)
@@ -293,14 +262,6 @@ namespace UnityEngine
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
 		public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
-		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void LookAt(Vector3 target) => rotation = Quaternion.LookRotation(target - position);
-		public void LookAt(Transform target) => LookAt(target.position);
 	}
 
 	/// <summary>Object.Instantiate: clones a hierarchy with its components and their fields.</summary>
@@ -331,7 +292,7 @@ namespace UnityEngine
 		{
 			var srcGo = src.gameObject;
 			var go = new GameObject(srcGo.name.EndsWith("(Clone)") || parent != null ? srcGo.name : srcGo.name + "(Clone)", false);
-			go.tag = srcGo.tag; go.layer = srcGo.layer; go.activeSelfFlag = srcGo.activeSelfFlag;
+			go.tag = srcGo.tag; go.activeSelfFlag = srcGo.activeSelfFlag;
 			map[srcGo] = go;
 			foreach (var c in srcGo.components)
 			{

@@ -68,12 +68,6 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 		internal override Vector3 LocalExtents => size * 0.5f;
 	}
-	public class MeshCollider : Collider { }
-	public class CapsuleCollider : Collider
-	{
-		public float radius = 0.5f, height = 2f;
-		internal override Vector3 LocalExtents => new Vector3(radius, height / 2, radius);
-	}
 
 	public class SphereCollider : Collider
 	{
@@ -105,12 +99,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity;
-		public bool isKinematic, useGravity;
-	}
-
 	public struct RaycastHit
 	{
 		public Collider collider;
@@ -128,19 +116,17 @@ namespace UnityEngine
 		static List<Collider> AllColliders() =>
 			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Usable).ToList();
 
-		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.MaxValue);
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
+		public static bool Raycast(Ray ray, out RaycastHit hit)
 		{
 			hit = default;
-			float best = maxDistance;
+			float best = float.MaxValue;
 			foreach (var c in AllColliders())
 			{
 				float? d = c.Hit(ray);
-				if (d.HasValue && d.Value <= best) { best = d.Value; hit = new RaycastHit { collider = c, distance = d.Value, point = ray.GetPoint(d.Value) }; }
+				if (d.HasValue && d.Value <= best) { best = d.Value; hit = new RaycastHit { collider = c, distance = d.Value, point = ray.origin + ray.direction * d.Value }; }
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Raycast(new Ray(origin, direction), out hit, maxDistance);
 
 		/// <summary>Sends OnTriggerEnter, Stay and Exit to the scripts of both objects of each pair in which one collider is a trigger.</summary>
 		internal static void Step()
@@ -179,10 +165,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public float depth;
 
 		public static Camera main =>
 			GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -190,14 +172,12 @@ namespace UnityEngine
 			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToArray();
 
 		float Aspect => (float)Screen.width / Screen.height;
-		float HalfHeight => orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+		float HalfHeight => (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
 
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			float nx = p.x / Screen.width * 2f - 1f, ny = p.y / Screen.height * 2f - 1f;
 			var t = transform;
-			if (orthographic)
-				return new Ray(t.position + t.rotation * new Vector3(nx * HalfHeight * Aspect, ny * HalfHeight, 0), t.forward);
 			return new Ray(t.position, t.rotation * new Vector3(nx * HalfHeight * Aspect, ny * HalfHeight, 1f));
 		}
 
@@ -206,13 +186,8 @@ namespace UnityEngine
 		{
 			var t = transform;
 			Vector3 local = Quaternion.Inverse(t.rotation) * (w - t.position);
-			float nx, ny;
-			if (orthographic) { nx = local.x / (HalfHeight * Aspect); ny = local.y / HalfHeight; }
-			else
-			{
-				if (local.z <= 1e-5f) return new Vector3(-1, -1, local.z);
-				nx = local.x / (local.z * HalfHeight * Aspect); ny = local.y / (local.z * HalfHeight);
-			}
+			if (local.z <= 1e-5f) return new Vector3(-1, -1, local.z);
+			float nx = local.x / (local.z * HalfHeight * Aspect), ny = local.y / (local.z * HalfHeight);
 			return new Vector3((nx + 1) / 2 * Screen.width, (ny + 1) / 2 * Screen.height, local.z);
 		}
 	}
@@ -220,8 +195,7 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static bool fullScreen = true;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+		public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
 
 		/// <summary>Prints the scene's name, each TextMesh that an enabled camera sees with its screen position in pixels, then what OnGUI drew this frame.</summary>
 		public static void Show()

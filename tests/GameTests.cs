@@ -103,7 +103,7 @@ public class GameTests
 		Assert.Equal("game", Gm.state);
 		Fresh.KillAll();
 		Assert.Equal("complete", Gm.state);
-		Assert.Equal("music_levelend", GameObject.Find("MusicManager").GetComponent<AudioSource>().clip.name);
+		Assert.Equal("music_levelend", MusicManager.getInstance().GetComponent<AudioSource>().clip.name);
 	}
 
 	[Fact]
@@ -215,7 +215,7 @@ public class GameTests
 	public void MusicFollowsTheScreenAndTheWorld()
 	{
 		Fresh.Boot();
-		var music = GameObject.Find("MusicManager").GetComponent<AudioSource>();
+		var music = MusicManager.getInstance().GetComponent<AudioSource>();
 		Assert.Equal("music_intro", music.clip.name);
 		Fresh.Game(1, 1, 12);
 		Assert.Equal("music_world2", music.clip.name);

@@ -134,7 +134,7 @@ public class MenuScreensTests
 	{
 		string screen = Open(5);
 		Assert.Contains("BLACK HOLE (v. 1.01)", screen);
-		Assert.Equal("music_credits", GameObject.Find("MusicManager").GetComponent<AudioSource>().clip.name);
+		Assert.Equal("music_credits", MusicManager.getInstance().GetComponent<AudioSource>().clip.name);
 		Assert.Contains("== sceneMainMenu ==", Fresh.Do("tap Action2\nwait 1\nshow"));
 	}
 
