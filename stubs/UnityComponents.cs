@@ -180,16 +180,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>What plays: each clip started goes to standard error when GAME_AUDIO_LOG is set.</summary>
-	public static class Audio
+	static class Audio
 	{
-		public static readonly List<string> Log = new List<string>();
 		internal static void Played(AudioSource source, AudioClip clip)
 		{
-			if (clip == null) return;
-			string line = $"play {clip.name}" + (source != null ? $" on {source.name} at volume {source.volume:0.##}" : "");
-			Log.Add(line);
-			if (Log.Count > 1000) Log.RemoveAt(0);
-			if (Environment.GetEnvironmentVariable("GAME_AUDIO_LOG") != null) Console.Error.WriteLine(line);
+			if (clip == null || Environment.GetEnvironmentVariable("GAME_AUDIO_LOG") == null) return;
+			Console.Error.WriteLine($"play {clip.name}" + (source != null ? $" on {source.name} at volume {source.volume:0.##}" : ""));
 		}
 	}
 
