@@ -179,13 +179,14 @@ namespace UnityEngine
 		public static float volume = 1;
 	}
 
-	/// <summary>What plays: each clip started goes to standard error when GAME_AUDIO_LOG is set.</summary>
+	/// <summary>What plays: each clip started goes to standard error, with its volume under the listener's, when GAME_AUDIO_LOG is set.</summary>
 	static class Audio
 	{
 		internal static void Played(AudioSource source, AudioClip clip)
 		{
 			if (clip == null || Environment.GetEnvironmentVariable("GAME_AUDIO_LOG") == null) return;
-			Console.Error.WriteLine($"play {clip.name}" + (source != null ? $" on {source.name} at volume {source.volume:0.##}" : ""));
+			float volume = (source?.volume ?? 1) * AudioListener.volume;
+			Console.Error.WriteLine($"play {clip.name}" + (source != null ? $" on {source.name}" : "") + $" at volume {volume:0.##}");
 		}
 	}
 
