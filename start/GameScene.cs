@@ -12,6 +12,7 @@ public static partial class GameScene
 
 	public static void Build()
 	{
+		scoreText = null;
 		var managers = new GameObject("GameManager");
 		var game = managers.AddComponent<GameManager>();
 		game.levelManager = managers.AddComponent<LevelManager>();
@@ -257,7 +258,6 @@ public static partial class GameScene
 	{
 		var result = new Transform[pickups.Length];
 		var crystalText = PopupText<scriptTextPickup>("crystalText");
-		scoreText = null;
 		for (int i = 0; i < pickups.Length; i++)
 		{
 			var go = Prefab("pickup_" + pickups[i].type);
