@@ -61,10 +61,10 @@ namespace UnityEngine
 			AddInternal(new Transform());
 			Engine.Register(this);
 		}
-		internal GameObject(string name, bool register)
+		/// <summary>An object with no components yet, unregistered: Instantiate fills and registers it.</summary>
+		internal GameObject(string name, bool empty)
 		{
 			this.name = name;
-			if (register) { AddInternal(new Transform()); Engine.Register(this); }
 		}
 
 		public Transform transform => (Transform)components[0];
