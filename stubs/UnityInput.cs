@@ -14,6 +14,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly Dictionary<InControl.InputControlType, float> pad = new Dictionary<InControl.InputControlType, float>();
 		static readonly HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
+		// The axes that the game's input settings define; any other name is a bad command.
+		static readonly HashSet<string> defined = new HashSet<string> { "KeyHorizontal", "KeyVertical", "Horizontal", "Vertical", "KeyHyperattack", "KeyHyperdefense", "Submit", "KEY_U", "KEY_Y", "KEY_SYS" };
 		static bool mouseHeld, pendingDown, pendingUp, downThisFrame, upThisFrame;
 		public static Vector3 mousePosition;
 
@@ -51,8 +53,8 @@ namespace UnityEngine
 				switch (parts[0])
 				{
 					case "wait": Engine.Frames(parts.Length > 1 ? int.Parse(parts[1]) : 1); break;
-					case "axis": axes[parts[1]] = Number(parts[2]); break;
-					case "press": axes[parts[1]] = 1; Engine.Frames(1); axes[parts[1]] = 0; break;
+					case "axis": axes[Defined(parts[1])] = Number(parts[2]); break;
+					case "press": axes[Defined(parts[1])] = 1; Engine.Frames(1); axes[parts[1]] = 0; break;
 					case "pad": pad[Control(parts[1])] = Number(parts[2]); break;
 					case "tap": { var c = Control(parts[1]); pad[c] = 1; Engine.Frames(1); pad[c] = 0; break; }
 					case "key": pendingKeys.Add(Enum.Parse<KeyCode>(parts[1], true)); Engine.Frames(1); break;
@@ -73,6 +75,7 @@ namespace UnityEngine
 			return !Engine.QuitRequested;
 		}
 
+		static string Defined(string name) => defined.Contains(name) ? name : throw new ArgumentException(name);
 		static InControl.InputControlType Control(string name) => Enum.Parse<InControl.InputControlType>(name, true);
 	}
 

@@ -161,6 +161,8 @@ public class GameTests
 		Fresh.Boot();
 		Fresh.Game(1, 1, 4);
 		GameManager.lives = 99;
+		Fresh.Do("axis KEY_N 1\npress KEY_N\nwait 9");
+		Assert.Equal(4, GameManager.currentLevel);
 		Fresh.FinishLevel();
 		int score = GameManager.score;
 		Fresh.Do("tap Action2\nwait 2");
