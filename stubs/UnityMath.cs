@@ -70,7 +70,7 @@ namespace UnityEngine
 			float newMag = Mathf.MoveTowards(cm, tm, maxMagnitude);
 			if (angle <= maxRadians || angle < 1e-6f) return tu * newMag;
 			Vector3 axis = Cross(cu, tu);
-			if (axis.sqrMagnitude < 1e-12f) axis = Math.Abs(cu.y) < 0.99f ? Cross(cu, up) : Cross(cu, right);
+			if (axis.sqrMagnitude < 1e-12f) axis = Math.Abs(cu.y) < 0.99f ? up - cu * cu.y : Cross(cu, right);
 			Vector3 dir = Quaternion.AngleAxis(maxRadians * Mathf.Rad2Deg, axis) * cu;
 			return dir.normalized * newMag;
 		}

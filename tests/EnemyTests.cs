@@ -14,6 +14,11 @@ public class EnemyTests
 		return err;
 	}
 
+	/// <summary>The first spawn event of each enemy type in the loaded level file.</summary>
+	static System.Collections.Generic.Dictionary<int, LevelEvent> SpawnEvents() =>
+		Gm.levelManager.levelList.Cast<Level>().SelectMany(l => l.events.Cast<LevelEvent>()).Where(e => e.type == "spawn")
+			.GroupBy(e => e.enemyParams.enemyID).ToDictionary(g => g.Key, g => g.First());
+
 	[Fact]
 	public void EveryEnemyTypeOfTheLevelFilesSpawnsMovesAndDiesForScore()
 	{
@@ -24,8 +29,7 @@ public class EnemyTests
 		// A ship that does not die stays where it is put, away from the enemies' paths.
 		var player = Gm.player.GetComponent<scriptPlayer>();
 		player.shipHealth = player.shipMaxHealth = 1e6f;
-		var events = Gm.levelManager.levelList.Cast<Level>().SelectMany(l => l.events.Cast<LevelEvent>()).Where(e => e.type == "spawn")
-			.GroupBy(e => e.enemyParams.enemyID).ToDictionary(g => g.Key, g => g.First());
+		var events = SpawnEvents();
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 24, 25, 26, 28, 29, 30 }, events.Keys.OrderBy(k => k));
 		foreach (var (id, e) in events)
 		{
@@ -52,6 +56,18 @@ public class EnemyTests
 			Assert.True(GameManager.score > score, $"enemy type {id} gives no score");
 		}
 		Assert.DoesNotContain("EXCEPTION", err.ToString());
+	}
+
+	[Fact]
+	public void TumblingAndSplittingEnemiesStayInReachOfAimedFire()
+	{
+		Fresh.Boot();
+		Fresh.Game(2, 1);
+		GameManager.lives = 99;
+		var events = SpawnEvents();
+		foreach (int id in new[] { 10, 13, 15, 19 }) Gm.enemyManager.SpawnEnemy(events[id].enemyType, events[id].enemyParams, events[id], 0);
+		Fresh.Fight(240);
+		Assert.Equal("levelend", Gm.state);
 	}
 
 	static int minions;

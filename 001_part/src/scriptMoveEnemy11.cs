@@ -83,14 +83,14 @@ public class scriptMoveEnemy11 : MonoBehaviour
 			// Reflecting about the position normal turns the motion back toward the centre; the
 			// extra translate pushes it inside before the next check.
 			directionV 						= Vector3.Reflect(directionV, transform.position.normalized);
-			transform.Translate(movementSpeed * directionV * Time.deltaTime * fTimeFactor);
+			transform.Translate(movementSpeed * directionV * Time.deltaTime * fTimeFactor, Space.World);
 			
 			// Each bounce adds 2 to speed, capped at maxSpeed + 2; with maxSpeed 10 that is 12.
 			movementSpeed 					= Mathf.Min(movementSpeed + 2, maxSpeed + 2);
 		}
 		
 		Vector3 move 						= movementSpeed * directionV * Time.deltaTime * fTimeFactor;
-		transform.Translate(move);
+		transform.Translate(move, Space.World);
 		
 		if (phase == 1 && movementSpeed > minSpeed)
 			movementSpeed 					= Mathf.Max(minSpeed, movementSpeed - accSpeed * Time.deltaTime);

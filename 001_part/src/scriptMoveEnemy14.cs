@@ -63,7 +63,7 @@ public class scriptMoveEnemy14 : MonoBehaviour
 		targetV.Normalize();
 		
 		Vector3 move 						= movementSpeed * Time.deltaTime * directionV * fTimeFactor;
-		transform.Translate(move);
+		transform.Translate(move, Space.World);
 		Debug.DrawRay(transform.position, directionV * 10, Color.green);
 		
 		float dist 							= Vector3.Distance(transform.position, Vector3.zero);
@@ -76,7 +76,7 @@ public class scriptMoveEnemy14 : MonoBehaviour
 			if (dist > worldRange)
 			{
 				directionV 						= Vector3.Reflect(directionV, transform.position.normalized);
-				transform.Translate(movementSpeed * directionV * Time.deltaTime * fTimeFactor);
+				transform.Translate(movementSpeed * directionV * Time.deltaTime * fTimeFactor, Space.World);
 			}
 			
 			// switch to alt state to spawn debris

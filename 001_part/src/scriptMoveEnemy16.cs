@@ -97,13 +97,13 @@ public class scriptMoveEnemy16 : MonoBehaviour
 			// Reflects off the rim normal and steps once straight away, so it does not stay
 			// outside and reflect again on the next frame.
 			directionV = Vector3.Reflect(directionV, base.transform.position.normalized);
-			base.transform.Translate(movementSpeed * directionV * Time.deltaTime * num);
+			base.transform.Translate(movementSpeed * directionV * Time.deltaTime * num, Space.World);
 			// Each bounce adds 2 to the speed, up to 12, and the speed then decays back to
 			// minSpeed.
 			movementSpeed = Mathf.Min(movementSpeed + 2, 12f);
 		}
 		Vector3 vector = movementSpeed * directionV * Time.deltaTime * num;
-		base.transform.Translate(vector);
+		base.transform.Translate(vector, Space.World);
 		if (phase == 1 && movementSpeed > minSpeed)
 		{
 			movementSpeed = Mathf.Max(minSpeed, movementSpeed - accSpeed * Time.deltaTime);
