@@ -10,7 +10,6 @@ public static class EndScenes
 	{
 		var cam = MainCamera();
 		var shop = cam.AddComponent<scriptUpgradeScreen>();
-		shop.tips = new[] { "Did you know: Crystals that you collect buy upgrades here between levels." };
 		shop.BG = Art("BG", 0, 1, null, 3.95f).transform;
 		shop.crystalsNameText = Text("crystalsNameText", "", -6.5f, 3.5f).transform;
 		shop.crystalsText = Text("crystalsText", "", -6.5f, 2.8f).transform;

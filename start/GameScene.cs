@@ -251,7 +251,7 @@ public static partial class GameScene
 	static Transform scoreText;
 	static Transform ScoreText() => scoreText ? scoreText : scoreText = PopupText<scriptTextScore>("scoreText");
 
-	static readonly (string type, int value)[] pickups = { ("health", 2), ("gold", 1), ("score", 100), ("shield", 0), ("hyper", 25), ("overdrive", 0) };
+	static readonly (string type, int value)[] pickups = { ("health", 2), ("gold", 10), ("score", 100), ("shield", 0), ("hyper", 25), ("overdrive", 0) };
 
 	/// <summary>GameManager.pickupType: health, gold, score, shield, hyper, overdrive (LootManager's slots).</summary>
 	static Transform[] Pickups()

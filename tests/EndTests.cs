@@ -12,36 +12,36 @@ public class EndTests
 	public void TheShopSellsUpgradesForCrystalsAndTheyHoldInTheNextLevel()
 	{
 		Fresh.Boot();
-		GameManager.gold = 60;
 		Fresh.Game(1, 1);
 		GameManager.lives = 99;
+		Fresh.Fight(60);
 		Fresh.FinishLevel();
+		int gold = GameManager.gold;
+		// The crystals of one played level buy a 10 item and fall short of the 50 secondary weapon.
+		Assert.InRange(gold, 10, 49);
 		Fresh.Do("tap Action1\nwait 2");
 		Assert.Equal("sceneUpgrade", Engine.SceneName);
 		string screen = Fresh.Do("show");
-		Assert.Contains("[crystalsText] 60 ", screen);
+		Assert.Contains($"[crystalsText] {gold} ", screen);
 		Assert.Contains("UNLOCK | SECONDARY | WEAPON", screen);
 		Assert.Contains("[costText] 10 SC", screen);
 		Assert.Contains("[infoText] Adds one additional shot.", screen);
+		Assert.Contains("[tipText] Did you know: ", screen);
 
-		// Right by key moves to the second item; the pad's left stick moves down a row.
+		// Right by key moves to the second item, refused; left by key and down by the pad to the primary damage.
 		Assert.Contains("[infoText] Unlocks your secondary weapon.", Fresh.Do("axis KeyHorizontal 1\nwait 1\naxis KeyHorizontal 0\nwait 1\nshow"));
 		Fresh.Do("press Submit\nwait 1");
-		Assert.Equal((1, 10), (scriptPlayerUpgrades.shotSecondaryAmountLevel, GameManager.gold));
-		// 90 crystals are needed for the second level: refused.
-		Fresh.Do("press Submit\nwait 1");
-		Assert.Equal((1, 10), (scriptPlayerUpgrades.shotSecondaryAmountLevel, GameManager.gold));
-		Assert.Contains("[infoText] Increases secondary damage.", Fresh.Do("pad LeftStickY -1\nwait 1\npad LeftStickY 0\nwait 1\nshow"));
+		Assert.Equal((0, gold), (scriptPlayerUpgrades.shotSecondaryAmountLevel, GameManager.gold));
+		Assert.Contains("[infoText] Increases primary damage.", Fresh.Do("axis KeyHorizontal -1\nwait 1\naxis KeyHorizontal 0\nwait 1\npad LeftStickY -1\nwait 1\npad LeftStickY 0\nwait 1\nshow"));
 		// The mouse over the first item, a click buys it.
 		Fresh.Do("mouse 422 523\nwait 1\nclick\nmouse 0 0\nwait 1");
-		Assert.Equal((1, 0), (scriptPlayerUpgrades.shotPrimaryAmountLevel, GameManager.gold));
-		Assert.Contains("[crystalsText] 0 ", Fresh.Do("show"));
+		Assert.Equal((1, gold - 10), (scriptPlayerUpgrades.shotPrimaryAmountLevel, GameManager.gold));
+		Assert.Contains($"[crystalsText] {gold - 10} ", Fresh.Do("show"));
 
 		Fresh.Do("mouse 983 142\nwait 1\nclick\nmouse 0 0\nwait 2");
 		Assert.Equal(("sceneGame", 1), (Engine.SceneName, GameManager.currentLevel));
 		var player = Gm.player.GetComponent<scriptPlayer>();
 		Assert.Equal(2, player.shotPrimaryAmount);
-		Assert.Equal(2, player.shotSecondaryAmount);
 	}
 
 	[Fact]

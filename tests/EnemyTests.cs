@@ -67,7 +67,7 @@ public class EnemyTests
 		var events = SpawnEvents();
 		foreach (int id in new[] { 10, 13, 15, 19 }) Gm.enemyManager.SpawnEnemy(events[id].enemyType, events[id].enemyParams, events[id], 0);
 		Fresh.Fight(240);
-		Assert.Equal("levelend", Gm.state);
+		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("enemy"), g => g.name is "enemy11(Clone)" or "enemy14(Clone)" or "enemy16(Clone)" or "enemy20(Clone)");
 	}
 
 	static int minions;

@@ -49,7 +49,7 @@ static class Fresh
 
 	static string F(float f) => f.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-	/// <summary>Plays for the given seconds of game time: aims at the nearest enemy and fires, circling slowly.</summary>
+	/// <summary>Plays for the given seconds of game time: aims at the nearest enemy and fires, flies to crystals.</summary>
 	public static void Fight(int seconds)
 	{
 		for (int i = 0; i < seconds * 6; i++)
@@ -58,7 +58,10 @@ static class Fresh
 			if (Engine.SceneName != "sceneGame" || gm == null || gm.state != "game") { Do("wait 10"); continue; }
 			var e = gm.enemyManager.getNearestEnemy() ?? GameObject.FindGameObjectWithTag("boss")?.transform;
 			var d = e ? (e.position - gm.player.position).normalized : Vector3.forward;
-			Do($"pad RightStickX {F(d.x)}\npad RightStickY {F(d.z)}\npad LeftStickX {F(Mathf.Sin(i * 0.05f) * 0.3f)}\npad LeftStickY {F(Mathf.Cos(i * 0.05f) * 0.3f)}\nwait 10");
+			// Crystals are flown to; else the ship circles slowly.
+			var crystal = System.Array.Find(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name.StartsWith("pickup_gold"));
+			var m = crystal ? (crystal.transform.position - gm.player.position).normalized : new Vector3(Mathf.Sin(i * 0.05f) * 0.3f, 0, Mathf.Cos(i * 0.05f) * 0.3f);
+			Do($"pad RightStickX {F(d.x)}\npad RightStickY {F(d.z)}\npad LeftStickX {F(m.x)}\npad LeftStickY {F(m.z)}\nwait 10");
 		}
 		Do("pad RightStickX 0\npad RightStickY 0\npad LeftStickX 0\npad LeftStickY 0");
 	}
@@ -78,10 +81,10 @@ static class Fresh
 		for (int i = 0; i < 5 && enemies.GetEnemiesLeft() > 0; i++) { enemies.killAllEnemies(); Do("wait 2"); }
 	}
 
-	/// <summary>Waits until the level's events are done, kills what is left and waits for the results window.</summary>
+	/// <summary>Fights until the level's events are done, kills what is left and waits for the results window.</summary>
 	public static void FinishLevel()
 	{
-		for (int i = 0; i < 200 && !GameManager.getInstance().levelManager.bLevelEndReached; i++) Do("wait 30");
+		for (int i = 0; i < 300 && !GameManager.getInstance().levelManager.bLevelEndReached; i++) Fight(1);
 		KillAll();
 		Do("wait 480");
 	}

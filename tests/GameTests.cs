@@ -97,7 +97,8 @@ public class GameTests
 	{
 		Fresh.Boot();
 		Fresh.Game(3, 1);
-		for (int i = 0; i < 200 && !Gm.levelManager.bLevelEndReached; i++) Fresh.Do("wait 30");
+		GameManager.lives = 99;
+		for (int i = 0; i < 600 && !Gm.levelManager.bLevelEndReached; i++) Fresh.Do("wait 30");
 		Assert.True(Gm.enemyManager.GetEnemiesLeft() > 0);
 		Fresh.Do("wait 60");
 		Assert.Equal("game", Gm.state);

@@ -54,7 +54,7 @@ public class scriptMoveEnemy13 : MonoBehaviour
 		directionV							= Vector3.RotateTowards(directionV, targetV, fMaxTurn, 0).normalized;
 		
 		Vector3 move 						= movementSpeed * Time.deltaTime * directionV * fTimeFactor;
-		transform.Translate(move);
+		transform.Translate(move, Space.World);
 		transform.rotation 					= Quaternion.LookRotation(directionV, Vector3.up);
 		
 		float dist 							= Vector3.Distance(player.position, transform.position) - 1f;

@@ -110,8 +110,6 @@ public class scriptUpgradeScreen : MonoBehaviour
 		
 		SetGold(GameManager.gold);
 		
-		showTip();
-		
 		tips = new []{"Did you know: Your score multiplier increases when you kill enough enemies without getting hit.", 
 					"Did you know: Increasing your armor also increases your shield strength.", 
 					"Did you know: When your hypercharge is full (orange) you can use it to fire your hyperattack.", 
@@ -127,6 +125,8 @@ public class scriptUpgradeScreen : MonoBehaviour
 					"Did you know: Your hypercharge charges over time and also by killing enemies.", 
 					"Did you know: Some enemies are better attacked from behind.", 
 					"Did you know: You can briefly enable your hyperdefense, even without a full hypercharge."};
+		
+		showTip();
 		
 	}
 	public virtual void  UpdateLevels()
