@@ -194,8 +194,13 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 1280, height = 720;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
+		// The player starts at the last resolution that SetResolution set, kept with the saved preferences.
+		public static int width = PlayerPrefs.GetInt("Screenmanager Resolution Width", 1280), height = PlayerPrefs.GetInt("Screenmanager Resolution Height", 720);
+		public static void SetResolution(int w, int h, bool full)
+		{
+			width = w; height = h;
+			PlayerPrefs.SetInt("Screenmanager Resolution Width", w); PlayerPrefs.SetInt("Screenmanager Resolution Height", h); PlayerPrefs.Save();
+		}
 
 		/// <summary>Prints the scene's name, each TextMesh that an enabled camera sees with its screen position in pixels, then what OnGUI drew this frame.</summary>
 		public static void Show()

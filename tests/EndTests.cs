@@ -80,10 +80,13 @@ public class EndTests
 			Fresh.Do("wait 2");
 			Fresh.Game(3, 2, 39);
 			GameManager.lives = 99;
+			// The run has played 50 minutes before its last level.
+			GameManager.playTime = 3000;
 			Fresh.Do("wait 90");
 			dynamic boss = GameObject.FindGameObjectWithTag("boss").GetComponent<scriptBoss4>();
 			for (int i = 0; i < 600 && (bool)(Object)boss; i++) { if (boss.phase > 0) boss.Damage(boss.maxHealth, boss.head); Fresh.Do("wait 30"); }
 			Fresh.FinishLevel();
+			Assert.InRange(StatsManager.getInstance().bestGameTime, 3000, 3599);
 			int score = GameManager.score;
 			Fresh.Do("tap Action2\nwait 2");
 			Assert.Equal("sceneGameEnd", Engine.SceneName);

@@ -151,8 +151,13 @@ public class GameTests
 		Assert.Equal((3, 3, 2, 77), (GameManager.currentLevel, GameManager.shipType, GameManager.difficulty, GameManager.gold));
 		Assert.Contains("[text] LEVEL 4", Fresh.Do("show"));
 
-		Fresh.Do("wait 150\nkey Escape\nwait 1\nmouse 406 282\nclick\nmouse 0 0\nwait 2");
+		// Exit after the level's last wave: leaving does not complete the level.
+		GameManager.lives = 99;
+		for (int i = 0; i < 600 && !Gm.levelManager.bLevelEndReached; i++) Fresh.Do("wait 30");
+		var left = Gm;
+		Fresh.Do("key Escape\nwait 1\nmouse 406 282\nclick\nmouse 0 0\nwait 2");
 		Assert.Equal("sceneMainMenu", Engine.SceneName);
+		Assert.Equal("pause", left.state);
 		Assert.Equal(0, StatsManager.getInstance().hasSuspendedGame);
 	}
 

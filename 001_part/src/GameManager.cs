@@ -227,6 +227,7 @@ public class GameManager : MonoBehaviour
 		currentLevel = 0;
 		scoreneeded = 2000;
 		gameTimer = 0;
+		playTime = 0;
 		
 		firstTime = false;
 		
@@ -536,7 +537,7 @@ public class GameManager : MonoBehaviour
 		if (StatsManager.getInstance().isFullGame && currentLevel == 39 && difficulty > 0)
 		{
 			// The best time is stored as whole seconds, truncated.
-			if (gameTimer < StatsManager.getInstance().bestGameTime || StatsManager.getInstance().bestGameTime == 0) StatsManager.getInstance().bestGameTime = (int)gameTimer;
+			if (playTime < StatsManager.getInstance().bestGameTime || StatsManager.getInstance().bestGameTime == 0) StatsManager.getInstance().bestGameTime = (int)playTime;
 			AchievementManager.getInstance().checkAchievements("time");
 		}
 		

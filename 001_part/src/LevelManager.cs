@@ -147,6 +147,7 @@ public class LevelManager : MonoBehaviour
 	public virtual void  Reset (){
 		iCurrentLevel = 0;
 		levelTimer = 0;  
+		bLevelEndReached = false;
 		levelList = new UnityScript.Lang.Array();
 		// The list is replaced before reloading, since InitLevels appends and would otherwise
 		// duplicate levels.
@@ -271,7 +272,7 @@ public class LevelManager : MonoBehaviour
 			if(!levelEvent.isDone) allEventsDone = false;
 		}
 		
-		// bLevelEndReached is never cleared here; only LoadLevel resets it.
+		// bLevelEndReached is never cleared here; only LoadLevel and Reset clear it.
 		if (allEventsDone) bLevelEndReached = true;
 		if(this.bLevelEndReached && GameManager.getInstance().enemyManager.GetEnemiesLeft() <= 0){
 			//no more enemies left = level finished
