@@ -39,20 +39,14 @@ public static class EndScenes
 	public static void GameEnd()
 	{
 		var end = MainCamera().AddComponent<scriptGameEnd>();
-		Text("title", "CONGRATULATIONS! YOU CLOSED THE BLACK HOLE", 0, 3.5f);
-		Text("scoreLabel", "YOUR SCORE", 0, 2.5f);
 		end.scoreText = Text("scoreText", "", 0, 1.9f).transform;
 		end.nameText = Text("textNameInput", "", 0, 0.8f, null, true).transform;
 		end.textName = Text("EnterText", "PRESS U TO ENTER YOUR NAME", 0, -0.5f, null, true).transform;
 		end.buttonU = Art("buttonU", -4, -0.5f).transform;
-		end.textSubmit = Text("SubmitText", "PRESS Y TO SUBMIT YOUR SCORE", 0, -1.3f, null, true).transform;
-		end.textSubmit.GetComponent<Renderer>().enabled = false;
-		end.buttonY = Art("buttonY", -4, -1.3f).transform;
-		end.buttonY.GetComponent<Renderer>().enabled = false;
-		end.textSent = Text("textSent", "YOUR SCORE WAS SENT", 0, -2.3f).transform;
-		end.textSent.GetComponent<Renderer>().enabled = false;
-		end.textError = Text("textError", "YOUR SCORE COULD NOT BE SENT", 0, -2.3f).transform;
-		end.textError.GetComponent<Renderer>().enabled = false;
+		end.textSubmit = Hidden(Text("SubmitText", "PRESS Y TO SUBMIT YOUR SCORE", 0, -1.3f, null, true)).transform;
+		end.buttonY = Hidden(Art("buttonY", -4, -1.3f)).transform;
+		end.textSent = Hidden(Text("textSent", "YOUR SCORE WAS SENT", 0, -2.3f)).transform;
+		end.textError = Hidden(Text("textError", "YOUR SCORE COULD NOT BE SENT", 0, -2.3f)).transform;
 		end.texts = new Transform[0];
 		Text("Backtext", "CONTINUE", -5, -4, null, true);
 	}

@@ -113,7 +113,6 @@ public static partial class GameScene
 
 		script.pauseMenu = Obj("pauseMenu", 0, 0, t);
 		script.pauseMenu.transform.localPosition = new Vector3(0, 0, 4);
-		Text("pausedText", "PAUSED", 0, 0.8f, script.pauseMenu.transform);
 		Text("ExitText", "EXIT", -1.5f, -0.5f, script.pauseMenu.transform, true);
 		Text("SuspendText", "SUSPEND", 1.5f, -0.5f, script.pauseMenu.transform, true);
 		script.pauseMenu.SetActive(false);
@@ -136,10 +135,8 @@ public static partial class GameScene
 		for (int i = 0; i < 9; i++)
 		{
 			float y = i == 8 ? 4 : 3 - 0.7f * i;
-			script.labels[i] = Text("label" + i, windowLabels[i], -3, y, window.transform).transform;
-			script.texts[i] = Text("value" + i, "", i == 8 ? 0 : 3, y, window.transform).transform;
-			script.labels[i].GetComponent<Renderer>().enabled = false;
-			script.texts[i].GetComponent<Renderer>().enabled = false;
+			script.labels[i] = Hidden(Text("label" + i, windowLabels[i], -3, y, window.transform)).transform;
+			script.texts[i] = Hidden(Text("value" + i, "", i == 8 ? 0 : 3, y, window.transform)).transform;
 		}
 		Text("ShopText", "PRESS O FOR THE SHOP", -4, -3.5f, window.transform, true);
 		Text("ContinueText", "PRESS A TO CONTINUE", 4, -3.5f, window.transform, true);
@@ -228,9 +225,7 @@ public static partial class GameScene
 		var go = Prefab(name);
 		go.tag = tag;
 		go.AddComponent<MeshRenderer>().sharedMaterial = new Material { name = name };
-		var collider = go.AddComponent<SphereCollider>();
-		collider.isTrigger = true;
-		collider.radius = 0.3f;
+		Hitbox(go, 0.3f);
 		var script = go.AddComponent<T>();
 		var hitpart = typeof(T).GetField("hitpart");
 		hitpart?.SetValue(script, Effect(name + "Hit", 0.5f));

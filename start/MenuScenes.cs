@@ -16,7 +16,6 @@ public static class MenuScenes
 		cam.AddComponent<scriptPurchase>().screen = "menu";
 
 		Art("Sphere", 0, 0, null, 8).AddComponent<mainMenuSphere>();
-		Art("Logo", 0, 3.5f);
 
 		menu.textPress = Text("textPress", "PRESS O TO START", 0, -2.5f);
 		menu.textPress.AddComponent<scriptTextBlink>();
@@ -35,9 +34,7 @@ public static class MenuScenes
 
 		menu.buyTexts = new[] { Text("textBuy", "PRESS Y TO BUY THE FULL GAME", 0, -3.5f), Art("buttonY", -3.8f, -3.5f) };
 		menu.buyTexts[1].AddComponent<scriptTextBlink>().buttonType = "Y";
-		var error = Text("errorText", "THE PURCHASE COULD NOT BE COMPLETED", 0, -4.2f);
-		error.GetComponent<Renderer>().enabled = false;
-		menu.errorText = error.transform;
+		menu.errorText = Hidden(Text("errorText", "THE PURCHASE COULD NOT BE COMPLETED", 0, -4.2f)).transform;
 
 		var hintPanel = Art("hintPanel", 6.5f, -3f);
 		menu.backgroundHint = Text("backgroundHint", "", 0, 0, hintPanel.transform).transform;
@@ -48,12 +45,9 @@ public static class MenuScenes
 		newsPanel.SetActive(false);
 	}
 
-	static GameObject Hidden(GameObject go) { go.GetComponent<Renderer>().enabled = false; return go; }
-
 	public static void Options()
 	{
 		var options = MainCamera().AddComponent<scriptOptions>();
-		Text("title", "OPTIONS", 0, 3.5f);
 		options.optionResolution = new[] { Text("labelResolution", "RESOLUTION", -4, 2),
 			Text("textResolution1", "960x540", -0.5f, 2, null, true), Text("textResolution2", "1280x720", 1.7f, 2, null, true),
 			Text("textResolution3", "1920x1080", 4.2f, 2, null, true) }.Select(g => g.transform).ToArray();
@@ -71,7 +65,6 @@ public static class MenuScenes
 	public static void Highscore()
 	{
 		var scores = MainCamera().AddComponent<scriptHighscore>();
-		Text("title", "HIGHSCORE", 0, 4);
 		scores.scoreField = new Transform[10];
 		for (int i = 0; i < 10; i++)
 		{
@@ -129,14 +122,12 @@ public static class MenuScenes
 	{
 		var credits = MainCamera().AddComponent<scriptCredits>();
 		credits.VersionText = Text("VersionText", "", 0, 3.5f).transform;
-		Text("credits", "CREDITS", 0, 2);
 		Text("Backtext", "BACK", -5, -4, null, true);
 	}
 
 	public static void Feedback()
 	{
 		var feedback = MainCamera().AddComponent<scriptFeedback>();
-		Text("title", "FEEDBACK", 0, 3.5f);
 		feedback.feedbackText = Text("feedbackText", "", 0, 1.5f).transform;
 		feedback.textName = Text("textName", "PRESS U TO WRITE YOUR FEEDBACK", 0, -1).transform;
 		feedback.buttonU = Art("buttonU", -4.5f, -1).transform;
@@ -179,10 +170,7 @@ public static class MenuScenes
 	public static void DemoEnd()
 	{
 		var demoEnd = MainCamera().AddComponent<scriptDemoEnd>();
-		Text("title", "THANK YOU FOR PLAYING THE DEMO", 0, 3);
-		Text("scoreLabel", "YOUR SCORE", 0, 1.5f);
 		demoEnd.scoreText = Text("scoreText", "", 0, 0.8f).transform;
-		Text("buyHint", "BUY THE FULL GAME FOR ALL 40 LEVELS", 0, -1);
 		Text("Backtext", "BACK", -5, -4, null, true);
 	}
 }

@@ -33,6 +33,9 @@ public static class SceneKit
 
 	public static TextMesh TextOf(GameObject go) => go.GetComponent<TextMesh>();
 
+	/// <summary>An object whose renderer starts switched off; the scripts show it when needed.</summary>
+	public static GameObject Hidden(GameObject go) { go.GetComponent<Renderer>().enabled = false; return go; }
+
 	public static GameObject MainCamera(float x = 0, float y = 0, float z = -10)
 	{
 		var go = Obj("Main Camera", x, y, null, z);

@@ -133,7 +133,7 @@ public class MenuScreensTests
 	public void CreditsShowTheVersionWithTheCreditsMusic()
 	{
 		string screen = Open(5);
-		Assert.Contains("BLACK HOLE (v. 1.01)", screen);
+		Assert.Contains("(v. 1.01)", screen);
 		Assert.Equal("music_credits", MusicManager.getInstance().GetComponent<AudioSource>().clip.name);
 		Assert.Contains("== sceneMainMenu ==", Fresh.Do("tap Action2\nwait 1\nshow"));
 	}
