@@ -69,10 +69,8 @@ public class EndTests
 	[Fact]
 	public void AFullGameEndsAfterLevelFortyWithTheScoreSubmittedToTheServer()
 	{
-		var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-end-" + System.Guid.NewGuid().ToString("N"))).FullName;
-		int port = MenuScreensTests.FreePort();
-		GameServer.Server.Start(port, folder);
-		foreach (var server in new[] { null, "http://127.0.0.1:" + port })
+		string address = Fresh.StartServer(out string folder);
+		foreach (var server in new[] { null, address })
 		{
 			Fresh.Boot();
 			System.Environment.SetEnvironmentVariable("GAME_SERVER", server);

@@ -15,10 +15,7 @@ static class Fresh
 		PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid().ToString("N") + ".txt");
 		System.Environment.SetEnvironmentVariable("GAME_PREFS", PrefsFile);
 		System.Environment.SetEnvironmentVariable("GAME_SERVER", null);
-		PlayerPrefs.Reload();
-		StatsManager.instance = null;
-		AchievementManager.instance = null;
-		OptionManager.instance = null;
+		NextRun();
 		GameManager.instance = null;
 		GameManager.score = 0; GameManager.gold = 0; GameManager.currentLevel = 0; GameManager.lives = 3;
 		GameManager.shipType = 1; GameManager.multiplier = 1; GameManager.difficulty = 1; GameManager.scoreneeded = 2000;
@@ -87,6 +84,18 @@ static class Fresh
 		for (int i = 0; i < 300 && !GameManager.getInstance().levelManager.bLevelEndReached; i++) Fight(1);
 		KillAll();
 		Do("wait 480");
+	}
+
+	/// <summary>Starts the server stand-in on a free loopback port, with its files in a new folder; returns its address.</summary>
+	public static string StartServer(out string folder)
+	{
+		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-server-" + System.Guid.NewGuid().ToString("N"))).FullName;
+		GameServer.Server.Start(port, folder);
+		return "http://127.0.0.1:" + port;
 	}
 
 	/// <summary>What a new run of the program reads back: the saved file, new singletons.</summary>

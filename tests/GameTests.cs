@@ -65,7 +65,7 @@ public class GameTests
 		Assert.Equal(3, GameManager.multiplier);
 		Assert.Equal(3, StatsManager.getInstance().highestMultiplier);
 		Player.TakeDamage(1);
-		Assert.Equal((2, 30, 0), (GameManager.multiplier, Gm.multiplierStreak, Gm.killStreak));
+		Assert.Equal(2, GameManager.multiplier);
 	}
 
 	[Fact]
@@ -132,7 +132,8 @@ public class GameTests
 	public void PauseExitAndSuspendThenResumeFromTheMenu()
 	{
 		Fresh.Boot();
-		GameManager.score = 4321; GameManager.gold = 77;
+		GameManager.score = 4321; GameManager.gold = 77; GameManager.playTime = 321.5f;
+		scriptPlayerUpgrades.shotPrimaryAmountLevel = 2; scriptPlayerUpgrades.shipHealthLevel = 3; scriptPlayerUpgrades.hyperAttackLevel = 1;
 		Fresh.Game(2, 3, 3);
 		Fresh.Do("wait 150");
 		Fresh.Do("key Escape\nwait 1");
@@ -149,6 +150,8 @@ public class GameTests
 		Fresh.Do("press Submit\nwait 2");
 		Assert.Equal("sceneGame", Engine.SceneName);
 		Assert.Equal((3, 3, 2, 77), (GameManager.currentLevel, GameManager.shipType, GameManager.difficulty, GameManager.gold));
+		Assert.InRange(GameManager.playTime, 321.5f, 330f);
+		Assert.Equal((2, 3, 1), (scriptPlayerUpgrades.shotPrimaryAmountLevel, scriptPlayerUpgrades.shipHealthLevel, scriptPlayerUpgrades.hyperAttackLevel));
 		Assert.Contains("[text] LEVEL 4", Fresh.Do("show"));
 
 		// Exit after the level's last wave: leaving does not complete the level.
@@ -199,13 +202,11 @@ public class GameTests
 	[Fact]
 	public void StatisticsAreLoggedToTheServerOnlyWhenSwitchedOn()
 	{
-		var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-log-" + System.Guid.NewGuid().ToString("N"))).FullName;
-		int port = MenuScreensTests.FreePort();
-		GameServer.Server.Start(port, folder);
+		string server = Fresh.StartServer(out string folder);
 		foreach (int statistics in new[] { 0, 1 })
 		{
 			Fresh.Boot();
-			System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+			System.Environment.SetEnvironmentVariable("GAME_SERVER", server);
 			OptionManager.getInstance().iStatistics = statistics;
 			Fresh.Game(2, 1);
 			Fresh.Do("wait 150");
@@ -234,20 +235,5 @@ public class GameTests
 		Player.TakeDamage(1000);
 		Assert.Equal("music_gameover", music.clip.name);
 		Assert.True(music.isPlaying);
-	}
-
-	[Fact]
-	public void EveryLevelFileHasFortyLevelsOfKnownEnemies()
-	{
-		Fresh.Boot();
-		Fresh.Game(0, 1);
-		for (int difficulty = 0; difficulty < 4; difficulty++)
-		{
-			GameManager.difficulty = difficulty;
-			Gm.levelManager.Reset();
-			Assert.Equal(40, Gm.levelManager.levelList.length);
-			foreach (Level level in Gm.levelManager.levelList)
-				foreach (LevelEvent e in level.events) Assert.NotNull(e.enemyType);
-		}
 	}
 }

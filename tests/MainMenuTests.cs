@@ -65,11 +65,8 @@ public class MainMenuTests
 	[Fact]
 	public void FullGameReceiptDropsTheDemoTitleAndBuyPrompt()
 	{
-		Fresh.Run();
+		Fresh.Boot();
 		OuyaSDK.GiveReceiptForTest("bh_fullgame", 14.99);
-		Fresh.Screen = new System.IO.StringWriter();
-		Engine.Out = Fresh.Screen;
-		Program.Boot();
 		string screen = Fresh.Do("wait 2\npress Submit\nshow");
 		Assert.True(StatsManager.getInstance().isFullGame);
 		Assert.Contains("[SinglePlayer] SINGLE PLAYER @", screen);

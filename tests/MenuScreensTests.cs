@@ -1,31 +1,11 @@
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 1 (news) to 8: the screens that the main menu opens, through the start's scene builders.</summary>
 public class MenuScreensTests
 {
-	/// <summary>The server stand-in on a free loopback port, with its files in a new folder.</summary>
-	public static int FreePort()
-	{
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		return port;
-	}
-
-	static string StartServer(out string folder)
-	{
-		int port = FreePort();
-		folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-server-" + port)).FullName;
-		GameServer.Server.Start(port, folder);
-		return "http://127.0.0.1:" + port;
-	}
-
 	/// <summary>Boots the program and opens the main menu's entry at index.</summary>
 	static string Open(int index, string server = null)
 	{
@@ -39,7 +19,7 @@ public class MenuScreensTests
 	[Fact]
 	public void NewsFromTheServerScrollsWithTheRightStick()
 	{
-		string server = StartServer(out string folder);
+		string server = Fresh.StartServer(out string folder);
 		File.WriteAllText(Path.Combine(folder, "news.txt"), string.Join("\n", System.Linq.Enumerable.Range(1, 15).Select(i => "LINE " + i)));
 		Fresh.Boot();
 		System.Environment.SetEnvironmentVariable("GAME_SERVER", server);
@@ -60,12 +40,15 @@ public class MenuScreensTests
 		// Resolution one step left, then background (second row) to OFF.
 		Fresh.Do("axis KeyHorizontal -1\nwait 1\naxis KeyHorizontal 0\nwait 1\naxis KeyVertical -1\nwait 1\naxis KeyVertical 0\nwait 1");
 		for (int i = 0; i < 3; i++) Fresh.Do("axis KeyHorizontal -1\nwait 1\naxis KeyHorizontal 0\nwait 1");
+		// Volume (third row) two steps down to 80.
+		Fresh.Do("axis KeyVertical -1\nwait 1\naxis KeyVertical 0\nwait 1");
+		for (int i = 0; i < 2; i++) Fresh.Do("axis KeyHorizontal -1\nwait 1\naxis KeyHorizontal 0\nwait 1");
 		Fresh.Do("mouse 640 298\nclick\nmouse 0 0\nwait 1");
 		Assert.Contains("== sceneMainMenu ==", Fresh.Do("press Submit\nwait 1\nshow"));
 
 		Fresh.NextRun();
 		var options = OptionManager.getInstance();
-		Assert.Equal((1, 0, 0), (options.iResolution, options.iBackgroundMode, options.iStatistics));
+		Assert.Equal((1, 0, 0, 0.8f), (options.iResolution, options.iBackgroundMode, options.iStatistics, options.iSoundVolume));
 		Engine.LoadScene("sceneOptions");
 		Fresh.Do("wait 1\naxis KeyHorizontal 1\nwait 1\naxis KeyHorizontal 0\nwait 1\nkey Escape\nwait 1");
 		Fresh.NextRun();
@@ -75,7 +58,7 @@ public class MenuScreensTests
 	[Fact]
 	public void HighscoresTenAPageScrollToTheLastAndBack()
 	{
-		string server = StartServer(out string folder);
+		string server = Fresh.StartServer(out string folder);
 		File.WriteAllLines(Path.Combine(folder, "scores.txt"), System.Linq.Enumerable.Range(1, 13).Select(i => $"{i * 100}\tP{i}\t1\t2\t3\tu\t101"));
 		string screen = Open(1, server);
 		Assert.Contains("[score] 1300 ", screen);
@@ -141,7 +124,7 @@ public class MenuScreensTests
 	[Fact]
 	public void FeedbackIsSentToTheServerOrShowsTheError()
 	{
-		string server = StartServer(out string folder);
+		string server = Fresh.StartServer(out string folder);
 		foreach (var target in new[] { server, null })
 		{
 			Fresh.Boot();
