@@ -31,9 +31,7 @@ namespace UnityEngine
 		public static void Log(object message) => Console.Error.WriteLine(message);
 		public static void LogError(object message) => Console.Error.WriteLine("ERROR: " + message);
 		public static void LogException(Exception e) => Console.Error.WriteLine("EXCEPTION: " + e);
-		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
 		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 

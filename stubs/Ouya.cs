@@ -77,9 +77,9 @@ namespace Android.Graphics
 {
 	public class Bitmap
 	{
-		public enum CompressFormat { PNG, JPEG }
-		public byte[] pixels = new byte[0];
-		public bool compress(CompressFormat format, int quality, java.io.ByteArrayOutputStream stream) { stream.write(pixels); return true; }
+		public enum CompressFormat { PNG }
+		/// <summary>No image data on this device: nothing is written.</summary>
+		public bool compress(CompressFormat format, int quality, java.io.ByteArrayOutputStream stream) => true;
 	}
 }
 
@@ -88,7 +88,6 @@ namespace java.io
 	public class ByteArrayOutputStream
 	{
 		readonly System.IO.MemoryStream stream = new System.IO.MemoryStream();
-		public void write(byte[] b) => stream.Write(b, 0, b.Length);
 		public int size() => (int)stream.Length;
 		public byte[] toByteArray() => stream.ToArray();
 		public void close() { }

@@ -25,12 +25,10 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Vector2 mainTextureOffset;
-		internal readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material() { }
 		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
-		public void SetColor(string property, Color c) { if (property == "_Color") color = c; else colors[property] = c; }
-		public void SetTextureOffset(string property, Vector2 offset) => mainTextureOffset = offset;
+		public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
+		public void SetTextureOffset(string property, Vector2 offset) { }
 		internal override Object CloneAsset() => new Material(this) { name = name + " (Instance)" };
 	}
 
@@ -69,35 +67,30 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[2];
-		public Color startColor = Color.white, endColor = Color.white;
-		public float startWidth = 1, endWidth = 1;
 		public void SetPosition(int index, Vector3 p)
 		{
 			if (index >= positions.Length) System.Array.Resize(ref positions, index + 1);
 			positions[index] = p;
 		}
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetColors(Color start, Color end) { }
+		public void SetWidth(float start, float end) { }
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
-		public Font font;
 	}
 
 	public class ParticleSystem : Component
 	{
 		public struct Particle
 		{
-			public Vector3 position, velocity;
-			public float lifetime, startLifetime, size;
-			public Color color;
+			public Vector3 position;
+			public float lifetime, startLifetime;
 		}
 		public bool enableEmission = true;
 		public float emissionRate = 10;
-		public float startLifetime = 1, startSpeed = 1, startSize = 1, startDelay;
+		public float startLifetime = 1, startSpeed = 1, startDelay;
 		/// <summary>Seconds since the system started playing.</summary>
 		public float time => Time.time - playedAt;
 		public bool loop = true;
@@ -105,7 +98,6 @@ namespace UnityEngine
 		bool playing = true;
 		[NonSerialized] float playedAt = Time.time;
 		Particle[] particles = new Particle[0];
-		public bool isPlaying => playing;
 		public void Play() { playing = true; playedAt = Time.time; }
 		public void Stop() => playing = false;
 		public void Clear() => particles = new Particle[0];
@@ -130,33 +122,26 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
-		string playing;
-		public bool isPlaying => playing != null;
-		public AnimationState this[string n] => State(n);
 		AnimationState State(string n)
 		{
 			var s = states.FirstOrDefault(x => x.name == n);
 			if (s == null) { s = new AnimationState { name = n }; states.Add(s); }
 			return s;
 		}
-		public bool Play() { playing = ""; return true; }
-		public bool Play(string n) { playing = n; State(n).enabled = true; State(n).time = 0; return true; }
-		public void Stop() { playing = null; foreach (var s in states) s.enabled = false; }
-		public void Stop(string n) { if (playing == n) playing = null; State(n).enabled = false; }
+		public bool Play() => true;
+		public bool Play(string n) { State(n).enabled = true; State(n).time = 0; return true; }
+		public void Stop() { foreach (var s in states) s.enabled = false; }
 		public void Rewind() { foreach (var s in states) s.time = 0; }
 		public IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
 	}
 
+	/// <summary>Animations are not simulated: the calls change nothing that the scripts read.</summary>
 	public class Animator : Behaviour
 	{
 		public float speed = 1;
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		/// <summary>The state played or triggered last.</summary>
-		public string currentState = "";
-		public void SetBool(string n, bool v) => bools[n] = v;
-		public void SetTrigger(string n) => currentState = n;
-		public void Play(string state) => currentState = state;
-		public void Play(string state, int layer, float normalizedTime) => currentState = state;
+		public void SetBool(string n, bool v) { }
+		public void SetTrigger(string n) { }
+		public void Play(string state, int layer, float normalizedTime) { }
 	}
 
 	public class AudioSource : Behaviour
@@ -190,10 +175,10 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
+	/// <summary>The pointer is not drawn, so its look is not kept.</summary>
 	public static class Cursor
 	{
-		public static Texture2D current;
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) => current = texture;
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { }
 	}
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{

@@ -36,7 +36,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
 
@@ -68,8 +67,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
-		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
@@ -99,11 +96,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => transform.GetComponent(type);
 		public T GetComponent<T>() => transform.GetComponent<T>();
 		public Component GetComponent(string type) => transform.GetComponent(type);
-		public Component[] GetComponents(Type type) => transform.GetComponents(type);
-		public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
 		public Component[] GetComponentsInChildren(Type type) => transform.GetComponentsInChildren(type);
-		public Component GetComponentInChildren(Type type) => transform.GetComponentInChildren(type);
-		public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) =>
 			Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
@@ -168,7 +161,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken, started, startQueued;
+		internal bool awoken, started;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal readonly List<Engine.Timer> timers = new List<Engine.Timer>();
 
@@ -235,12 +228,8 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
@@ -261,7 +250,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
 	}
 
 	/// <summary>Object.Instantiate: clones a hierarchy with its components and their fields.</summary>

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
-		public Vector3 size => extents * 2f;
 		public bool Intersects(Bounds b) =>
 			Math.Abs(center.x - b.center.x) <= extents.x + b.extents.x &&
 			Math.Abs(center.y - b.center.y) <= extents.y + b.extents.y &&
@@ -104,7 +103,6 @@ namespace UnityEngine
 		public Collider collider;
 		public float distance;
 		public Vector3 point;
-		public Transform transform => collider?.transform;
 	}
 
 	public static class Physics
