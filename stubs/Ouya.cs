@@ -87,9 +87,9 @@ namespace java.io
 {
 	public class ByteArrayOutputStream
 	{
-		readonly System.IO.MemoryStream stream = new System.IO.MemoryStream();
-		public int size() => (int)stream.Length;
-		public byte[] toByteArray() => stream.ToArray();
+		// Nothing writes to it on this device (Bitmap.compress writes no data).
+		public int size() => 0;
+		public byte[] toByteArray() => new byte[0];
 		public void close() { }
 	}
 }

@@ -193,11 +193,12 @@ namespace UnityEngine
 	public static class Screen
 	{
 		// The player starts at the last resolution that SetResolution set, kept with the saved preferences.
-		public static int width = PlayerPrefs.GetInt("Screenmanager Resolution Width", 1280), height = PlayerPrefs.GetInt("Screenmanager Resolution Height", 720);
+		const string WidthKey = "Screenmanager Resolution Width", HeightKey = "Screenmanager Resolution Height";
+		public static int width = PlayerPrefs.GetInt(WidthKey, 1280), height = PlayerPrefs.GetInt(HeightKey, 720);
 		public static void SetResolution(int w, int h, bool full)
 		{
 			width = w; height = h;
-			PlayerPrefs.SetInt("Screenmanager Resolution Width", w); PlayerPrefs.SetInt("Screenmanager Resolution Height", h); PlayerPrefs.Save();
+			PlayerPrefs.SetInt(WidthKey, w); PlayerPrefs.SetInt(HeightKey, h); PlayerPrefs.Save();
 		}
 
 		/// <summary>Prints the scene's name, each TextMesh that an enabled camera sees with its screen position in pixels, then what OnGUI drew this frame.</summary>
