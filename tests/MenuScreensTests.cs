@@ -11,6 +11,12 @@ public class MenuScreensTests
 	{
 		Fresh.Boot();
 		System.Environment.SetEnvironmentVariable("GAME_SERVER", server);
+		return Enter(index);
+	}
+
+	/// <summary>From the title screen of a booted program, opens the main menu's entry at index.</summary>
+	static string Enter(int index)
+	{
 		Fresh.Do("press Submit\nwait 1");
 		for (int i = 0; i < index; i++) Fresh.Do("axis KeyVertical -1\nwait 1\naxis KeyVertical 0\nwait 1");
 		return Fresh.Do("press Submit\nwait 2\nshow");
@@ -98,9 +104,7 @@ public class MenuScreensTests
 		Fresh.Boot();
 		StatsManager.getInstance().enemiesKilled = 1234;
 		((Achievement)AchievementManager.getInstance().achievementList[1]).bEarned = true;
-		Fresh.Do("press Submit\nwait 1");
-		for (int i = 0; i < 4; i++) Fresh.Do("axis KeyVertical -1\nwait 1\naxis KeyVertical 0\nwait 1");
-		Fresh.Do("press Submit\nwait 2");
+		Enter(4);
 		string screen = Fresh.Do("show");
 		Assert.Equal(12, System.Text.RegularExpressions.Regex.Matches(screen, @"\[label\]").Count);
 		Assert.Contains("[value] 1234 ", screen);
