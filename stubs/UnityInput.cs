@@ -99,7 +99,7 @@ namespace InControl
 	public enum InputControlType
 	{
 		LeftStickX, LeftStickY, RightStickX, RightStickY, Action1, Action2, Action3, Action4,
-		LeftBumper, RightBumper, LeftTrigger, RightTrigger, Menu, Start, System
+		LeftBumper, RightBumper, LeftTrigger, RightTrigger, Menu, Start, System, DPadX, DPadY
 	}
 
 	public class InputControl
@@ -123,6 +123,7 @@ namespace InControl
 	{
 		public TwoAxisInputControl LeftStick { get; } = new TwoAxisInputControl(InputControlType.LeftStickX, InputControlType.LeftStickY);
 		public TwoAxisInputControl RightStick { get; } = new TwoAxisInputControl(InputControlType.RightStickX, InputControlType.RightStickY);
+		public TwoAxisInputControl DPad { get; } = new TwoAxisInputControl(InputControlType.DPadX, InputControlType.DPadY);
 		public InputControl Action1 => GetControl(InputControlType.Action1);
 		public InputControl Action2 => GetControl(InputControlType.Action2);
 		public InputControl Action3 => GetControl(InputControlType.Action3);

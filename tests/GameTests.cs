@@ -13,8 +13,20 @@ public class GameTests
 	public void PlayALevelKillsScoreAndTheResultsWindowLeadToTheNextLevel()
 	{
 		Fresh.Boot();
-		Fresh.Game(1, 1);
+		// The level file reads the same where the decimal separator is a comma.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { Fresh.Game(1, 1); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+		Assert.Equal(1.1f, ((LevelEvent)((Level)Gm.levelManager.levelList[0]).events[0]).spawnDelay);
 		Assert.Contains("[text] LEVEL 1", Fresh.Do("show"));
+		// Held mouse button 0 aims from the ship toward the pointer, wherever the ship is.
+		Fresh.Do("wait 150");
+		Gm.player.position = new Vector3(10, 0, 5);
+		Fresh.Do($"wait 2\nmouse {Screen.width / 2 + 10} {Screen.height / 2 + 10}\nmousedown\nwait 1");
+		var input = LorraraInputManager.getInstance();
+		Assert.Equal((0.707f, 0.707f), ((float)System.Math.Round(input.GetRStickX(), 3), (float)System.Math.Round(input.GetRStickY(), 3)));
+		Fresh.Do("mouseup\nwait 1");
 		Fresh.Fight(40);
 		Assert.True(StatsManager.getInstance().enemiesKilled > 0);
 		Assert.True(GameManager.score > 0);
@@ -141,6 +153,13 @@ public class GameTests
 		Assert.Contains("[SuspendText] SUSPEND", Fresh.Do("show"));
 		Fresh.Do("tap Menu\nwait 1");
 		Assert.Equal(("game", 1f), (Gm.state, Time.timeScale));
+		// A held system key pauses once, however long it is held.
+		Fresh.Do("axis KEY_SYS 1\nwait 30");
+		Assert.Equal("pause", Gm.state);
+		Fresh.Do("wait 2");
+		Assert.Equal("pause", Gm.state);
+		Fresh.Do("axis KEY_SYS 0\nwait 1\ntap Menu\nwait 1");
+		Assert.Equal("game", Gm.state);
 
 		Fresh.Do("tap Menu\nwait 1\nmouse 874 282\nclick\nmouse 0 0\nwait 2");
 		Assert.Equal("sceneMainMenu", Engine.SceneName);

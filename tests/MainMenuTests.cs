@@ -21,6 +21,9 @@ public class MainMenuTests
 		Assert.Equal(1, menu.iSelectedMenu);
 		Assert.Equal(1f, menu.menuTexts[1].GetComponent<Renderer>().material.color.a);
 		Assert.Equal(0.5f, menu.menuTexts[0].GetComponent<Renderer>().material.color.a);
+		// The pad's d-pad moves the selection too.
+		Fresh.Do("pad DPadY 1\nwait 1\npad DPadY 0\nwait 1");
+		Assert.Equal(0, menu.iSelectedMenu);
 
 		// The mouse over the first entry selects it; the click opens the difficulty submenu.
 		Fresh.Do("mouse 640 485\nclick");

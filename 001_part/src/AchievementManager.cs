@@ -59,8 +59,7 @@ public class AchievementManager {
 			// Child elements are read by position: icon first, then title, then description.
 			// Reordering them in the XML swaps these fields.
 			tAchievement.tIcon = tNode.ChildNodes[0].InnerText;
-			// Parsed with the current culture's number format.
-			tAchievement.fValue = float.Parse(tNode.Attributes.GetNamedItem("value").Value);
+			tAchievement.fValue = float.Parse(tNode.Attributes.GetNamedItem("value").Value, System.Globalization.CultureInfo.InvariantCulture);
 			tAchievement.tTitle = tNode.ChildNodes[1].InnerText;
 			tAchievement.tDesc = tNode.ChildNodes[2].InnerText;
 			tAchievement.tId =  tNode.Attributes.GetNamedItem("id").Value;

@@ -2,6 +2,7 @@ using Boo.Lang;
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 using UnityScript.Lang;
 
 
@@ -59,7 +60,7 @@ public class LevelManager : MonoBehaviour
 			
 			level.type = node.Attributes.GetNamedItem("type").Value;
 			level.world = int.Parse(node.Attributes.GetNamedItem("world").Value);
-			level.speed = float.Parse(node.Attributes.GetNamedItem("speed").Value);
+			level.speed = float.Parse(node.Attributes.GetNamedItem("speed").Value, CultureInfo.InvariantCulture);
 			// Each level gets a random rotation from 0 to 360 that is later passed to every spawn
 			// of that level.
 			level.rotation = UnityEngine.Random.Range(0,360.0f);
@@ -82,10 +83,10 @@ public class LevelManager : MonoBehaviour
 				level.events.Push(levelEvent);
 				
 				levelEvent.type = node2.Attributes.GetNamedItem("type").Value;
-				levelEvent.time = float.Parse(node2.Attributes.GetNamedItem("time").Value);
+				levelEvent.time = float.Parse(node2.Attributes.GetNamedItem("time").Value, CultureInfo.InvariantCulture);
 				levelEvent.spawnMax = int.Parse(node2.Attributes.GetNamedItem("spawnCount").Value);
-				levelEvent.spawnDelay = float.Parse(node2.Attributes.GetNamedItem("spawnDelay").Value);
-				if (float.Parse(node2.Attributes.GetNamedItem("announce").Value) == 1) levelEvent.announce = true;
+				levelEvent.spawnDelay = float.Parse(node2.Attributes.GetNamedItem("spawnDelay").Value, CultureInfo.InvariantCulture);
+				if (float.Parse(node2.Attributes.GetNamedItem("announce").Value, CultureInfo.InvariantCulture) == 1) levelEvent.announce = true;
 				else levelEvent.announce = false;
 				// enemyType indexes the enemy manager's table directly; an id past its end throws
 				// during loading.
@@ -94,10 +95,10 @@ public class LevelManager : MonoBehaviour
 				if (node2.FirstChild.Attributes.GetNamedItem("spawnX") != null) { 
 					//spawn x,y
 					levelEvent.enemyParams.spawnType = "spawnX";
-					levelEvent.enemyParams.spawnPosition = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnX").Value), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnY").Value), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnZ").Value));
+					levelEvent.enemyParams.spawnPosition = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnX").Value, CultureInfo.InvariantCulture), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnY").Value, CultureInfo.InvariantCulture), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnZ").Value, CultureInfo.InvariantCulture));
 					if (node2.FirstChild.Attributes.GetNamedItem("spawnTX") != null) { 
 						//target x,y
-						levelEvent.enemyParams.spawnPositionTarget = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnTX").Value), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnTY").Value), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnTZ").Value));
+						levelEvent.enemyParams.spawnPositionTarget = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnTX").Value, CultureInfo.InvariantCulture), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnTY").Value, CultureInfo.InvariantCulture), float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnTZ").Value, CultureInfo.InvariantCulture));
 					} else {
 						// With no target given, the enemy heads to its own spawn point.
 						levelEvent.enemyParams.spawnPositionTarget = levelEvent.enemyParams.spawnPosition;
@@ -107,9 +108,9 @@ public class LevelManager : MonoBehaviour
 
 					// spawnA and spawnB are kept in the x component only; y and z stay 0.
 					levelEvent.enemyParams.spawnType = "spawnR";
-					levelEvent.enemyParams.spawnPosition = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnA").Value), 0, 0);
+					levelEvent.enemyParams.spawnPosition = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnA").Value, CultureInfo.InvariantCulture), 0, 0);
 					if (node2.FirstChild.Attributes.GetNamedItem("spawnB") != null) { 
-						levelEvent.enemyParams.spawnPositionTarget = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnB").Value), 0, 0);
+						levelEvent.enemyParams.spawnPositionTarget = new Vector3(float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnB").Value, CultureInfo.InvariantCulture), 0, 0);
 
 					} 
 
@@ -121,24 +122,24 @@ public class LevelManager : MonoBehaviour
 				} 
 
 	            levelEvent.enemyParams.enemyID = int.Parse(node2.Attributes.GetNamedItem("enemyType").Value);
-				levelEvent.enemyParams.spawnRadius = float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnRadius").Value);
-				levelEvent.enemyParams.health = float.Parse(node2.FirstChild.Attributes.GetNamedItem("health").Value);
-				levelEvent.enemyParams.healthRange = float.Parse(node2.FirstChild.Attributes.GetNamedItem("healthRange").Value);
-				levelEvent.enemyParams.speedMax = float.Parse(node2.FirstChild.Attributes.GetNamedItem("speedmax").Value);
-				levelEvent.enemyParams.speedMin = float.Parse(node2.FirstChild.Attributes.GetNamedItem("speedmin").Value);
-				levelEvent.enemyParams.speedAcc = float.Parse(node2.FirstChild.Attributes.GetNamedItem("speedacc").Value);
+				levelEvent.enemyParams.spawnRadius = float.Parse(node2.FirstChild.Attributes.GetNamedItem("spawnRadius").Value, CultureInfo.InvariantCulture);
+				levelEvent.enemyParams.health = float.Parse(node2.FirstChild.Attributes.GetNamedItem("health").Value, CultureInfo.InvariantCulture);
+				levelEvent.enemyParams.healthRange = float.Parse(node2.FirstChild.Attributes.GetNamedItem("healthRange").Value, CultureInfo.InvariantCulture);
+				levelEvent.enemyParams.speedMax = float.Parse(node2.FirstChild.Attributes.GetNamedItem("speedmax").Value, CultureInfo.InvariantCulture);
+				levelEvent.enemyParams.speedMin = float.Parse(node2.FirstChild.Attributes.GetNamedItem("speedmin").Value, CultureInfo.InvariantCulture);
+				levelEvent.enemyParams.speedAcc = float.Parse(node2.FirstChild.Attributes.GetNamedItem("speedacc").Value, CultureInfo.InvariantCulture);
 	            
 	            // The optional param1 to param3 come from the second child element, so every event
 	            // needs at least two children even when no params are set.
 	            if (node2.ChildNodes[1].Attributes.GetNamedItem("param1") != null) {
-					levelEvent.enemyParams.@params.Push(float.Parse(node2.ChildNodes[1].Attributes.GetNamedItem("param1").Value));
+					levelEvent.enemyParams.@params.Push(float.Parse(node2.ChildNodes[1].Attributes.GetNamedItem("param1").Value, CultureInfo.InvariantCulture));
 				} 
 				if (node2.ChildNodes[1].Attributes.GetNamedItem("param2") != null) {
-					levelEvent.enemyParams.@params.Push(float.Parse(node2.ChildNodes[1].Attributes.GetNamedItem("param2").Value));
+					levelEvent.enemyParams.@params.Push(float.Parse(node2.ChildNodes[1].Attributes.GetNamedItem("param2").Value, CultureInfo.InvariantCulture));
 				} 
 				
 				if (node2.ChildNodes[1].Attributes.GetNamedItem("param3") != null) {
-					levelEvent.enemyParams.@params.Push(float.Parse(node2.ChildNodes[1].Attributes.GetNamedItem("param3").Value));
+					levelEvent.enemyParams.@params.Push(float.Parse(node2.ChildNodes[1].Attributes.GetNamedItem("param3").Value, CultureInfo.InvariantCulture));
 				} 
 			}
 		}

@@ -157,6 +157,8 @@ public class LorraraInputManager : MonoBehaviour
 
 		RStickX = tAnalogX;
 		RStickY = tAnalogY;
+		DPadX = tDsInput.DPad.X;
+		DPadY = tDsInput.DPad.Y;
 
 		B_RB = tDsInput.RightBumper.State ? 1 :0;
 		B_LB = tDsInput.LeftBumper.State ? 1 :0;
@@ -196,7 +198,7 @@ public class LorraraInputManager : MonoBehaviour
 				tPosition.x = tPosition.x - Screen.width/2+ (tCameraObj.transform.position.x-tPlayer.transform.position.x)*30;
 				tPosition.y = tPosition.y - Screen.height/2+ (tCameraObj.transform.position.z-tPlayer.transform.position.z)*30;
 				// Only the direction is kept; the length is normalised to 1.
-				tPosition = (tPosition - tPlayer.transform.position).normalized;
+				tPosition = tPosition.normalized;
 				
 				RStickX = tPosition.x;
 				RStickY = tPosition.y;
@@ -241,8 +243,9 @@ public class LorraraInputManager : MonoBehaviour
 		if(B_SYS_Press == 0 && (B_SYS > 0.5f || B_START > 0.5f)) {
 			B_SYS_Press = 1;
 		} else {
-			// Re-arms only when B_START drops below 0.5, and clears B_SYS at the same time.
-			if(B_SYS_Press == 2 && B_START < 0.5f) {
+			// Re-arms only when B_START and the system key drop below 0.5, and clears B_SYS at the
+			// same time.
+			if(B_SYS_Press == 2 && B_START < 0.5f && Input.GetAxis("KEY_SYS") < 0.5f) {
 				B_SYS_Press = 0;
 				B_SYS = 0;
 			}

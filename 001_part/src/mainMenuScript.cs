@@ -265,7 +265,7 @@ public class mainMenuScript : MonoBehaviour
 			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 		}
 		// Confirm is handled a second time here for the quit entry, index 6, which the branch
-		// above does not cover; a confirm therefore can play the yes sound twice.
+		// above does not cover; the yes sound was already played there.
 		bool dpadXDown = buttonODown;
 		if (iPhase != 0 && dpadXDown)
 		{
@@ -274,8 +274,6 @@ public class mainMenuScript : MonoBehaviour
 				// Quit is delayed so the confirm sound can finish.
 				StartCoroutine("QuitAfterSeconds");
 			}
-			audioClip = (Resources.Load("menu_yes") as AudioClip);
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 		}
 		// Stick and d-pad are summed; any nonzero sum moves one step per frame, so a held
 		// direction keeps moving.

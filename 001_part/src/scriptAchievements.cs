@@ -120,8 +120,8 @@ public class scriptAchievements : MonoBehaviour
 		{
 			Application.LoadLevel("sceneMainMenu");
 		}
-		// Six rows per second at full stick. yScroll is clamped to 0..maxLength and only ever
-		// grows or shrinks in the input's direction.
+		// Six rows per second at full stick. yScroll is clamped to 0..maxLength (0 when the list
+		// fits the window) and only ever grows or shrinks in the input's direction.
 		float dt = (0f - num2) * Time.deltaTime * 6f;
 		if (dt < 0f)
 		{
@@ -129,7 +129,7 @@ public class scriptAchievements : MonoBehaviour
 		}
 		else if (dt > 0f)
 		{
-			yScroll = Mathf.Min(yScroll + dt, maxLength);
+			yScroll = Mathf.Min(yScroll + dt, Mathf.Max(maxLength, 0));
 		}
 		((Component)arrowUp).GetComponent<Renderer>().enabled = yScroll != 0f;
 		((Component)arrowDown).GetComponent<Renderer>().enabled = yScroll != (float)maxLength;

@@ -63,7 +63,7 @@ public class scriptAttackEnemy1 : MonoBehaviour {
 			float tDY = tPos.z;
 
 			//get angle to focus on player
-			float tAngle = Mathf.Atan2(tDY, -tDX);
+			float tAngle = Mathf.Atan2(tDY, -tDX), tShotAngle;
 			
 			i = 0;
 			scriptEnemyShot1 tTemp2;
@@ -77,7 +77,7 @@ public class scriptAttackEnemy1 : MonoBehaviour {
 				
 				//different shots
 				if(shotAmount > 1)
-					tAngle = Mathf.Atan2(tDY, -tDX)*180/Mathf.PI+shotAngle/(shotAmount-1)*i-shotAngle/2;
+					tShotAngle = Mathf.Atan2(tDY, -tDX)*180/Mathf.PI+shotAngle/(shotAmount-1)*i-shotAngle/2;
 								
 				// All shots share the rotation that faces the player.
 				tObj = (Transform)Instantiate(shotType, tCurrent, tTemp);

@@ -863,10 +863,9 @@ public class scriptBoss1 : MonoBehaviour {
 			{
 			
 				direction = Quaternion.LookRotation( player.position-transform.position, Vector3.up).eulerAngles.y;
-				// Random.Range with int arguments excludes the upper bound, and Range(0,-1) always
-				// returns 0. That makes the factor 0*2-1 = -1, so turnSpeed is always -25 degrees
-				// per second here.
-				turnSpeed = 25*(Random.Range(0,-1)*2-1);
+				// Random.Range with int arguments excludes the upper bound, so Range(0,2) returns 0
+				// or 1 and turnSpeed is -25 or +25 degrees per second.
+				turnSpeed = 25*(Random.Range(0,2)*2-1);
 				
 				x = worldRange*Mathf.Sin(direction*Mathf.PI/180);
 				y = worldRange*Mathf.Cos(direction*Mathf.PI/180);

@@ -184,7 +184,7 @@ public class scriptBoss2 : MonoBehaviour
                     {
                         spawnTimer[i] -= spawnDelay[i];
 
-                        newenemy = (Transform)Instantiate(spawnType, transform.position + new Vector3(0, 1, 0), Quaternion.AngleAxis(spawnAngle[i] + transform.eulerAngles.y, Vector3.right));
+                        newenemy = (Transform)Instantiate(spawnType, transform.position + new Vector3(0, 1, 0), Quaternion.AngleAxis(spawnAngle[i] + transform.eulerAngles.y, Vector3.up));
                         ((scriptEnemy)newenemy.GetComponent(typeof(scriptEnemy))).isSpawning = false;
                         ((scriptEnemy)newenemy.GetComponent(typeof(scriptEnemy))).maxScale = 1.2f;
                         ((scriptMoveEnemy27)newenemy.GetComponent(typeof(scriptMoveEnemy27))).lifeTime = pSpawnLifetime;

@@ -21,7 +21,7 @@ public class scriptBoss2Arm : MonoBehaviour {
 	}
 
 	public void Update () {
-		if (mainMat != arm.GetComponent<Renderer>().material) {
+		if (mainMat != arm.GetComponent<Renderer>().sharedMaterial) {
 			// The hit material stays for three frames before mainMat is restored.
 			if (hitShown < 2) {
 				hitShown++;

@@ -426,9 +426,9 @@ public class scriptBoss3 : MonoBehaviour {
 				Vector2 textureOffset = new Vector2(animationTimer, 0);
 				lr.material.SetTextureOffset("_MainTex", textureOffset);
 
-				// The beam end speeds up by 2 units/s each second. Starting at 1 with a cap of 10,
-				// it reaches full speed after 4.5 s.
-				laserSpeed = Mathf.Clamp(laserSpeed + Time.deltaTime*2, 0, laserSpeedMax);
+				// The beam end speeds up by 2 units/s each second. Starting at 1 with the
+				// difficulty's cap of 10 (8 to 11), it reaches full speed after 4.5 s.
+				laserSpeed = Mathf.Clamp(laserSpeed + Time.deltaTime*2, 0, pLaserSpeedMax);
 				
 				laserTurnSpeed = 6.0f;
 				d = Vector3.Distance(playerPosition, targetV);
@@ -656,7 +656,7 @@ public class scriptBoss3 : MonoBehaviour {
 				Vector2 textureOffset = new Vector2(animationTimer, 0);
 				lr.material.SetTextureOffset("_MainTex", textureOffset);
 
-				laserSpeed = Mathf.Clamp(laserSpeed + Time.deltaTime*2, 0, laserSpeedMax);
+				laserSpeed = Mathf.Clamp(laserSpeed + Time.deltaTime*2, 0, pLaserSpeedMax);
 				
 				laserTurnSpeed = 6.0f;
 				d = Vector3.Distance(playerPosition, targetV);

@@ -380,7 +380,7 @@ public class scriptBoss4 : MonoBehaviour
                         leg = Vector3.Distance(this.transform.position, this.moveTarget);
                         if (leg < 3)
                         {
-                            this.state = "movezigzag1d";
+                            this.state = "targetzigzag1d";
                         }
                     }
                 }
@@ -507,7 +507,7 @@ public class scriptBoss4 : MonoBehaviour
 
                 if (this.state == "attackportal1b")
                 {
-                    if (this.phaseTimer < 0)
+                    if (this.phaseTimer <= 0)
                     {
                         this.shotTimer = 0;
                         this.shotDelay=pShotDelay1;
@@ -751,7 +751,7 @@ public class scriptBoss4 : MonoBehaviour
                                 leg = Vector3.Distance(this.transform.position, this.moveTarget);
                                 if (leg < 3)
                                 {
-                                    this.state = "movezigzag3d";
+                                    this.state = "targetzigzag3d";
                                 }
                             }
                         }
@@ -864,7 +864,7 @@ public class scriptBoss4 : MonoBehaviour
 
                         if (this.state == "attackportal3b")
                         {
-                            if (this.phaseTimer < 0)
+                            if (this.phaseTimer <= 0)
                             {
                                 this.shotTimer = 0;
                                 this.shotDelay=pShotDelay1;

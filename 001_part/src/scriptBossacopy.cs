@@ -113,9 +113,8 @@ public class scriptBossacopy : MonoBehaviour
 		{
 			if (!(Vector3.Distance(((Component)this).transform.position, moveTarget) <= movementSpeed))
 			{
-				// Speeds up by a fixed 1 unit per second every frame, capped at three times
-				// maxSpeed, which is 36.
-				movementSpeed = Mathf.Clamp(movementSpeed + 1f, 0f, maxSpeed * 3f);
+				// Speeds up by movementAcc every frame, capped at three times maxSpeed, which is 36.
+				movementSpeed = Mathf.Clamp(movementSpeed + movementAcc * 1f, 0f, maxSpeed * 3f);
 			}
 			else if (!(Vector3.Distance(((Component)this).transform.position, moveTarget) >= movementSpeed))
 			{

@@ -65,7 +65,7 @@ public class scriptCamera : UnityEngine.MonoBehaviour {
 			float ptx = UnityEngine.Mathf.Clamp(vec.x * 1.0f,-19,19);
 			float ptz = UnityEngine.Mathf.Clamp(vec.z * 1.0f,-21,21);
 			this.transform.position = new UnityEngine.Vector3(ptx, this.transform.position.y, ptz);
-			lastPosition = this.target.transform.position;
+			lastPosition = new UnityEngine.Vector3(ptx, vec.y, ptz);
 		}
 		// The parallax background only follows the camera above quality level 1; it moves 0.9 as
 		// far so it seems farther away.
@@ -91,8 +91,8 @@ public class scriptCamera : UnityEngine.MonoBehaviour {
             this.rumbleTimer -= UnityEngine.Time.deltaTime;
         } else
             this.cameraOffset = UnityEngine.Vector3.zero;
-        // This line sets x and z last, so they always come from lastPosition plus shake and
-        // replace the clamped values written above.
+        // This line sets x and z last, so they always come from the clamped lastPosition plus
+        // shake.
         this.transform.position = new UnityEngine.Vector3(lastPosition.x, this.transform.position.y, lastPosition.z) + cameraOffset;
     }
 	public virtual void  initCamera (string ptType) {

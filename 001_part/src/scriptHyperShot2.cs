@@ -121,7 +121,7 @@ public class scriptHyperShot2 : MonoBehaviour
 			i++;
 		}
 		// Scrolls the texture steadily along U to animate the beam; accessing material gives this
-		// renderer its own material copy.
+		// renderer its own material copy, which Die destroys.
 		animationTimer -= animationSpeed * Time.deltaTime;
 		Vector2 offset = new Vector2(animationTimer, 0f);
 		GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
@@ -179,6 +179,7 @@ public class scriptHyperShot2 : MonoBehaviour
 
 	public virtual void Die()
 	{
+		UnityEngine.Object.Destroy(GetComponent<Renderer>().material);
 		UnityEngine.Object.Destroy(gameObject);
 	}
 

@@ -99,6 +99,7 @@ public class scriptMoveEnemy10 : MonoBehaviour {
 			
 			if(shieldTimer > shieldDelay) {
 			shieldState = 2;
+			shieldTimer = 0;
 			// When the shield is fully up, the dual drill shot is primed to fire one second later.
 			shotTimer = shotDelay2 -1f;
 			}

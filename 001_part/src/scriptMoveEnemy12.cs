@@ -156,7 +156,7 @@ public class scriptMoveEnemy12 : MonoBehaviour
 		Vector3 move 						= movementSpeed * Time.deltaTime * directionV * fTimeFactor;
 		
 		Debug.DrawRay(transform.position, directionV * 10, Color.green);
-		transform.Translate(move);
+		transform.Translate(move, Space.World);
 		transform.rotation 					= Quaternion.LookRotation(directionV, Vector3.up);
 	}
 

@@ -58,9 +58,9 @@ public class scriptMoveEnemy14 : MonoBehaviour
 		Transform player 					= GameManager.getInstance().player;
 		Vector3 target						= player.position;
 		target.y 							= 0f;
-		Vector3 targetV 					= (target - transform.position).normalized;
-		targetV.y 							= 0f;
-		targetV.Normalize();
+		Vector3 targetDir 					= (target - transform.position).normalized;
+		targetDir.y 						= 0f;
+		targetDir.Normalize();
 		
 		Vector3 move 						= movementSpeed * Time.deltaTime * directionV * fTimeFactor;
 		transform.Translate(move, Space.World);

@@ -84,7 +84,7 @@ public class scriptMoveEnemy18 : MonoBehaviour
 		maxRadiansDelta = turnSpeed * Time.deltaTime;
 		directionV = Vector3.RotateTowards(directionV, normalized, maxRadiansDelta, 0).normalized;
 		Vector3 vector2 = movementSpeed * Time.deltaTime * directionV * num;
-		this.transform.Translate(vector2);
+		this.transform.Translate(vector2, Space.World);
 		Debug.DrawRay(this.transform.position, directionV * (position - this.transform.position).magnitude, Color.green);
 		float num3 = Vector3.Distance(this.transform.position, Vector3.zero);
 		if (phase == 0 && num3 < worldRange - 1f)
@@ -95,7 +95,7 @@ public class scriptMoveEnemy18 : MonoBehaviour
 		{
 			// Reflects off the arena rim and steps once straight away so it does not stay outside.
 			directionV = Vector3.Reflect(directionV, this.transform.position.normalized);
-			this.transform.Translate(movementSpeed * directionV * Time.deltaTime * num);
+			this.transform.Translate(movementSpeed * directionV * Time.deltaTime * num, Space.World);
 		}
 		t += Time.deltaTime * vMovementSpeed;
 		// The height is set absolutely each frame, oscillating between -vAmplitude and

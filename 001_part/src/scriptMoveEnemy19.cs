@@ -126,6 +126,7 @@ public class scriptMoveEnemy19 : MonoBehaviour
 			if (hideTimer <= 0){
 				newPosition();
 				phase = 0;
+				hideTimer = 2;
 			}
 		}
 		

@@ -125,8 +125,6 @@ public class scriptMoveEnemy20 : MonoBehaviour
 		
 		float k30 = Vector3.Distance(kp1,transform.position);
 		
-		// The shot timer advances twice per frame, once scaled and once unscaled.
-		shotTimer += Time.deltaTime;
 		if(shotTimer > shotDelay){
 			shotTimer = 0;
 			Transform n = null;

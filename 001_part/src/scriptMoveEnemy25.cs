@@ -76,6 +76,7 @@ public class scriptMoveEnemy25 : MonoBehaviour
 				// On lock, remaining life becomes lockTime, so detonation comes at most lockTime
 				// later.
 				lifeTimer = lockTime;
+				shotTimer = 0;
 			}
 		}
 		
@@ -85,8 +86,7 @@ public class scriptMoveEnemy25 : MonoBehaviour
 			// frames.
 			movementSpeed = Mathf.Clamp(movementSpeed + accSpeed, minSpeed,maxSpeed);
 			
-			// shotTimer was last reset at arming, not at lock, so this can fire sooner than
-			// lockTime after locking.
+			// shotTimer was reset at lock, so this fires lockTime after locking.
 			if (shotTimer >= lockTime)
 				GetComponent<scriptEnemy>().Die(false,null);
 		}

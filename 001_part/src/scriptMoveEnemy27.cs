@@ -77,6 +77,7 @@ using UnityEngine;
 			// second in, at 14 units per second; with the default spawnTime of 1.8 it ends near
 			// minus 93 degrees.
 			translation = Quaternion.Euler((spawnTimer - 0.5f) / spawnTime * -180, 0, 0) * Vector3.up * Time.deltaTime * 14;
+			transform.Translate(translation);
 
 			if (spawnTimer < 1f){
 				((Renderer)(GetComponent(typeof(Renderer)))).enabled = false;

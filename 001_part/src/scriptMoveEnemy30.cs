@@ -143,7 +143,7 @@ using UnityEngine;
 			segments[0].rotation = Quaternion.LookRotation( Quaternion.Euler(0,0,0) * (head.position - segments[0].position), Vector3.up );
 		}
 		for (int i = 1; i <= 5; i++){
-			if (segments[i].position - segments[i - 1].position == Vector3.zero) break;
+			if (segments[i].position - segments[i - 1].position == Vector3.zero) continue;
 			segments[i].rotation = Quaternion.LookRotation( Quaternion.Euler(0,0,0) * (segments[i - 1].position - segments[i].position), Vector3.up );
 		}
 		// The hit material stays one extra step after a hit before the original material returns.

@@ -110,7 +110,7 @@ public class scriptMoveEnemy4 : MonoBehaviour
 				if (attackTimer >= attackDelay)
 				{
 					var transform2 = (Transform)Instantiate(shotType, this.transform.position + vector3.normalized * 0.5f, Quaternion.LookRotation(vector3, Vector3.up));
-					((scriptEnemyShot1)transform2.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = 10f;
+					((scriptEnemyShot1)transform2.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = shotSpeed;
 					attackTimer = 0f;
 				}
 				attackRotation += attackTurn * Time.deltaTime;

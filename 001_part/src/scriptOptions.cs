@@ -150,6 +150,8 @@ public  class scriptOptions : MonoBehaviour {
 		}
 		
 		if (bButtonA) {
+			// The saved volume comes back; the end of Update applies it to the listener.
+			iVolume = (int) Mathf.Round(OptionManager.getInstance().iSoundVolume*100);
 			Application.LoadLevel("sceneMainMenu");
 		} 
 		

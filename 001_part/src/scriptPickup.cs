@@ -130,7 +130,9 @@ public class scriptPickup : MonoBehaviour {
 				}
 			}
 		}
-		// Destroyed whatever the type; an unknown type is removed with no effect or sound.
+		// Destroyed whatever the type; an unknown type is removed with no effect or sound. Disabled
+		// first, so further physics steps before the destroy do not collect it again.
+		this.enabled = false;
 		Object.Destroy(this.gameObject);
 		return;
 	}

@@ -30,7 +30,7 @@ public class scriptPurchase : UnityEngine.MonoBehaviour, OuyaSDK.IRequestPurchas
 		// Range(0,1) with integers always gives 0, so this takes the first object tagged
 		// MainCamera and throws if there is none.
 		UnityEngine.GameObject mainCamera = UnityEngine.GameObject.FindGameObjectsWithTag("MainCamera")[UnityEngine.Random.Range(0,1)];
-		if (this.GetComponent<UnityEngine.Camera>().GetComponent(typeof(mainMenuScript))) mainCamera.GetComponent<mainMenuScript>().hideErrorText();
+		if (mainCamera.GetComponent(typeof(mainMenuScript))) mainCamera.GetComponent<mainMenuScript>().hideErrorText();
 	}
 	
 	public virtual void  RequestPurchaseOnFailure (int errorCode, string errorMessage){

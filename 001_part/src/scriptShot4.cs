@@ -52,6 +52,8 @@ public class scriptShot4 : MonoBehaviour {
 				}
 
 				if (other.gameObject.tag == "boss") {
+						if (hit) return ;
+						hit = true ;
 						if (hitpart) {
 								newRotation = (Quaternion.Euler (0, (transform.rotation.eulerAngles [1] + 90), 0)) ;
 								Instantiate (hitpart, transform.position, newRotation) ;
