@@ -174,15 +174,8 @@ public class EnemyTests
 	{
 		var err = CaptureErrors();
 		minions = 0;
-		Fresh.Boot();
-		OuyaSDK.GiveReceiptForTest("bh_fullgame", 4.99);
-		Fresh.Do("wait 2");
-		Fresh.Game(2, 1, level);
-		GameManager.lives = 99;
-		Fresh.Do("wait 90");
-		dynamic boss = GameObject.FindGameObjectWithTag("boss").GetComponent("scriptBoss" + (level / 10 + 1));
+		dynamic boss = BossLevel(2, level);
 		Transform shot = level == 39 ? boss.head : boss.transform;
-		WaitForPhase(boss, 1);
 		string screen = Fresh.Do("show");
 		Assert.Contains("[bossName] " + name, screen);
 		Assert.True(Camera.main.GetComponent<scriptCamera>().health.GetComponent<Renderer>().enabled);
