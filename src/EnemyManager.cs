@@ -76,10 +76,10 @@ public class EnemyManager : MonoBehaviour
 
 		// The prefab must carry a scriptEnemy component, because the next lines use it without a
 		// check.
-		Transform enemy = ((Transform)(UnityEngine.Object)(UnityEngine.Object.Instantiate(enemyType, position, Quaternion.identity)));
-		((scriptEnemy)(UnityEngine.Component)(enemy.GetComponent(typeof(scriptEnemy)))).healthMax = enemyParams.health + UnityEngine.Random.Range(0f, enemyParams.healthRange + 0);
-		((scriptEnemy)(UnityEngine.Component)(enemy.GetComponent(typeof(scriptEnemy)))).enemyParams = enemyParams;
-		((scriptEnemy)(UnityEngine.Component)(enemy.GetComponent(typeof(scriptEnemy)))).enemyID = enemyParams.enemyID;
+		Transform enemy = (Transform)UnityEngine.Object.Instantiate(enemyType, position, Quaternion.identity);
+		((scriptEnemy)enemy.GetComponent(typeof(scriptEnemy))).healthMax = enemyParams.health + UnityEngine.Random.Range(0f, enemyParams.healthRange + 0);
+		((scriptEnemy)enemy.GetComponent(typeof(scriptEnemy))).enemyParams = enemyParams;
+		((scriptEnemy)enemy.GetComponent(typeof(scriptEnemy))).enemyID = enemyParams.enemyID;
 		enemies.Push(enemy);
 	}
 
@@ -91,38 +91,38 @@ public class EnemyManager : MonoBehaviour
 		float zOffset = UnityEngine.Random.Range(-enemyParams.spawnRadius * Mathf.Sin(angle), enemyParams.spawnRadius * Mathf.Sin(angle));
 		position.x = position.x + xOffset;
 		position.z = position.z + zOffset;
-		Transform boss = ((Transform)(UnityEngine.Object)(UnityEngine.Object.Instantiate(enemyType, position, Quaternion.identity)));
+		Transform boss = (Transform)UnityEngine.Object.Instantiate(enemyType, position, Quaternion.identity);
 		// Only the first boss script found is set up, checked in the order 1, 2, 3, 4. scriptBoss2
 		// is given health only and no speed values.
-		if ((bool)((UnityEngine.Object)(((scriptBoss1)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss1)))))))
+		if ((bool)boss.GetComponent(typeof(scriptBoss1)))
 		{
-			((scriptBoss1)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss1)))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
-			((scriptBoss1)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss1)))).maxHealth = ((scriptBoss1)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss1)))).health;
-			((scriptBoss1)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss1)))).maxSpeed = (float)enemyParams.speedMax;
-			((scriptBoss1)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss1)))).movementAcc = enemyParams.speedAcc;
-			((scriptBoss1)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss1)))).InitBoss();
+			((scriptBoss1)boss.GetComponent(typeof(scriptBoss1))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
+			((scriptBoss1)boss.GetComponent(typeof(scriptBoss1))).maxHealth = ((scriptBoss1)boss.GetComponent(typeof(scriptBoss1))).health;
+			((scriptBoss1)boss.GetComponent(typeof(scriptBoss1))).maxSpeed = (float)enemyParams.speedMax;
+			((scriptBoss1)boss.GetComponent(typeof(scriptBoss1))).movementAcc = enemyParams.speedAcc;
+			((scriptBoss1)boss.GetComponent(typeof(scriptBoss1))).InitBoss();
 		}
-		else if ((bool)((UnityEngine.Object)(((scriptBoss2)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss2)))))))
+		else if ((bool)boss.GetComponent(typeof(scriptBoss2)))
 		{
-			((scriptBoss2)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss2)))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
-			((scriptBoss2)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss2)))).maxHealth = ((scriptBoss2)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss2)))).health;
-			((scriptBoss2)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss2)))).InitBoss();
+			((scriptBoss2)boss.GetComponent(typeof(scriptBoss2))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
+			((scriptBoss2)boss.GetComponent(typeof(scriptBoss2))).maxHealth = ((scriptBoss2)boss.GetComponent(typeof(scriptBoss2))).health;
+			((scriptBoss2)boss.GetComponent(typeof(scriptBoss2))).InitBoss();
 		}
-		else if ((bool)((UnityEngine.Object)(((scriptBoss3)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss3)))))))
+		else if ((bool)boss.GetComponent(typeof(scriptBoss3)))
 		{
-			((scriptBoss3)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss3)))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
-			((scriptBoss3)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss3)))).maxHealth = ((scriptBoss3)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss3)))).health;
-			((scriptBoss3)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss3)))).maxSpeed = (float)enemyParams.speedMax;
-			((scriptBoss3)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss3)))).movementAcc = enemyParams.speedAcc;
-			((scriptBoss3)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss3)))).InitBoss();
+			((scriptBoss3)boss.GetComponent(typeof(scriptBoss3))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
+			((scriptBoss3)boss.GetComponent(typeof(scriptBoss3))).maxHealth = ((scriptBoss3)boss.GetComponent(typeof(scriptBoss3))).health;
+			((scriptBoss3)boss.GetComponent(typeof(scriptBoss3))).maxSpeed = (float)enemyParams.speedMax;
+			((scriptBoss3)boss.GetComponent(typeof(scriptBoss3))).movementAcc = enemyParams.speedAcc;
+			((scriptBoss3)boss.GetComponent(typeof(scriptBoss3))).InitBoss();
 		}
-		else if ((bool)((UnityEngine.Object)(((scriptBoss4)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss4)))))))
+		else if ((bool)boss.GetComponent(typeof(scriptBoss4)))
 		{
-			((scriptBoss4)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss4)))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
-			((scriptBoss4)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss4)))).maxHealth = ((scriptBoss4)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss4)))).health;
-			((scriptBoss4)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss4)))).maxSpeed = (float)enemyParams.speedMax;
-			((scriptBoss4)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss4)))).movementAcc = enemyParams.speedAcc;
-			((scriptBoss4)(UnityEngine.Component)(boss.GetComponent(typeof(scriptBoss4)))).InitBoss();
+			((scriptBoss4)boss.GetComponent(typeof(scriptBoss4))).health = (float)(enemyParams.health + UnityEngine.Random.Range(0, enemyParams.healthRange + 1));
+			((scriptBoss4)boss.GetComponent(typeof(scriptBoss4))).maxHealth = ((scriptBoss4)boss.GetComponent(typeof(scriptBoss4))).health;
+			((scriptBoss4)boss.GetComponent(typeof(scriptBoss4))).maxSpeed = (float)enemyParams.speedMax;
+			((scriptBoss4)boss.GetComponent(typeof(scriptBoss4))).movementAcc = enemyParams.speedAcc;
+			((scriptBoss4)boss.GetComponent(typeof(scriptBoss4))).InitBoss();
 		}
 
 		// A boss is listed even when none of the four scripts matched, so it still counts in
@@ -165,7 +165,7 @@ public class EnemyManager : MonoBehaviour
 
 		for (i = 0; i < enemyList.length; i++)
 		{
-			((scriptEnemy)(UnityEngine.Component)((enemyList[i] as Transform).GetComponent(typeof(scriptEnemy)))).Die(false, null);
+			((scriptEnemy)(enemyList[i] as Transform).GetComponent(typeof(scriptEnemy))).Die(false, null);
 		}
 	}
 
@@ -189,14 +189,14 @@ public class EnemyManager : MonoBehaviour
 		{
 			foundEnemy = enemies[i] as Transform;
 			// Entries whose objects were destroyed but not yet removed test false and are skipped.
-			if ((bool)(UnityEngine.Object)foundEnemy)
+			if ((bool)foundEnemy)
 			{
-				if ((bool)((foundEnemy.gameObject.tag == "boss")))
+				if (foundEnemy.gameObject.tag == "boss")
 				{
 					continue;
 				}
 
-				if ((bool)((UnityEngine.Vector3.Distance(foundEnemy.position, player.position) < minDistance)))
+				if (UnityEngine.Vector3.Distance(foundEnemy.position, player.position) < minDistance)
 				{
 					minDistance = UnityEngine.Vector3.Distance(foundEnemy.position, player.position);
 					index = i;
@@ -230,9 +230,9 @@ public class EnemyManager : MonoBehaviour
 			}
 
 			foundEnemy = ((Transform)entry);
-			if ((bool)(UnityEngine.Object)foundEnemy)
+			if ((bool)foundEnemy)
 			{
-				if ((bool)((UnityEngine.Vector3.Distance(foundEnemy.position, player.position) > maxDistance)))
+				if (UnityEngine.Vector3.Distance(foundEnemy.position, player.position) > maxDistance)
 				{
 					maxDistance = UnityEngine.Vector3.Distance(foundEnemy.position, player.position);
 					index = i;
@@ -272,9 +272,9 @@ public class EnemyManager : MonoBehaviour
 		for (i = 0; i < enemies.length; i++)
 		{
 			foundEnemy = enemies[i] as Transform;
-			if ((bool)(UnityEngine.Object)foundEnemy)
+			if ((bool)foundEnemy)
 			{
-				if ((bool)((UnityEngine.Vector3.Distance(foundEnemy.position, origin.position) < minDistance)))
+				if (UnityEngine.Vector3.Distance(foundEnemy.position, origin.position) < minDistance)
 				{
 					minDistance = UnityEngine.Vector3.Distance(foundEnemy.position, origin.position);
 					index = i;
@@ -317,16 +317,16 @@ public class EnemyManager : MonoBehaviour
 			}
 
 			foundEnemy = ((Transform)entry);
-			if ((bool)(UnityEngine.Object)foundEnemy)
+			if ((bool)foundEnemy)
 			{
-				if ((bool)(((scriptMoveEnemy20)(UnityEngine.Component)(foundEnemy.GetComponent(typeof(scriptMoveEnemy20)))) != null))
+				if (foundEnemy.GetComponent(typeof(scriptMoveEnemy20)) != null)
 				{
 					if (slime == foundEnemy)
 					{
 						continue;
 					}
 
-					if ((bool)((UnityEngine.Vector3.Distance(foundEnemy.position, slime.position) < minDistance)))
+					if (UnityEngine.Vector3.Distance(foundEnemy.position, slime.position) < minDistance)
 					{
 						minDistance = UnityEngine.Vector3.Distance(foundEnemy.position, slime.position);
 						index = i;

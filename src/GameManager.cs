@@ -412,12 +412,12 @@ public class GameManager : MonoBehaviour
 		int i;
 		for (i = 0; i < 9; i++)
 		{
-			((Component)cameraScript.labels[i]).GetComponent<Renderer>().enabled = false;
-			((Component)cameraScript.texts[i]).GetComponent<Renderer>().enabled = false;
+			cameraScript.labels[i].GetComponent<Renderer>().enabled = false;
+			cameraScript.texts[i].GetComponent<Renderer>().enabled = false;
 		}
 
-		((TextMesh)((Component)cameraScript.texts[8]).GetComponent(typeof(TextMesh))).text = "LEVEL " + (currentLevel + 1).ToString() + " COMPlETED";
-		((Component)cameraScript.texts[8]).GetComponent<Renderer>().enabled = true;
+		((TextMesh)cameraScript.texts[8].GetComponent(typeof(TextMesh))).text = "LEVEL " + (currentLevel + 1).ToString() + " COMPlETED";
+		cameraScript.texts[8].GetComponent<Renderer>().enabled = true;
 		
 		// The level-end window is shown in stages 0.5 s apart: the complete bonus, then the time
 		// bonus, then the score totals. Each stage adds its bonus to the score before the next
@@ -433,9 +433,9 @@ public class GameManager : MonoBehaviour
 		Level currentLevel = levelManager.GetCurrentLevel();
 		camera.GetComponent<AudioSource>().Play();
 
-		((Renderer)((Component)cameraScript.labels[0]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[0]).GetComponent(typeof(Renderer))).enabled = true;
-		((TextMesh)((Component)cameraScript.texts[0]).GetComponent(typeof(TextMesh))).text = currentLevel.completebonus.ToString();
+		((Renderer)cameraScript.labels[0].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[0].GetComponent(typeof(Renderer))).enabled = true;
+		((TextMesh)cameraScript.texts[0].GetComponent(typeof(TextMesh))).text = currentLevel.completebonus.ToString();
 
 		int completebonus = currentLevel.completebonus;
 
@@ -452,22 +452,22 @@ public class GameManager : MonoBehaviour
 
 		camera.GetComponent<AudioSource>().Play();
 		
-		((Renderer)((Component)cameraScript.labels[2]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[2]).GetComponent(typeof(Renderer))).enabled = true;
-		((TextMesh)((Component)cameraScript.texts[2]).GetComponent(typeof(TextMesh))).text = Mathf.Round(gameTimer).ToString() + " sec";
+		((Renderer)cameraScript.labels[2].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[2].GetComponent(typeof(Renderer))).enabled = true;
+		((TextMesh)cameraScript.texts[2].GetComponent(typeof(TextMesh))).text = Mathf.Round(gameTimer).ToString() + " sec";
 
-		((Renderer)((Component)cameraScript.labels[3]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[3]).GetComponent(typeof(Renderer))).enabled = true;
-		((TextMesh)((Component)cameraScript.texts[3]).GetComponent(typeof(TextMesh))).text = currentLevel.timebonusto.ToString() + " sec";
+		((Renderer)cameraScript.labels[3].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[3].GetComponent(typeof(Renderer))).enabled = true;
+		((TextMesh)cameraScript.texts[3].GetComponent(typeof(TextMesh))).text = currentLevel.timebonusto.ToString() + " sec";
 
 		// The bonus is paid per whole second left under the target and never goes negative. For
 		// example, a target of 120 s, a time of 95.4 s (rounded to 95) and a rate of 10 give
 		// (120-95)*10 = 250.
 		int timebonus = (int)(Mathf.Max (currentLevel.timebonusto - Mathf.Round(gameTimer), 0) * currentLevel.timebonus);
 
-		((Renderer)((Component)cameraScript.labels[4]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[4]).GetComponent(typeof(Renderer))).enabled = true;
-		((TextMesh)((Component)cameraScript.texts[4]).GetComponent(typeof(TextMesh))).text = timebonus.ToString();
+		((Renderer)cameraScript.labels[4].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[4].GetComponent(typeof(Renderer))).enabled = true;
+		((TextMesh)cameraScript.texts[4].GetComponent(typeof(TextMesh))).text = timebonus.ToString();
 
 		addScore (timebonus, false);
 
@@ -482,22 +482,22 @@ public class GameManager : MonoBehaviour
 
 		camera.GetComponent<AudioSource>().Play();
 
-		((Renderer)((Component)cameraScript.labels[5]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[5]).GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.labels[5].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[5].GetComponent(typeof(Renderer))).enabled = true;
 
-		((Renderer)((Component)cameraScript.labels[6]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[6]).GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.labels[6].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[6].GetComponent(typeof(Renderer))).enabled = true;
 
-		((Renderer)((Component)cameraScript.labels[1]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[1]).GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.labels[1].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[1].GetComponent(typeof(Renderer))).enabled = true;
 
-		((Renderer)((Component)cameraScript.labels[7]).GetComponent(typeof(Renderer))).enabled = true;
-		((Renderer)((Component)cameraScript.texts[7]).GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.labels[7].GetComponent(typeof(Renderer))).enabled = true;
+		((Renderer)cameraScript.texts[7].GetComponent(typeof(Renderer))).enabled = true;
 
-		((TextMesh)((Component)cameraScript.texts[6]).GetComponent(typeof(TextMesh))).text = score.ToString();
-		((TextMesh)((Component)cameraScript.texts[5]).GetComponent(typeof(TextMesh))).text = gold.ToString();
-		((TextMesh)((Component)cameraScript.texts[1]).GetComponent(typeof(TextMesh))).text = collected.ToString();
-		((TextMesh)((Component)cameraScript.texts[7]).GetComponent(typeof(TextMesh))).text = scoreneeded.ToString();
+		((TextMesh)cameraScript.texts[6].GetComponent(typeof(TextMesh))).text = score.ToString();
+		((TextMesh)cameraScript.texts[5].GetComponent(typeof(TextMesh))).text = gold.ToString();
+		((TextMesh)cameraScript.texts[1].GetComponent(typeof(TextMesh))).text = collected.ToString();
+		((TextMesh)cameraScript.texts[7].GetComponent(typeof(TextMesh))).text = scoreneeded.ToString();
 		
 		if (difficulty > 0) AchievementManager.getInstance().checkAchievements("score");
 		

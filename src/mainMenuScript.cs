@@ -63,26 +63,26 @@ public class mainMenuScript : MonoBehaviour
 	{
 		int i = 0;
 		i = 0;
-		while (i < ((System.Array)menuTexts).Length)
+		while (i < menuTexts.Length)
 		{
 			menuTexts[i].GetComponent<Renderer>().enabled = false;
 			menuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
 			i++;
 		}
 		i = 0;
-		while (i < ((System.Array)subMenuTexts).Length)
+		while (i < subMenuTexts.Length)
 		{
 			subMenuTexts[i].GetComponent<Renderer>().enabled = false;
 			subMenuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
 			i++;
 		}
 		pointer.GetComponent<Renderer>().enabled = false;
-		((Component)backgroundHint).GetComponent<Renderer>().enabled = false;
-		((Component)backgroundHint.parent).GetComponent<Renderer>().enabled = false;
+		backgroundHint.GetComponent<Renderer>().enabled = false;
+		backgroundHint.parent.GetComponent<Renderer>().enabled = false;
 		Component[] renderers = pointer.GetComponentsInChildren(typeof(Renderer));
 		int rendererIndex = 0;
 		Component[] rendererArray = renderers;
-		for (int rendererCount = ((System.Array)rendererArray).Length; rendererIndex < rendererCount; rendererIndex++)
+		for (int rendererCount = rendererArray.Length; rendererIndex < rendererCount; rendererIndex++)
 		{
 			((Renderer)rendererArray[rendererIndex]).enabled = false;
 		}
@@ -111,7 +111,7 @@ public class mainMenuScript : MonoBehaviour
 		else
 		{
 			fullText = www.text;
-			((TextMesh)((Component)newsText).GetComponent(typeof(TextMesh))).text = string.Empty;
+			((TextMesh)newsText.GetComponent(typeof(TextMesh))).text = string.Empty;
 		}
 	}
 
@@ -154,7 +154,7 @@ public class mainMenuScript : MonoBehaviour
 				{
 					// Hover matching is by object name, so every menu text needs a distinct name
 					// that matches its collider.
-					if (((UnityEngine.Object)menuTexts[i2]).name == ((UnityEngine.Object)hit.collider).name)
+					if (menuTexts[i2].name == hit.collider.name)
 					{
 						iSelectedMenu = i2;
 						oActiveMenu = menuTexts[iSelectedMenu];
@@ -169,7 +169,7 @@ public class mainMenuScript : MonoBehaviour
 				i2 = 0;
 				while (i2 < Extensions.get_length(subMenuTexts))
 				{
-					if (((UnityEngine.Object)subMenuTexts[i2]).name == ((UnityEngine.Object)hit.collider).name)
+					if (subMenuTexts[i2].name == hit.collider.name)
 					{
 						iSelectedMenu = i2;
 						oActiveMenu = subMenuTexts[iSelectedMenu];
@@ -252,7 +252,7 @@ public class mainMenuScript : MonoBehaviour
 				}
 			}
 			audioClip = (Resources.Load("menu_yes") as AudioClip);
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+			this.GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 		}
 		if (abuttonDown)
 		{
@@ -262,7 +262,7 @@ public class mainMenuScript : MonoBehaviour
 				showMenu();
 			}
 			audioClip = (Resources.Load("menu_no") as AudioClip);
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+			this.GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 		}
 		// Confirm is handled a second time here for the quit entry, index 6, which the branch
 		// above does not cover; the yes sound was already played there.
@@ -280,11 +280,11 @@ public class mainMenuScript : MonoBehaviour
 		float yDownGT = instance.GetLY() + instance.GetDY();
 		if (yDownGT < 0f)
 		{
-			if (iPhase == 1 && iSelectedMenu < ((System.Array)menuTexts).Length - 1)
+			if (iPhase == 1 && iSelectedMenu < menuTexts.Length - 1)
 			{
 				iSelectedMenu++;
 			}
-			if (iPhase == 2 && iSelectedMenu < ((System.Array)subMenuTexts).Length - 1)
+			if (iPhase == 2 && iSelectedMenu < subMenuTexts.Length - 1)
 			{
 				// Without a suspended game the submenu stops at index 3, keeping the hidden resume
 				// entry unreachable.
@@ -294,7 +294,7 @@ public class mainMenuScript : MonoBehaviour
 				}
 			}
 			audioClip = (Resources.Load("menu_move") as AudioClip);
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+			this.GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 		}
 		else if (yDownGT > 0f)
 		{
@@ -307,7 +307,7 @@ public class mainMenuScript : MonoBehaviour
 				iSelectedMenu--;
 			}
 			audioClip = (Resources.Load("menu_move") as AudioClip);
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+			this.GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 		}
 		if (iPhase == 1)
 		{
@@ -336,12 +336,12 @@ public class mainMenuScript : MonoBehaviour
 		if (iPhase > 0 && ubuttonDown)
 		{
 			audioClip = (Resources.Load("menu_yes") as AudioClip);
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
+			this.GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 			Application.LoadLevel("sceneFeedback");
 		}
 		if (ybuttonDown && !StatsManager.getInstance().isFullGame)
 		{
-			((scriptPurchase)((Component)this).GetComponent(typeof(scriptPurchase))).Buy();
+			((scriptPurchase)this.GetComponent(typeof(scriptPurchase))).Buy();
 		}
 		// The pointer slides at most 0.1 units per frame toward the row just below the active item
 		// and spins one degree per frame.
@@ -362,19 +362,19 @@ public class mainMenuScript : MonoBehaviour
 			// Shows a 12-line window from the rounded scroll offset. For 20 lines the offset is
 			// clamped to 0..8, so at most lines 8..19 appear.
 			int num2 = (int)Mathf.Round(iScroll);
-			int num3 = Mathf.Min(num2 + 12, ((System.Array)array).Length);
+			int num3 = Mathf.Min(num2 + 12, array.Length);
 			yDownGT = instance.GetRStickY();
 			iScroll -= yDownGT;
 			// The window was taken from the old offset, so new stick input shows on the next
 			// frame.
-			iScroll = Mathf.Clamp(iScroll, 0f, Mathf.Max(0, ((System.Array)array).Length - 12));
+			iScroll = Mathf.Clamp(iScroll, 0f, Mathf.Max(0, array.Length - 12));
 			i2 = num2;
 			while (i2 < num3)
 			{
 				displayText = RuntimeServices.op_Addition(displayText, RuntimeServices.op_Addition(array[i2], "\r\n"));
 				i2++;
 			}
-			((TextMesh)((Component)newsText).GetComponent(typeof(TextMesh))).text = displayText;
+			((TextMesh)newsText.GetComponent(typeof(TextMesh))).text = displayText;
 		}
 	}
 
@@ -397,7 +397,7 @@ public class mainMenuScript : MonoBehaviour
 		Component[] componentsInChildren = pointer.GetComponentsInChildren(typeof(Renderer));
 		int i = 0;
 		Component[] array = componentsInChildren;
-		for (int length = ((System.Array)array).Length; i < length; i++)
+		for (int length = array.Length; i < length; i++)
 		{
 			((Renderer)array[i]).enabled = true;
 		}
@@ -405,13 +405,13 @@ public class mainMenuScript : MonoBehaviour
 		oActiveMenu = menuTexts[0];
 		if (GameManager.firstTime)
 		{
-			((Component)backgroundHint).GetComponent<Renderer>().enabled = true;
-			((Component)backgroundHint.parent).GetComponent<Renderer>().enabled = true;
-			((TextMesh)((Component)backgroundHint).GetComponent(typeof(TextMesh))).text = "If the swirling background in the game \nmakes you feel nauseated you can \nturn it off in the options menu";
-			((Component)backgroundHint).GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.7f);
+			backgroundHint.GetComponent<Renderer>().enabled = true;
+			backgroundHint.parent.GetComponent<Renderer>().enabled = true;
+			((TextMesh)backgroundHint.GetComponent(typeof(TextMesh))).text = "If the swirling background in the game \nmakes you feel nauseated you can \nturn it off in the options menu";
+			backgroundHint.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.7f);
 		}
 		i = 0;
-		while (i < ((System.Array)menuTexts).Length)
+		while (i < menuTexts.Length)
 		{
 			menuTexts[i].GetComponent<Renderer>().enabled = true;
 			menuTexts[i].GetComponent<Collider>().enabled = true;
@@ -419,13 +419,13 @@ public class mainMenuScript : MonoBehaviour
 		}
 		menuTexts[0].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
 		i = 0;
-		while (i < ((System.Array)subMenuTexts).Length)
+		while (i < subMenuTexts.Length)
 		{
 			subMenuTexts[i].GetComponent<Renderer>().enabled = false;
 			subMenuTexts[i].GetComponent<Collider>().enabled = false;
 			i++;
 		}
-		((Component)newsText.parent).gameObject.SetActive(true);
+		newsText.parent.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -438,14 +438,14 @@ public class mainMenuScript : MonoBehaviour
 		oActiveMenu = subMenuTexts[2];
 		iSelectedMenu = 2;
 		i = 0;
-		while (i < ((System.Array)menuTexts).Length)
+		while (i < menuTexts.Length)
 		{
 			menuTexts[i].GetComponent<Renderer>().enabled = false;
 			menuTexts[i].GetComponent<Collider>().enabled = false;
 			i++;
 		}
 		i = 0;
-		while (i < ((System.Array)subMenuTexts).Length)
+		while (i < subMenuTexts.Length)
 		{
 			subMenuTexts[i].GetComponent<Renderer>().enabled = true;
 			subMenuTexts[i].GetComponent<Collider>().enabled = true;
@@ -460,12 +460,12 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void showErrorText()
 	{
-		((Component)errorText).GetComponent<Renderer>().enabled = true;
+		errorText.GetComponent<Renderer>().enabled = true;
 	}
 
 	public virtual void hideErrorText()
 	{
-		((Component)errorText).GetComponent<Renderer>().enabled = false;
+		errorText.GetComponent<Renderer>().enabled = false;
 	}
 
 	public virtual void Main()

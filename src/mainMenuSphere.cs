@@ -21,8 +21,8 @@ public class mainMenuSphere : MonoBehaviour
 		// At 0.005 per second the offset moves one full texture width in 200 seconds.
 		animationTimer += animationSpeed * Time.deltaTime;
 		Vector2 textureOffset = new Vector2(0f - animationTimer, 0f);
-		((Component)this).GetComponent<Renderer>().material.SetTextureOffset("_MainTex", textureOffset);
-		((Component)this).GetComponent<Renderer>().material.SetTextureOffset("_BumpMap", textureOffset);
+		this.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", textureOffset);
+		this.GetComponent<Renderer>().material.SetTextureOffset("_BumpMap", textureOffset);
 	}
 
 	public virtual void Main()

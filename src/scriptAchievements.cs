@@ -88,29 +88,29 @@ public class scriptAchievements : MonoBehaviour
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(ray, out hit))
 		{
-			if (((UnityEngine.Object)hit.collider).name == "ArrowUp")
+			if (hit.collider.name == "ArrowUp")
 			{
 				instance.CursorOn();
 			}
-			if (((UnityEngine.Object)hit.collider).name == "ArrowDown")
+			if (hit.collider.name == "ArrowDown")
 			{
 				instance.CursorOn();
 			}
-			if (((UnityEngine.Object)hit.collider).name == "Backtext")
+			if (hit.collider.name == "Backtext")
 			{
 				instance.CursorOn();
 			}
 			if (Input.GetMouseButton(0))
 			{
-				if (((UnityEngine.Object)hit.collider).name == "ArrowUp")
+				if (hit.collider.name == "ArrowUp")
 				{
 					num2 += 1f;
 				}
-				if (((UnityEngine.Object)hit.collider).name == "ArrowDown")
+				if (hit.collider.name == "ArrowDown")
 				{
 					num2 -= 1f;
 				}
-				if (((UnityEngine.Object)hit.collider).name == "Backtext")
+				if (hit.collider.name == "Backtext")
 				{
 					backPressed = true;
 				}
@@ -131,14 +131,14 @@ public class scriptAchievements : MonoBehaviour
 		{
 			yScroll = Mathf.Min(yScroll + dt, Mathf.Max(maxLength, 0));
 		}
-		((Component)arrowUp).GetComponent<Renderer>().enabled = yScroll != 0f;
-		((Component)arrowDown).GetComponent<Renderer>().enabled = yScroll != (float)maxLength;
+		arrowUp.GetComponent<Renderer>().enabled = yScroll != 0f;
+		arrowDown.GetComponent<Renderer>().enabled = yScroll != (float)maxLength;
 		// With fewer than three entries past the window there is little to scroll, so both arrows
 		// are hidden.
 		if (maxLength < 3)
 		{
-			((Component)arrowUp).GetComponent<Renderer>().enabled = false;
-			((Component)arrowDown).GetComponent<Renderer>().enabled = false;
+			arrowUp.GetComponent<Renderer>().enabled = false;
+			arrowDown.GetComponent<Renderer>().enabled = false;
 		}
 		// Rows are rebuilt only when the rounded position changes, not every frame.
 		if (Mathf.Round(yScroll) != (float)currentIndex)
@@ -167,7 +167,7 @@ public class scriptAchievements : MonoBehaviour
 				obj = RuntimeServices.Coerce(obj, typeof(Achievement));
 			}
 			achievement = (Achievement)obj;
-			((scriptAchievementRow)((Component)achievementRows[num]).GetComponent(typeof(scriptAchievementRow))).Set(achievement.tIcon, achievement.tTitle, achievement.tDesc, achievement.bEarned);
+			((scriptAchievementRow)achievementRows[num].GetComponent(typeof(scriptAchievementRow))).Set(achievement.tIcon, achievement.tTitle, achievement.tDesc, achievement.bEarned);
 			num++;
 			if (num == 3)
 			{
@@ -186,9 +186,9 @@ public class scriptAchievements : MonoBehaviour
 		StatsManager.getInstance().resetAchievements();
 		// Only the first TextMesh of each row is cleared to "0"; with the label order set in Start
 		// that is the value text.
-		for (int i = 0; i < ((System.Array)statsRows).Length; i++)
+		for (int i = 0; i < statsRows.Length; i++)
 		{
-			((TextMesh)((Component)statsRows[i]).GetComponentInChildren(typeof(TextMesh))).text = "0";
+			((TextMesh)statsRows[i].GetComponentInChildren(typeof(TextMesh))).text = "0";
 		}
 		currentIndex = 0;
 		yScroll = 0f;

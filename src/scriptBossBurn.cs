@@ -26,10 +26,10 @@ public class scriptBossBurn : MonoBehaviour
 		Transform player = GameManager.getInstance().player;
 		float distance = default(float);
 		float factor = 1f;
-		if (((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).hasTimeShield)
+		if (((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).hasTimeShield)
 		{
-			distance = Vector3.Distance(player.position, ((Component)this).transform.position);
-			factor = ((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
+			distance = Vector3.Distance(player.position, this.transform.position);
+			factor = ((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
 			// Inside the shield the factor is taken at once; outside, the factor climbs back by 1
 			// per second and is capped at 1.
 			if (factor != 1f)
@@ -49,16 +49,16 @@ public class scriptBossBurn : MonoBehaviour
 		float clampedFactor = Mathf.Max(0f, timeFactor);
 		// At 16 units per second, a 0.02 second frame and factor 0.5, the step is 0.16 units.
 		float step = shotSpeed * Time.deltaTime * clampedFactor;
-		((Component)this).transform.Translate(0f, 0f, step);
+		this.transform.Translate(0f, 0f, step);
 	}
 
 	public virtual void OnTriggerStay(Collider other)
 	{
 		// Damage applies only once the particle system's start delay has passed, so the area hurts
 		// nothing while it is still appearing.
-		if (!(((ParticleSystem)((Component)this).GetComponent(typeof(ParticleSystem))).startDelay > ((ParticleSystem)((Component)this).GetComponent(typeof(ParticleSystem))).time) && ((Component)other).tag == "Player")
+		if (!(((ParticleSystem)this.GetComponent(typeof(ParticleSystem))).startDelay > ((ParticleSystem)this.GetComponent(typeof(ParticleSystem))).time) && other.tag == "Player")
 		{
-			((scriptPlayer)((Component)other).GetComponent(typeof(scriptPlayer))).TakeDamage(damage * Time.deltaTime);
+			((scriptPlayer)other.GetComponent(typeof(scriptPlayer))).TakeDamage(damage * Time.deltaTime);
 		}
 	}
 }

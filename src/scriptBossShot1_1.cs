@@ -32,10 +32,10 @@ public class scriptBossShot1_1 : MonoBehaviour
 		Transform player = GameManager.getInstance().player;
 		float distance = default(float);
 		float factor = 1f;
-		if (((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).hasTimeShield)
+		if (((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).hasTimeShield)
 		{
-			distance = Vector3.Distance(player.position, ((Component)this).transform.position);
-			factor = ((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
+			distance = Vector3.Distance(player.position, this.transform.position);
+			factor = ((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
 			// A shield factor below 1 applies at once; once the shot leaves the field it recovers
 			// by 1 per second, so from 0.2 it needs 0.8 seconds to reach full speed.
 			if (factor != 1f)
@@ -53,11 +53,11 @@ public class scriptBossShot1_1 : MonoBehaviour
 		}
 		float clampedFactor = Mathf.Max(0f, timeFactor);
 		float step = shotSpeed * Time.deltaTime * clampedFactor;
-		((Component)this).transform.Translate(0f, 0f, step);
+		this.transform.Translate(0f, 0f, step);
 		// Range is measured from the world origin, not from where the shot was fired.
-		if (!(Vector3.Distance(((Component)this).transform.position, Vector3.zero) <= maxRange))
+		if (!(Vector3.Distance(this.transform.position, Vector3.zero) <= maxRange))
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy((Object)this.gameObject);
 		}
 	}
 
@@ -70,17 +70,17 @@ public class scriptBossShot1_1 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			if ((bool)hitpart)
 			{
 				// The hit effect is turned 90 degrees about the vertical axis from the shot's
 				// heading.
-				Quaternion rotation = Quaternion.Euler(0f, ((Component)this).transform.rotation.eulerAngles.y + 90f, 0f);
-				Object.Instantiate((Object)hitpart, ((Component)this).transform.position, rotation);
+				Quaternion rotation = Quaternion.Euler(0f, this.transform.rotation.eulerAngles.y + 90f, 0f);
+				Object.Instantiate((Object)hitpart, this.transform.position, rotation);
 			}
-			((scriptPlayer)((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
-			Object.Destroy((Object)((Component)this).gameObject);
+			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
+			Object.Destroy((Object)this.gameObject);
 		}
 	}
 }

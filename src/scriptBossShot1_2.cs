@@ -32,10 +32,10 @@ public class scriptBossShot1_2 : MonoBehaviour
 		Transform player = GameManager.getInstance().player;
 		float distance = default(float);
 		float factor = 1f;
-		if (((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).hasTimeShield)
+		if (((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).hasTimeShield)
 		{
-			distance = Vector3.Distance(player.position, ((Component)this).transform.position);
-			factor = ((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
+			distance = Vector3.Distance(player.position, this.transform.position);
+			factor = ((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
 			if (factor != 1f)
 			{
 				timeFactor = factor;
@@ -51,12 +51,12 @@ public class scriptBossShot1_2 : MonoBehaviour
 		}
 		float clampedFactor = Mathf.Max(0f, timeFactor);
 		float step = shotSpeed * Time.deltaTime * clampedFactor;
-		((Component)this).transform.Translate(0f, 0f, step);
+		this.transform.Translate(0f, 0f, step);
 		// The shot is removed once it is more than 30 units from the world origin, whatever its
 		// firing point.
-		if (!(Vector3.Distance(((Component)this).transform.position, Vector3.zero) <= maxRange))
+		if (!(Vector3.Distance(this.transform.position, Vector3.zero) <= maxRange))
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy((Object)this.gameObject);
 		}
 	}
 
@@ -68,16 +68,16 @@ public class scriptBossShot1_2 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			if ((bool)hitpart)
 			{
 				// The hit effect is placed at 90 degrees to the shot's heading.
-				Quaternion rotation = Quaternion.Euler(0f, ((Component)this).transform.rotation.eulerAngles.y + 90f, 0f);
-				Object.Instantiate((Object)hitpart, ((Component)this).transform.position, rotation);
+				Quaternion rotation = Quaternion.Euler(0f, this.transform.rotation.eulerAngles.y + 90f, 0f);
+				Object.Instantiate((Object)hitpart, this.transform.position, rotation);
 			}
-			((scriptPlayer)((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
-			Object.Destroy((Object)((Component)this).gameObject);
+			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
+			Object.Destroy((Object)this.gameObject);
 		}
 	}
 }

@@ -34,7 +34,7 @@ public class scriptBossShot3_1 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)this).transform.Rotate(new Vector3(0f, 0f, (float)Random.Range(0, 360)));
+		this.transform.Rotate(new Vector3(0f, 0f, (float)Random.Range(0, 360)));
 	}
 
 	public virtual void Update()
@@ -42,10 +42,10 @@ public class scriptBossShot3_1 : MonoBehaviour
 		Transform player = GameManager.getInstance().player;
 		float distance = default(float);
 		float factor = 1f;
-		if (((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).hasTimeShield)
+		if (((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).hasTimeShield)
 		{
-			distance = Vector3.Distance(player.position, ((Component)this).transform.position);
-			factor = ((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
+			distance = Vector3.Distance(player.position, this.transform.position);
+			factor = ((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
 			if (factor != 1f)
 			{
 				timeFactor = factor;
@@ -61,12 +61,12 @@ public class scriptBossShot3_1 : MonoBehaviour
 		}
 		float clampedFactor = Mathf.Max(0f, timeFactor);
 		float step = shotSpeed * Time.deltaTime * clampedFactor;
-		((Component)this).transform.Translate(0f, 0f, step);
-		if (!(Vector3.Distance(((Component)this).transform.position, Vector3.zero) <= maxRange))
+		this.transform.Translate(0f, 0f, step);
+		if (!(Vector3.Distance(this.transform.position, Vector3.zero) <= maxRange))
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy((Object)this.gameObject);
 		}
-		((Component)this).transform.Rotate(new Vector3(0f, 0f, rotSpeed * Time.deltaTime));
+		this.transform.Rotate(new Vector3(0f, 0f, rotSpeed * Time.deltaTime));
 		// Lifetime runs on slowed time, so the shield also makes the shot live longer. After 5
 		// seconds of slowed time the timer is set to 20, a marker that lets Die be scheduled only
 		// once, one real second later.
@@ -90,21 +90,21 @@ public class scriptBossShot3_1 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			if ((bool)hitpart)
 			{
-				Quaternion rotation = Quaternion.Euler(0f, ((Component)this).transform.rotation.eulerAngles.y + 90f, 0f);
-				Object.Instantiate((Object)hitpart, ((Component)this).transform.position, rotation);
+				Quaternion rotation = Quaternion.Euler(0f, this.transform.rotation.eulerAngles.y + 90f, 0f);
+				Object.Instantiate((Object)hitpart, this.transform.position, rotation);
 			}
-			((scriptPlayer)((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).Freeze(0.4f);
-			((scriptPlayer)((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
-			Object.Destroy((Object)((Component)this).gameObject);
+			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).Freeze(0.4f);
+			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
+			Object.Destroy((Object)this.gameObject);
 		}
 	}
 
 	public virtual void Die()
 	{
-		Object.Destroy((Object)((Component)this).gameObject);
+		Object.Destroy((Object)this.gameObject);
 	}
 }

@@ -38,9 +38,9 @@ public class scriptBossShot4_1 : MonoBehaviour
 	{
 		// Stores the launch heading; homing turns this vector, not the transform, since the
 		// transform also spins.
-		directionV = ((Component)this).transform.rotation * Quaternion.Euler(0f, 0f, 0f) * Vector3.forward;
-		((Component)this).transform.localScale = new Vector3(scale, scale, scale);
-		((Component)this).transform.Translate(new Vector3(0f, 0f, 2f));
+		directionV = this.transform.rotation * Quaternion.Euler(0f, 0f, 0f) * Vector3.forward;
+		this.transform.localScale = new Vector3(scale, scale, scale);
+		this.transform.Translate(new Vector3(0f, 0f, 2f));
 	}
 
 	public virtual void Update()
@@ -48,10 +48,10 @@ public class scriptBossShot4_1 : MonoBehaviour
 		Transform player = GameManager.getInstance().player;
 		float distance = default(float);
 		float factor = 1f;
-		if (((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).hasTimeShield)
+		if (((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).hasTimeShield)
 		{
-			distance = Vector3.Distance(player.position, ((Component)this).transform.position);
-			factor = ((scriptPlayer)((Component)player).GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
+			distance = Vector3.Distance(player.position, this.transform.position);
+			factor = ((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
 			if (factor != 1f)
 			{
 				timeFactor = factor;
@@ -70,12 +70,12 @@ public class scriptBossShot4_1 : MonoBehaviour
 		{
 			scale = Mathf.Min(scale + Time.deltaTime / 2f, 0.2f);
 		}
-		((Component)this).transform.localScale = new Vector3(scale, scale, scale);
+		this.transform.localScale = new Vector3(scale, scale, scale);
 		float clampedFactor = Mathf.Max(0f, timeFactor);
 		Vector3 position = player.position;
 		// The target is flattened to y = 0 so homing stays on the arena plane.
 		position.y = 0f;
-		Vector3 toPlayer = (position - ((Component)this).transform.position).normalized;
+		Vector3 toPlayer = (position - this.transform.position).normalized;
 		float maxTurn = turnSpeed * Time.deltaTime;
 		// Turns at most 0.1 radians per second toward the player, about 5.7 degrees, so a fast
 		// sideways move outruns the shot. A zero magnitude change keeps the vector at unit length.
@@ -83,12 +83,12 @@ public class scriptBossShot4_1 : MonoBehaviour
 		// Moves in world space, because the shot's own rotation is spinning and can't serve as its
 		// heading.
 		Vector3 movement = shotSpeed * Time.deltaTime * directionV * clampedFactor;
-		((Component)this).transform.Translate(movement, Space.World);
-		if (!(Vector3.Distance(((Component)this).transform.position, Vector3.zero) <= maxRange))
+		this.transform.Translate(movement, Space.World);
+		if (!(Vector3.Distance(this.transform.position, Vector3.zero) <= maxRange))
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy((Object)this.gameObject);
 		}
-		((Component)this).transform.Rotate(new Vector3(0f, 0f, rotSpeed * Time.deltaTime));
+		this.transform.Rotate(new Vector3(0f, 0f, rotSpeed * Time.deltaTime));
 	}
 
 	public virtual void setInitSpeed(float speed)
@@ -98,21 +98,21 @@ public class scriptBossShot4_1 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			if ((bool)hitpart)
 			{
-				Quaternion rotation = Quaternion.Euler(0f, ((Component)this).transform.rotation.eulerAngles.y + 90f, 0f);
-				Object.Instantiate((Object)hitpart, ((Component)this).transform.position, rotation);
+				Quaternion rotation = Quaternion.Euler(0f, this.transform.rotation.eulerAngles.y + 90f, 0f);
+				Object.Instantiate((Object)hitpart, this.transform.position, rotation);
 			}
-			((scriptPlayer)((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).Slime(0.2f);
-			((scriptPlayer)((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
-			Object.Destroy((Object)((Component)this).gameObject);
+			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).Slime(0.2f);
+			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).TakeDamage(damage);
+			Object.Destroy((Object)this.gameObject);
 		}
 	}
 
 	public virtual void Die()
 	{
-		Object.Destroy((Object)((Component)this).gameObject);
+		Object.Destroy((Object)this.gameObject);
 	}
 }

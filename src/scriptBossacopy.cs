@@ -98,7 +98,7 @@ public class scriptBossacopy : MonoBehaviour
 		// The state machine goes target, move, target2, move2, attack1, then back to target.
 		if (state == "target")
 		{
-			direction = Quaternion.LookRotation(Vector3.zero - ((Component)this).transform.position, Vector3.up).eulerAngles.y;
+			direction = Quaternion.LookRotation(Vector3.zero - this.transform.position, Vector3.up).eulerAngles.y;
 			// Adds pi, read as degrees, plus a random whole number of degrees from -90 to 89 to
 			// the heading toward the centre.
 			direction = direction + (float)Math.PI + Random.Range(-90, 90);
@@ -111,25 +111,25 @@ public class scriptBossacopy : MonoBehaviour
 		}
 		else if (state == "move")
 		{
-			if (!(Vector3.Distance(((Component)this).transform.position, moveTarget) <= movementSpeed))
+			if (!(Vector3.Distance(this.transform.position, moveTarget) <= movementSpeed))
 			{
 				// Speeds up by movementAcc every frame, capped at three times maxSpeed, which is 36.
 				movementSpeed = Mathf.Clamp(movementSpeed + movementAcc * 1f, 0f, maxSpeed * 3f);
 			}
-			else if (!(Vector3.Distance(((Component)this).transform.position, moveTarget) >= movementSpeed))
+			else if (!(Vector3.Distance(this.transform.position, moveTarget) >= movementSpeed))
 			{
 				movementSpeed = Mathf.Clamp(movementSpeed - movementAcc * 1f, 0f, maxSpeed * 2f);
 			}
-			movement = movementSpeed * Time.deltaTime * (moveTarget - ((Component)this).transform.position).normalized;
-			((Component)this).transform.Translate(movement, Space.World);
-			distanceFromCenter = Vector3.Distance(((Component)this).transform.position, Vector3.zero);
+			movement = movementSpeed * Time.deltaTime * (moveTarget - this.transform.position).normalized;
+			this.transform.Translate(movement, Space.World);
+			distanceFromCenter = Vector3.Distance(this.transform.position, Vector3.zero);
 			// This phase ends only when the boss moves past the 32-unit world range.
 			if (!(distanceFromCenter <= worldRange))
 			{
 				state = "target2";
 			}
-			lookDir = (moveTarget - ((Component)this).transform.position).normalized;
-			((Component)this).transform.rotation = Quaternion.RotateTowards(((Component)this).transform.rotation, Quaternion.LookRotation(lookDir, Vector3.up), 180f * Time.deltaTime);
+			lookDir = (moveTarget - this.transform.position).normalized;
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, Quaternion.LookRotation(lookDir, Vector3.up), 180f * Time.deltaTime);
 		}
 		else if (state == "target2")
 		{
@@ -142,17 +142,17 @@ public class scriptBossacopy : MonoBehaviour
 		}
 		else if (state == "move2")
 		{
-			if (!(Vector3.Distance(((Component)this).transform.position, moveTarget) <= movementSpeed))
+			if (!(Vector3.Distance(this.transform.position, moveTarget) <= movementSpeed))
 			{
 				movementSpeed = Mathf.Clamp(movementSpeed + movementAcc, 0f, maxSpeed);
 			}
-			else if (!(Vector3.Distance(((Component)this).transform.position, moveTarget) >= movementSpeed))
+			else if (!(Vector3.Distance(this.transform.position, moveTarget) >= movementSpeed))
 			{
 				movementSpeed = Mathf.Clamp(movementSpeed - movementAcc * 1f, 0f, maxSpeed);
 			}
-			movement = movementSpeed * Time.deltaTime * (moveTarget - ((Component)this).transform.position).normalized;
-			((Component)this).transform.Translate(movement, Space.World);
-			distanceFromCenter = Vector3.Distance(((Component)this).transform.position, Vector3.zero);
+			movement = movementSpeed * Time.deltaTime * (moveTarget - this.transform.position).normalized;
+			this.transform.Translate(movement, Space.World);
+			distanceFromCenter = Vector3.Distance(this.transform.position, Vector3.zero);
 			// Attacking starts once the boss is within 20 units of the centre, with a 7-second
 			// phase.
 			if (!(distanceFromCenter >= 20f))
@@ -161,8 +161,8 @@ public class scriptBossacopy : MonoBehaviour
 				phaseDuration = 7f;
 				state = "attack1";
 			}
-			lookDir = (moveTarget - ((Component)this).transform.position).normalized;
-			((Component)this).transform.rotation = Quaternion.RotateTowards(((Component)this).transform.rotation, Quaternion.LookRotation(lookDir, Vector3.up), 360f * Time.deltaTime);
+			lookDir = (moveTarget - this.transform.position).normalized;
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, Quaternion.LookRotation(lookDir, Vector3.up), 360f * Time.deltaTime);
 		}
 		else if (state == "attack1")
 		{
@@ -173,10 +173,10 @@ public class scriptBossacopy : MonoBehaviour
 			}
 			// The cross product with up is at right angles to the radius, so the boss circles the
 			// centre at 4 units per second.
-			lookDir = Vector3.Cross(((Component)this).transform.position, Vector3.up).normalized;
-			((Component)this).transform.Translate(lookDir * Time.deltaTime * 4f, Space.World);
-			lookDir = (Vector3.zero - ((Component)this).transform.position).normalized;
-			((Component)this).transform.rotation = Quaternion.RotateTowards(((Component)this).transform.rotation, Quaternion.LookRotation(lookDir, Vector3.up), 90f * Time.deltaTime);
+			lookDir = Vector3.Cross(this.transform.position, Vector3.up).normalized;
+			this.transform.Translate(lookDir * Time.deltaTime * 4f, Space.World);
+			lookDir = (Vector3.zero - this.transform.position).normalized;
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, Quaternion.LookRotation(lookDir, Vector3.up), 90f * Time.deltaTime);
 		}
 		Transform shot = null;
 		if (phase == 0)
@@ -206,7 +206,7 @@ public class scriptBossacopy : MonoBehaviour
 						if (!(moveTurrets[i].shotBurstTimer < moveTurrets[i].shotBurst))
 						{
 							shot = (Transform)Object.Instantiate((Object)shotType, moveTurrets[i].turret.position, moveTurrets[i].turret.rotation);
-							((scriptEnemyShot1)((Component)shot).GetComponent(typeof(scriptEnemyShot1))).shotSpeed = moveTurrets[i].shotSpeed;
+							((scriptEnemyShot1)shot.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = moveTurrets[i].shotSpeed;
 							moveTurrets[i].shotBurstTimer = moveTurrets[i].shotBurstTimer - moveTurrets[i].shotBurst;
 						}
 					}
@@ -232,7 +232,7 @@ public class scriptBossacopy : MonoBehaviour
 						if (!(attackTurrets[j].shotBurstTimer < attackTurrets[j].shotBurst))
 						{
 							shot = (Transform)Object.Instantiate((Object)shotType, attackTurrets[j].turret.position, attackTurrets[j].turret.rotation);
-							((scriptEnemyShot1)((Component)shot).GetComponent(typeof(scriptEnemyShot1))).shotSpeed = attackTurrets[j].shotSpeed;
+							((scriptEnemyShot1)shot.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = attackTurrets[j].shotSpeed;
 							attackTurrets[j].shotBurstTimer = attackTurrets[j].shotBurstTimer - attackTurrets[j].shotBurst;
 						}
 					}
@@ -250,7 +250,7 @@ public class scriptBossacopy : MonoBehaviour
 		// Takes the first object tagged MainCamera every frame. This throws an exception if there
 		// is none.
 		GameObject mainCamera = GameObject.FindGameObjectsWithTag("MainCamera")[0];
-		((scriptCamera)mainCamera.GetComponent(typeof(scriptCamera))).showIndicator(true, ((Component)this).transform.position);
+		((scriptCamera)mainCamera.GetComponent(typeof(scriptCamera))).showIndicator(true, this.transform.position);
 		((scriptCamera)mainCamera.GetComponent(typeof(scriptCamera))).showBossHealth(true, health / maxHealth);
 	}
 
@@ -271,7 +271,7 @@ public class scriptBossacopy : MonoBehaviour
 	{
 		if ((bool)explosion)
 		{
-			Object.Instantiate((Object)explosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			Object.Instantiate((Object)explosion, this.transform.position, this.transform.rotation);
 		}
 		if (withScore)
 		{
@@ -283,12 +283,12 @@ public class scriptBossacopy : MonoBehaviour
 			pickup = ((!(roll <= 60f)) ? GameManager.getInstance().pickupType[0] : ((!(roll <= 50f)) ? GameManager.getInstance().pickupType[1] : ((!(roll <= 48f)) ? GameManager.getInstance().pickupType[2] : ((!(roll <= 45f)) ? GameManager.getInstance().pickupType[3] : ((!(roll <= 44.5f)) ? GameManager.getInstance().pickupType[5] : null)))));
 			if ((bool)pickup)
 			{
-				Object.Instantiate((Object)pickup, ((Component)this).transform.position, ((Component)this).transform.rotation);
+				Object.Instantiate((Object)pickup, this.transform.position, this.transform.rotation);
 			}
 			if ((bool)textType)
 			{
-				Transform scoreText = (Transform)Object.Instantiate((Object)textType, ((Component)this).transform.position, Quaternion.Euler(90f, 0f, 0f));
-				scriptTextScore textScore = (scriptTextScore)(object)((Component)scoreText).GetComponent(typeof(scriptTextScore));
+				Transform scoreText = (Transform)Object.Instantiate((Object)textType, this.transform.position, Quaternion.Euler(90f, 0f, 0f));
+				scriptTextScore textScore = (scriptTextScore)(object)scoreText.GetComponent(typeof(scriptTextScore));
 				textScore.setValue((object)(scorevalue * GameManager.multiplier));
 			}
 			// Score is truncated to int after the multiplier, for example 10000 × 1.5 = 15000.
@@ -296,7 +296,7 @@ public class scriptBossacopy : MonoBehaviour
 			GameManager.getInstance().addKill(1);
 		}
 		// The boss is taken off the enemy manager's list before the object is destroyed.
-		GameManager.getInstance().enemyManager.Destroy(((Component)this).gameObject);
-		Object.Destroy((Object)((Component)this).gameObject);
+		GameManager.getInstance().enemyManager.Destroy(this.gameObject);
+		Object.Destroy((Object)this.gameObject);
 	}
 }

@@ -18,7 +18,7 @@ public class scriptCredits : MonoBehaviour
 	{
 		MusicManager.getInstance().PlayCredits();
 		int num = StatsManager.getInstance().version;
-		((TextMesh)((Component)VersionText).GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("BLACK HOLE (v. ", num / 100f), ")");
+		((TextMesh)VersionText.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("BLACK HOLE (v. ", num / 100f), ")");
 	}
 
 	public virtual void Update()
@@ -29,7 +29,7 @@ public class scriptCredits : MonoBehaviour
 		int num = instance.GetLX() + instance.GetDX();
 		int num2 = instance.GetLY() + instance.GetDY();
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		if (Physics.Raycast(ray, out hit) && ((UnityEngine.Object)hit.collider).name == "Backtext")
+		if (Physics.Raycast(ray, out hit) && hit.collider.name == "Backtext")
 		{
 			instance.CursorOn();
 			// A held button counts, not just a fresh press, so the scene changes on the first

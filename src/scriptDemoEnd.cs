@@ -37,7 +37,7 @@ public class scriptDemoEnd : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((TextMesh)((Component)scoreText).GetComponent(typeof(TextMesh))).text = GameManager.score.ToString();
+		((TextMesh)scoreText.GetComponent(typeof(TextMesh))).text = GameManager.score.ToString();
 	}
 
 	public virtual void Update()
@@ -53,7 +53,7 @@ public class scriptDemoEnd : MonoBehaviour
 		instance.GetLY();
 		instance.GetDY();
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		if (Physics.Raycast(ray, out hit) && ((UnityEngine.Object)hit.collider).name == "Backtext")
+		if (Physics.Raycast(ray, out hit) && hit.collider.name == "Backtext")
 		{
 			instance.CursorOn();
 			if (Input.GetMouseButtonDown(0))

@@ -24,7 +24,7 @@ public class scriptHUDHyper : MonoBehaviour
 
     public virtual void Update()
     {
-        var player = (((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer)) as scriptPlayer);
+        var player = (GameManager.getInstance().player.GetComponent(typeof(scriptPlayer)) as scriptPlayer);
         float realValue = player.shipHypermeter / player.shipMaxHypermeter;
         // Eases a third of the remaining gap each frame: from 1 toward 0.4 it goes 0.8, 0.667,
         // 0.578.

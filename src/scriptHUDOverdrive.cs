@@ -24,7 +24,7 @@ public class scriptHUDOverdrive : MonoBehaviour
 
     public virtual void Update()
     {
-        var player = (((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer)) as scriptPlayer);
+        var player = (GameManager.getInstance().player.GetComponent(typeof(scriptPlayer)) as scriptPlayer);
         float realValue = player.shipOverdrivemeter / player.shipMaxOverdrivemeter;
         // Starts at 0, so the bar grows in from empty on the first frames.
         curOverdrive += ((realValue - curOverdrive) / 3);

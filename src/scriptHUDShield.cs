@@ -21,7 +21,7 @@ public class scriptHUDShield : MonoBehaviour
 
     public virtual void Update()
     {
-        var player = (((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer)) as scriptPlayer);
+        var player = (GameManager.getInstance().player.GetComponent(typeof(scriptPlayer)) as scriptPlayer);
         // Capped at 100 so a shield above its maximum never draws past a full circle.
         float realValue = Math.Min(100, (player.shipShield / player.shipMaxShield) * 100);
         curShield += ((realValue - curShield) / 3);

@@ -21,7 +21,7 @@ public class scriptHealth : MonoBehaviour
 
     public virtual void Update()
     {
-        var player = (((Component)GameManager.getInstance().player).GetComponent(typeof(scriptPlayer)) as scriptPlayer);
+        var player = (GameManager.getInstance().player.GetComponent(typeof(scriptPlayer)) as scriptPlayer);
         // No cap here, unlike the shield; above 100 gives a negative current index.
         float realValue = (player.shipHealth / player.shipMaxHealth) * 100;
         curHealth += ((realValue - curHealth) / 3);

@@ -25,13 +25,13 @@ public class scriptHyperPart : MonoBehaviour {
 
 	public virtual void LateUpdate() {
 		// Skip the work while hidden.
-		if (!((Renderer) ((Component) this).GetComponent<Renderer>()).enabled) {
+		if (!((Renderer) this.GetComponent<Renderer>()).enabled) {
 			return;
 		}
 		this.t = this.t + this.rotSpeed * Time.deltaTime;
 		// Reset rotation so the ring stays level whatever the parent does.
 		this.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
-		var particleSystem = (ParticleSystem) ((Component) this).GetComponent(typeof(ParticleSystem));
+		var particleSystem = (ParticleSystem) this.GetComponent(typeof(ParticleSystem));
 		// At most 100 particles are repositioned; more than that are not read.
 		var particles = new ParticleSystem.Particle[100];
 		var num = particleSystem.GetParticles(particles);

@@ -82,7 +82,7 @@ public class scriptHyperShot1 : MonoBehaviour {
 				quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
 				Object.Instantiate(this.hitpart, this.transform.position, quaternion);
 			}
-			((scriptEnemy) ((Component) other).gameObject.GetComponent(typeof(scriptEnemy))).Damage(this.damage, this.transform);
+			((scriptEnemy) other.gameObject.GetComponent(typeof(scriptEnemy))).Damage(this.damage, this.transform);
 			Object.Destroy(this.gameObject);
 		}
 		if (other.gameObject.tag == "enemyshot") {

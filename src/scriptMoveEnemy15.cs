@@ -50,7 +50,7 @@ public class scriptMoveEnemy15 : MonoBehaviour
 	{
 		// A negative timeFactor is clamped to 0, so the enemy freezes instead of running
 		// backwards.
-		float num = Mathf.Max(0, ((scriptEnemy)(UnityEngine.Object)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
 		Transform transform = GameManager.getInstance().player;
 

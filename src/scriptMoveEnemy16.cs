@@ -81,7 +81,7 @@ public class scriptMoveEnemy16 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Mathf.Max(0, ((scriptEnemy)(UnityEngine.Object)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
 		Transform transform = GameManager.getInstance().player;
 

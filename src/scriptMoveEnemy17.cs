@@ -67,7 +67,7 @@ public class scriptMoveEnemy17 : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		float num = Mathf.Max(0, ((scriptEnemy)(UnityEngine.Object)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
 
 		Transform transform = GameManager.getInstance().player;

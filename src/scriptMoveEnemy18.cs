@@ -60,7 +60,7 @@ public class scriptMoveEnemy18 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Mathf.Max(0, ((scriptEnemy)(UnityEngine.Object)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
 		Transform transform = GameManager.getInstance().player;
 

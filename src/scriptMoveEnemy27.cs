@@ -141,7 +141,7 @@ using UnityEngine;
 		Transform explode = null;
 		// No fire is left if the boss is already gone, so killing the boss does not leave its
 		// minions' explosions behind.
-		if (!((bool)(UnityEngine.Object)UnityEngine.GameObject.FindGameObjectWithTag("boss"))) return;
+		if (!((bool)GameObject.FindGameObjectWithTag("boss"))) return;
 		explode = (Transform)(UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation));
 		((scriptEnemyBurn)(explode.GetComponent(typeof(scriptEnemyBurn)))).damage = 3;
 		((ParticleSystem)(explode.GetComponent(typeof(ParticleSystem)))).startDelay = 0;

@@ -44,7 +44,7 @@ public class scriptPickup : MonoBehaviour {
 			this.scale -= Time.deltaTime;
 			this.transform.localScale = new Vector3(this.scale, this.scale, this.scale);
 		}
-		if (((scriptPlayer) ((Component) transform).GetComponent(typeof(scriptPlayer))).isAlive) {
+		if (((scriptPlayer) transform.GetComponent(typeof(scriptPlayer))).isAlive) {
 			if (num >= num3) {
 				// Outside the radius a slow 1.1 units/s drift.
 				num2 = 1.1f * Time.deltaTime;
@@ -66,7 +66,7 @@ public class scriptPickup : MonoBehaviour {
 				this.transform.Translate(vector3 * num2, Space.World);
 			}
 			// While hasInvis is on, pickups within hyperDefenseValue get an extra 6 units/s.
-			if (((scriptPlayer) ((Component) transform).GetComponent(typeof(scriptPlayer))).hasInvis && (Vector3.Distance(this.transform.position, transform.position) < ((scriptPlayer) ((Component) transform).GetComponent(typeof(scriptPlayer))).hyperDefenseValue)) {
+			if (((scriptPlayer) transform.GetComponent(typeof(scriptPlayer))).hasInvis && (Vector3.Distance(this.transform.position, transform.position) < ((scriptPlayer) transform.GetComponent(typeof(scriptPlayer))).hyperDefenseValue)) {
 				num2 = Time.deltaTime * 6;
 				this.transform.Translate(vector3 * num2, Space.World);
 			}
@@ -91,17 +91,17 @@ public class scriptPickup : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 			if (this.textType) {
 				transform = (Transform) Object.Instantiate(this.textType, vector3, Quaternion.Euler(90, 0, 0));
-				((scriptTextPickup) ((Component) transform).GetComponent(typeof(scriptTextPickup))).setValue(this.pickupValue);
+				((scriptTextPickup) transform.GetComponent(typeof(scriptTextPickup))).setValue(this.pickupValue);
 			}
 		}
 		else {
 			if (this.type == "health") {
-				((scriptPlayer) ((Component) GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).addHealth((float) this.pickupValue);
+				((scriptPlayer) GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).addHealth((float) this.pickupValue);
 				AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 			}
 			else {
 				if (this.type == "overdrive") {
-					((scriptPlayer) ((Component) GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).activateOverdrive();
+					((scriptPlayer) GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).activateOverdrive();
 					AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 				}
 				else {
@@ -112,17 +112,17 @@ public class scriptPickup : MonoBehaviour {
 						AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 						if (this.textType) {
 							transform = (Transform) Object.Instantiate(this.textType, vector3, Quaternion.Euler(90, 0, 0));
-							((scriptTextScore) ((Component) transform).GetComponent(typeof(scriptTextScore))).setValue(this.pickupValue * GameManager.multiplier);
+							((scriptTextScore) transform.GetComponent(typeof(scriptTextScore))).setValue(this.pickupValue * GameManager.multiplier);
 						}
 					}
 					else {
 						if (this.type == "shield") {
-							((scriptPlayer) ((Component) GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).activateShield();
+							((scriptPlayer) GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).activateShield();
 							AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 						}
 						else {
 							if (this.type == "hyper") {
-								((scriptPlayer) ((Component) GameManager.getInstance().player).GetComponent(typeof(scriptPlayer))).addHypermeter((float) this.pickupValue);
+								((scriptPlayer) GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).addHypermeter((float) this.pickupValue);
 								AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 							}
 						}

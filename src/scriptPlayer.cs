@@ -131,8 +131,8 @@ public class scriptPlayer : MonoBehaviour
 			((BoxCollider)GetComponent(typeof(BoxCollider))).size = new Vector3(0.6f, 0.6f, 0.6f);
 		else
 			((BoxCollider)GetComponent(typeof(BoxCollider))).size = new Vector3(1f, 1f, 1f);
-		((AudioSource)((Component)this).GetComponents(typeof(AudioSource))[0]).clip = shotSounds[(shipType-1)*2+0];
-		((AudioSource)((Component)this).GetComponents(typeof(AudioSource))[1]).clip = shotSounds[(shipType-1)*2+1];
+		((AudioSource)this.GetComponents(typeof(AudioSource))[0]).clip = shotSounds[(shipType-1)*2+0];
+		((AudioSource)this.GetComponents(typeof(AudioSource))[1]).clip = shotSounds[(shipType-1)*2+1];
 		
 		// Reset runs before the timers are primed because UpdateShip sets both delays.
 		Reset();
@@ -478,7 +478,7 @@ public class scriptPlayer : MonoBehaviour
 				// Subtracting the delay instead of zeroing the timer keeps the leftover time, so
 				// the fire rate does not drift with the fixed-step length.
 				shotPrimaryTimer -= shotPrimaryDelay;							//reload
-				((AudioSource)((Component)this).GetComponents(typeof(AudioSource))[0]).Play();
+				((AudioSource)this.GetComponents(typeof(AudioSource))[0]).Play();
 			}
 			else
 				shotPrimaryTimer += Time.deltaTime*attackFactor;
@@ -520,7 +520,7 @@ public class scriptPlayer : MonoBehaviour
 					temp.transform.localScale *= 0.9f + scriptPlayerUpgrades.shotSecondaryDamageLevel * 0.05f;
 				}
 				shotSecondaryTimer -= shotSecondaryDelay;						//reload
-				((AudioSource)((Component)this).GetComponents(typeof(AudioSource))[1]).Play();
+				((AudioSource)this.GetComponents(typeof(AudioSource))[1]).Play();
 			}
 			else if(shotSecondaryAmount != 0)
 				shotSecondaryTimer += Time.deltaTime*attackFactor;
@@ -876,8 +876,8 @@ public class scriptPlayer : MonoBehaviour
 	{
 		if(explosion)
 			Instantiate(explosion, transform.position, Quaternion.identity);
-		((ParticleSystem)(((Component)this).GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).enableEmission = false;
-		((ParticleSystem)(((Component)this).GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).Stop();
+		((ParticleSystem)(this.GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).enableEmission = false;
+		((ParticleSystem)(this.GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).Stop();
 		((scriptCamera)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(scriptCamera))).rumbleTimer = 1;
 		isAlive = false;
 		GetComponent<Renderer>().enabled = false;
@@ -925,7 +925,7 @@ public class scriptPlayer : MonoBehaviour
 			}
 		}
 		transform.position = respawnPoint;
-		((ParticleSystem)(((Component)this).GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).Play();
+		((ParticleSystem)(this.GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).Play();
 		// The engine particles play at once, but emission resumes only after 0.3 s.
 		Invoke("RestartEngine", 0.3f);
 		respawnTimer = 2;
@@ -983,23 +983,23 @@ public class scriptPlayer : MonoBehaviour
 	
 	public void RestartEngine()
 	{
-		((ParticleSystem)(((Component)this).GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).enableEmission = true;
+		((ParticleSystem)(this.GetComponentsInChildren(typeof(ParticleSystem)))[shipType-1]).enableEmission = true;
 	}
 	
 	public void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "enemy")
+		if (other.gameObject.tag == "enemy")
 		{
-			if(!((scriptEnemy)((Component)other).gameObject.GetComponent(typeof(scriptEnemy))).canCollide)
+			if(!((scriptEnemy)other.gameObject.GetComponent(typeof(scriptEnemy))).canCollide)
 				return; //pickups etc.
 			// Respawning ships ignore contact damage.
 			if(isRespawning)		//meaning i cant get damage after respawning, didnt wanted to make a new bool
 				return;
-			float damage = ((Component)other).gameObject.GetComponent<scriptEnemy>().Collide();
+			float damage = other.gameObject.GetComponent<scriptEnemy>().Collide();
 			//Didnt wanted to create a new function in scriptEnemy.cs
 			TakeDamage(damage);
 		}
-		if (((Component)other).gameObject.tag == "boss")
+		if (other.gameObject.tag == "boss")
 		{
 			if(isRespawning)		//meaning i cant get damage after respawning, didnt wanted to make a new bool
 				return;

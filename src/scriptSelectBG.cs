@@ -34,8 +34,8 @@ public class scriptSelectBG : MonoBehaviour {
 			// clamp keeps alpha inside 0..1.
 			this.alpha = Mathf.Min(this.alpha + 8 * Time.deltaTime, 1f);
 			((Renderer) this.GetComponent<Renderer>()).material.color = new Color(1f, 1f, 1f, (float) this.alpha);
-			((Renderer) ((Component) this.glow).GetComponent<Renderer>()).material.color = new Color(1f, 1f, 1f, (float) this.alpha);
-			((Renderer) ((Component) this.text).GetComponent<Renderer>()).material.color = new Color(
+			((Renderer) this.glow.GetComponent<Renderer>()).material.color = new Color(1f, 1f, 1f, (float) this.alpha);
+			((Renderer) this.text.GetComponent<Renderer>()).material.color = new Color(
 				(float) (0.7f + this.alpha / 3f),
 				(float) (0.7f + this.alpha / 3f),
 				(float) (0.7f + this.alpha / 3f),
@@ -50,8 +50,8 @@ public class scriptSelectBG : MonoBehaviour {
 			if (this.fade == -1 && (!(this.alpha <= 0))) {
 				this.alpha = Mathf.Max(this.alpha - 4 * Time.deltaTime, 0f);
 				((Renderer) this.GetComponent<Renderer>()).material.color = new Color(1f, 1f, 1f, (float) this.alpha);
-				((Renderer) ((Component) this.glow).GetComponent<Renderer>()).material.color = new Color(1f, 1f, 1f, (float) this.alpha);
-				((Renderer) ((Component) this.text).GetComponent<Renderer>()).material.color = new Color(
+				((Renderer) this.glow.GetComponent<Renderer>()).material.color = new Color(1f, 1f, 1f, (float) this.alpha);
+				((Renderer) this.text.GetComponent<Renderer>()).material.color = new Color(
 					(float) (0.7f + this.alpha / 3f),
 					(float) (0.7f + this.alpha / 3f),
 					(float) (0.7f + this.alpha / 3f),

@@ -48,7 +48,7 @@ public class scriptShot1 : MonoBehaviour
     {
         Quaternion quaternion;
         quaternion = new Quaternion();
-        if (((Component)other).gameObject.tag == "enemy")
+        if (other.gameObject.tag == "enemy")
         {
             // The hit flag stops a shot that overlaps several colliders in one step from damaging
             // more than once before Destroy takes effect.
@@ -59,43 +59,43 @@ public class scriptShot1 : MonoBehaviour
             {
                 // The effect is rotated 90° about Y from the shot's heading so it faces across the
                 // flight direction.
-                quaternion = Quaternion.Euler(0, ((Component)this).transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, ((Component)this).transform.position, quaternion);
+                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
             }
-            ((scriptEnemy)(((Component)other).gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
+            ((scriptEnemy)(other.gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
             UnityEngine.Object.Destroy(gameObject);
         }
-        if (((Component)other).gameObject.tag == "boss")
+        if (other.gameObject.tag == "boss")
         {
             if (hit)
                 return;
             hit = true;
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, ((Component)this).transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, ((Component)this).transform.position, quaternion);
+                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
             }
             // Only the first matching boss component is damaged; an object without any of these
             // components takes no damage, but the shot is still destroyed.
-            if ((bool)((scriptBoss1)(((Component)other).gameObject.GetComponent(typeof(scriptBoss1)))))
+            if ((bool)other.gameObject.GetComponent(typeof(scriptBoss1)))
             {
-                ((scriptBoss1)(((Component)other).gameObject.GetComponent(typeof(scriptBoss1)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss1)(other.gameObject.GetComponent(typeof(scriptBoss1)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss2)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss2)))
             {
-                ((scriptBoss2)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss2)(other.gameObject.GetComponent(typeof(scriptBoss2)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss2Arm)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2Arm)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss2Arm)))
             {
-                ((scriptBoss2Arm)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2Arm)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss2Arm)(other.gameObject.GetComponent(typeof(scriptBoss2Arm)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss3)(((Component)other).gameObject.GetComponent(typeof(scriptBoss3)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss3)))
             {
-                ((scriptBoss3)(((Component)other).gameObject.GetComponent(typeof(scriptBoss3)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss3)(other.gameObject.GetComponent(typeof(scriptBoss3)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss4Segment)(((Component)other).gameObject.GetComponent(typeof(scriptBoss4Segment)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss4Segment)))
             {
-                ((scriptBoss4Segment)(((Component)other).gameObject.GetComponent(typeof(scriptBoss4Segment)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss4Segment)(other.gameObject.GetComponent(typeof(scriptBoss4Segment)))).Damage(damage, this.transform);
             }
             UnityEngine.Object.Destroy(gameObject);
         }

@@ -89,29 +89,29 @@ public class scriptShot2 : MonoBehaviour
     {
         Quaternion quaternion;
         quaternion = new Quaternion();
-        if (((Component)other).gameObject.tag == "enemy")
+        if (other.gameObject.tag == "enemy")
         {
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, ((Component)this).transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, ((Component)this).transform.position, quaternion);
+                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
             }
-            ((Component)this).transform.localScale = new Vector3(0.25f, 0.3f, 0.3f);
-            ((Component)this).GetComponent<Renderer>().enabled = false;
+            this.transform.localScale = new Vector3(0.25f, 0.3f, 0.3f);
+            this.GetComponent<Renderer>().enabled = false;
             shotSpeed = 0;
             Invoke("Die", 0.02f);
-            ((scriptEnemy)(((Component)other).gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
+            ((scriptEnemy)(other.gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
             return;
         }
-        if (((Component)other).gameObject.tag == "enemyshot")
+        if (other.gameObject.tag == "enemyshot")
         {
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, ((Component)this).transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, ((Component)this).transform.position, quaternion);
+                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
             }
-            ((Component)this).transform.localScale = new Vector3(0.25f, 0.3f, 0.3f);
-            ((Component)this).GetComponent<Renderer>().enabled = false;
+            this.transform.localScale = new Vector3(0.25f, 0.3f, 0.3f);
+            this.GetComponent<Renderer>().enabled = false;
             shotSpeed = 0;
             Invoke("Die", 0.02f);
             // Only difficulty above 0 counts cancelled enemy shots toward stats and achievements.
@@ -121,35 +121,35 @@ public class scriptShot2 : MonoBehaviour
                 AchievementManager.getInstance().checkAchievements("shots");
             }
             // The shot cancels the enemy bullet by destroying it directly.
-            UnityEngine.Object.Destroy(((Component)other).gameObject);
+            UnityEngine.Object.Destroy(other.gameObject);
             return;
         }
-        if (((Component)other).gameObject.tag == "boss")
+        if (other.gameObject.tag == "boss")
         {
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, ((Component)this).transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, ((Component)this).transform.position, quaternion);
+                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
             }
-            if ((bool)((scriptBoss1)(((Component)other).gameObject.GetComponent(typeof(scriptBoss1)))))
+            if ((bool)other.gameObject.GetComponent(typeof(scriptBoss1)))
             {
-                ((scriptBoss1)(((Component)other).gameObject.GetComponent(typeof(scriptBoss1)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss1)(other.gameObject.GetComponent(typeof(scriptBoss1)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss2)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss2)))
             {
-                ((scriptBoss2)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss2)(other.gameObject.GetComponent(typeof(scriptBoss2)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss2Arm)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2Arm)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss2Arm)))
             {
-                ((scriptBoss2Arm)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2Arm)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss2Arm)(other.gameObject.GetComponent(typeof(scriptBoss2Arm)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss3)(((Component)other).gameObject.GetComponent(typeof(scriptBoss3)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss3)))
             {
-                ((scriptBoss3)(((Component)other).gameObject.GetComponent(typeof(scriptBoss3)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss3)(other.gameObject.GetComponent(typeof(scriptBoss3)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss4Segment)(((Component)other).gameObject.GetComponent(typeof(scriptBoss4Segment)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss4Segment)))
             {
-                ((scriptBoss4Segment)(((Component)other).gameObject.GetComponent(typeof(scriptBoss4Segment)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss4Segment)(other.gameObject.GetComponent(typeof(scriptBoss4Segment)))).Damage(damage, this.transform);
             }
             // On a boss hit the shot is destroyed at once, without the delayed hide used for
             // enemies.

@@ -42,7 +42,7 @@ public class scriptShot3 : MonoBehaviour
         Quaternion quaternion;
         quaternion = new Quaternion();
         // This class matches scriptShot1 except for the default speed of 30.
-        if (((Component)other).gameObject.tag == "enemy")
+        if (other.gameObject.tag == "enemy")
         {
             // The hit flag keeps overlapping triggers in the same step from applying damage twice.
             if (hit)
@@ -50,43 +50,43 @@ public class scriptShot3 : MonoBehaviour
             hit = true;
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, ((Component)this).transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, ((Component)this).transform.position, quaternion);
+                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
             }
-            ((scriptEnemy)(((Component)other).gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
+            ((scriptEnemy)(other.gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
             UnityEngine.Object.Destroy(gameObject);
         }
-        if (((Component)other).gameObject.tag == "boss")
+        if (other.gameObject.tag == "boss")
         {
             if (hit)
                 return;
             hit = true;
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, ((Component)this).transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, ((Component)this).transform.position, quaternion);
+                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
             }
             // When none of these boss components is present, no damage is applied, but the shot is
             // still destroyed.
-            if ((bool)((scriptBoss1)(((Component)other).gameObject.GetComponent(typeof(scriptBoss1)))))
+            if ((bool)other.gameObject.GetComponent(typeof(scriptBoss1)))
             {
-                ((scriptBoss1)(((Component)other).gameObject.GetComponent(typeof(scriptBoss1)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss1)(other.gameObject.GetComponent(typeof(scriptBoss1)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss2)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss2)))
             {
-                ((scriptBoss2)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss2)(other.gameObject.GetComponent(typeof(scriptBoss2)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss2Arm)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2Arm)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss2Arm)))
             {
-                ((scriptBoss2Arm)(((Component)other).gameObject.GetComponent(typeof(scriptBoss2Arm)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss2Arm)(other.gameObject.GetComponent(typeof(scriptBoss2Arm)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss3)(((Component)other).gameObject.GetComponent(typeof(scriptBoss3)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss3)))
             {
-                ((scriptBoss3)(((Component)other).gameObject.GetComponent(typeof(scriptBoss3)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss3)(other.gameObject.GetComponent(typeof(scriptBoss3)))).Damage(damage, this.transform);
             }
-            else if ((bool)((scriptBoss4Segment)(((Component)other).gameObject.GetComponent(typeof(scriptBoss4Segment)))))
+            else if ((bool)other.gameObject.GetComponent(typeof(scriptBoss4Segment)))
             {
-                ((scriptBoss4Segment)(((Component)other).gameObject.GetComponent(typeof(scriptBoss4Segment)))).Damage(damage, ((Component)this).transform);
+                ((scriptBoss4Segment)(other.gameObject.GetComponent(typeof(scriptBoss4Segment)))).Damage(damage, this.transform);
             }
             UnityEngine.Object.Destroy(gameObject);
         }

@@ -20,12 +20,12 @@ public class scriptStatistics : MonoBehaviour {
 	/// screen is open.
 	/// </summary>
 	public virtual void Start() {
-		((TextMesh) ((Component) this.textEnemies).GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().enemiesKilled.ToString();
-		((TextMesh) ((Component) this.textHighestScore).GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().highestScore.ToString();
-		((TextMesh) ((Component) this.textCrystals).GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().crystalsCollected.ToString();
-		((TextMesh) ((Component) this.textMostCrystals).GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().highestCrystals.ToString();
-		((TextMesh) ((Component) this.textMultiplier).GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().highestMultiplier.ToString();
-		((TextMesh) ((Component) this.textNumberDeaths).GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().numberOfDeaths.ToString();
+		((TextMesh) this.textEnemies.GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().enemiesKilled.ToString();
+		((TextMesh) this.textHighestScore.GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().highestScore.ToString();
+		((TextMesh) this.textCrystals.GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().crystalsCollected.ToString();
+		((TextMesh) this.textMostCrystals.GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().highestCrystals.ToString();
+		((TextMesh) this.textMultiplier.GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().highestMultiplier.ToString();
+		((TextMesh) this.textNumberDeaths.GetComponent(typeof(TextMesh))).text = StatsManager.getInstance().numberOfDeaths.ToString();
 		return;
 	}
 

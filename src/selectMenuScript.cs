@@ -29,7 +29,7 @@ public class selectMenuScript : MonoBehaviour {
 		index = 0;
 		while (index < ((Array) this.texts).Length) {
 			textMesh = this.texts[index];
-			((Renderer) ((Component) textMesh).GetComponent<Renderer>()).material.color = new Color(0.6f, 0.6f, 0.6f, 1f);
+			((Renderer) textMesh.GetComponent<Renderer>()).material.color = new Color(0.6f, 0.6f, 0.6f, 1f);
 			index++;
 		}
 		// barValues must exist before changeShipType writes to it, so it is allocated here ahead
@@ -74,12 +74,12 @@ public class selectMenuScript : MonoBehaviour {
 		if (x > 0 && this.iSelectedShip < 3) {
 			this.changeShipType(this.iSelectedShip + 1);
 			audio = Resources.Load("menu_move") as AudioClip;
-			((AudioSource) ((Component) this).GetComponent<AudioSource>()).PlayOneShot(audio, AudioListener.volume);
+			((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(audio, AudioListener.volume);
 		} else {
 			if (x < 0 && this.iSelectedShip > 1) {
 				this.changeShipType(this.iSelectedShip - 1);
 				audio = Resources.Load("menu_move") as AudioClip;
-				((AudioSource) ((Component) this).GetComponent<AudioSource>()).PlayOneShot(audio, AudioListener.volume);
+				((AudioSource) this.GetComponent<AudioSource>()).PlayOneShot(audio, AudioListener.volume);
 			}
 		}
 		// Confirm loads the game scene, and cancel also loads the menu; if both fire in one frame,
