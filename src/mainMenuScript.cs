@@ -123,13 +123,13 @@ public class mainMenuScript : MonoBehaviour
 	public virtual void Update()
 	{
 		LorraraInputManager instance = LorraraInputManager.getInstance();
-		int i2 = 0;
+		int i = 0;
 		bool buttonODown = instance.GetButtonO();
 		bool abuttonDown = instance.GetButtonA();
 		bool ybuttonDown = instance.GetButtonY();
 		bool ubuttonDown = instance.GetButtonU();
 		AudioClip audioClip = null;
-		int num = StatsManager.getInstance().hasSuspendedGame;
+		int hasSuspendedGame = StatsManager.getInstance().hasSuspendedGame;
 		// Runs every frame, so the title and buy prompt follow a purchase made while the menu is
 		// open.
 		if (StatsManager.getInstance().isFullGame)
@@ -149,34 +149,34 @@ public class mainMenuScript : MonoBehaviour
 		{
 			if (iPhase == 1)
 			{
-				i2 = 0;
-				while (i2 < Extensions.get_length(menuTexts))
+				i = 0;
+				while (i < Extensions.get_length(menuTexts))
 				{
 					// Hover matching is by object name, so every menu text needs a distinct name
 					// that matches its collider.
-					if (menuTexts[i2].name == hit.collider.name)
+					if (menuTexts[i].name == hit.collider.name)
 					{
-						iSelectedMenu = i2;
+						iSelectedMenu = i;
 						oActiveMenu = menuTexts[iSelectedMenu];
 						instance.CursorOn();
 						break;
 					}
-					i2++;
+					i++;
 				}
 			}
 			if (iPhase == 2)
 			{
-				i2 = 0;
-				while (i2 < Extensions.get_length(subMenuTexts))
+				i = 0;
+				while (i < Extensions.get_length(subMenuTexts))
 				{
-					if (subMenuTexts[i2].name == hit.collider.name)
+					if (subMenuTexts[i].name == hit.collider.name)
 					{
-						iSelectedMenu = i2;
+						iSelectedMenu = i;
 						oActiveMenu = subMenuTexts[iSelectedMenu];
 						instance.CursorOn();
 						break;
 					}
-					i2++;
+					i++;
 				}
 			}
 			// A mouse release over any collider counts as confirm, even one that is not a menu
@@ -266,8 +266,7 @@ public class mainMenuScript : MonoBehaviour
 		}
 		// Confirm is handled a second time here for the quit entry, index 6, which the branch
 		// above does not cover; the yes sound was already played there.
-		bool dpadXDown = buttonODown;
-		if (iPhase != 0 && dpadXDown)
+		if (iPhase != 0 && buttonODown)
 		{
 			if (iSelectedMenu == 6)
 			{
@@ -277,8 +276,8 @@ public class mainMenuScript : MonoBehaviour
 		}
 		// Stick and d-pad are summed; any nonzero sum moves one step per frame, so a held
 		// direction keeps moving.
-		float yDownGT = instance.GetLY() + instance.GetDY();
-		if (yDownGT < 0f)
+		float stickY = instance.GetLY() + instance.GetDY();
+		if (stickY < 0f)
 		{
 			if (iPhase == 1 && iSelectedMenu < menuTexts.Length - 1)
 			{
@@ -288,7 +287,7 @@ public class mainMenuScript : MonoBehaviour
 			{
 				// Without a suspended game the submenu stops at index 3, keeping the hidden resume
 				// entry unreachable.
-				if (num != 0 || iSelectedMenu < 3)
+				if (hasSuspendedGame != 0 || iSelectedMenu < 3)
 				{
 					iSelectedMenu++;
 				}
@@ -296,7 +295,7 @@ public class mainMenuScript : MonoBehaviour
 			audioClip = (Resources.Load("menu_move") as AudioClip);
 			this.GetComponent<AudioSource>().PlayOneShot(audioClip, AudioListener.volume);
 		}
-		else if (yDownGT > 0f)
+		else if (stickY > 0f)
 		{
 			if (iPhase == 1 && iSelectedMenu > 0)
 			{
@@ -311,11 +310,11 @@ public class mainMenuScript : MonoBehaviour
 		}
 		if (iPhase == 1)
 		{
-			i2 = 0;
-			while (i2 < Extensions.get_length(menuTexts))
+			i = 0;
+			while (i < Extensions.get_length(menuTexts))
 			{
-				menuTexts[i2].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
-				i2++;
+				menuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
+				i++;
 			}
 			// iSelectedMenu must be inside the current array here; it is reset whenever the phase
 			// changes so it cannot point past the end.
@@ -324,11 +323,11 @@ public class mainMenuScript : MonoBehaviour
 		}
 		else if (iPhase == 2)
 		{
-			i2 = 0;
-			while (i2 < Extensions.get_length(subMenuTexts))
+			i = 0;
+			while (i < Extensions.get_length(subMenuTexts))
 			{
-				subMenuTexts[i2].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
-				i2++;
+				subMenuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
+				i++;
 			}
 			oActiveMenu = subMenuTexts[iSelectedMenu];
 			oActiveMenu.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
@@ -350,29 +349,28 @@ public class mainMenuScript : MonoBehaviour
 			float x = pointer.transform.position.x;
 			float y = oActiveMenu.transform.position.y - 0.3f;
 			Vector3 position = pointer.transform.position;
-			Vector3 vector = new Vector3(x, y, position.z);
-			Vector3 vector2 = Vector3.MoveTowards(pointer.transform.position, vector, 0.1f);
-			pointer.transform.position = vector2;
+			Vector3 target = new Vector3(x, y, position.z);
+			pointer.transform.position = Vector3.MoveTowards(pointer.transform.position, target, 0.1f);
 			pointer.transform.Rotate(0f, 0f, 1f);
 		}
 		if (fullText.Length != 0)
 		{
 			string displayText = string.Empty;
-			string[] array = fullText.Split('\n');
+			string[] newsLines = fullText.Split('\n');
 			// Shows a 12-line window from the rounded scroll offset. For 20 lines the offset is
 			// clamped to 0..8, so at most lines 8..19 appear.
-			int num2 = (int)Mathf.Round(iScroll);
-			int num3 = Mathf.Min(num2 + 12, array.Length);
-			yDownGT = instance.GetRStickY();
-			iScroll -= yDownGT;
+			int firstLine = (int)Mathf.Round(iScroll);
+			int endLine = Mathf.Min(firstLine + 12, newsLines.Length);
+			stickY = instance.GetRStickY();
+			iScroll -= stickY;
 			// The window was taken from the old offset, so new stick input shows on the next
 			// frame.
-			iScroll = Mathf.Clamp(iScroll, 0f, Mathf.Max(0, array.Length - 12));
-			i2 = num2;
-			while (i2 < num3)
+			iScroll = Mathf.Clamp(iScroll, 0f, Mathf.Max(0, newsLines.Length - 12));
+			i = firstLine;
+			while (i < endLine)
 			{
-				displayText = RuntimeServices.op_Addition(displayText, RuntimeServices.op_Addition(array[i2], "\r\n"));
-				i2++;
+				displayText = RuntimeServices.op_Addition(displayText, RuntimeServices.op_Addition(newsLines[i], "\r\n"));
+				i++;
 			}
 			((TextMesh)newsText.GetComponent(typeof(TextMesh))).text = displayText;
 		}
@@ -396,10 +394,9 @@ public class mainMenuScript : MonoBehaviour
 		button.GetComponent<Renderer>().enabled = false;
 		Component[] componentsInChildren = pointer.GetComponentsInChildren(typeof(Renderer));
 		int i = 0;
-		Component[] array = componentsInChildren;
-		for (int length = array.Length; i < length; i++)
+		for (int length = componentsInChildren.Length; i < length; i++)
 		{
-			((Renderer)array[i]).enabled = true;
+			((Renderer)componentsInChildren[i]).enabled = true;
 		}
 		pointer.GetComponent<Renderer>().enabled = true;
 		oActiveMenu = menuTexts[0];
@@ -452,10 +449,10 @@ public class mainMenuScript : MonoBehaviour
 			i++;
 		}
 		subMenuTexts[1].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
-		int num = StatsManager.getInstance().hasSuspendedGame;
+		int hasSuspendedGame = StatsManager.getInstance().hasSuspendedGame;
 		// The resume entry is shown and clickable only when hasSuspendedGame is exactly 1.
-		subMenuTexts[4].GetComponent<Renderer>().enabled = num == 1;
-		subMenuTexts[4].GetComponent<Collider>().enabled = num == 1;
+		subMenuTexts[4].GetComponent<Renderer>().enabled = hasSuspendedGame == 1;
+		subMenuTexts[4].GetComponent<Collider>().enabled = hasSuspendedGame == 1;
 	}
 
 	public virtual void showErrorText()

@@ -32,24 +32,24 @@ public class scriptAchievements : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int num = StatsManager.getInstance().inGameTime;
-		string text = string.Empty;
+		int seconds = StatsManager.getInstance().inGameTime;
+		string playTimeText = string.Empty;
 		// Seconds become "Hh Mm Ss"; 3725 gives "1h 2m 5s".
-		text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(num / 3600, "h "));
-		text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(num / 60 % 60, "m "));
-		text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(num % 60, "s"));
-		num = StatsManager.getInstance().bestGameTime;
-		Debug.Log(num);
-		string text2 = string.Empty;
-		text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(num / 3600, "h "));
-		text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(num / 60 % 60, "m "));
-		text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(num % 60, "s"));
+		playTimeText = RuntimeServices.op_Addition(playTimeText, RuntimeServices.op_Addition(seconds / 3600, "h "));
+		playTimeText = RuntimeServices.op_Addition(playTimeText, RuntimeServices.op_Addition(seconds / 60 % 60, "m "));
+		playTimeText = RuntimeServices.op_Addition(playTimeText, RuntimeServices.op_Addition(seconds % 60, "s"));
+		seconds = StatsManager.getInstance().bestGameTime;
+		Debug.Log(seconds);
+		string bestTimeText = string.Empty;
+		bestTimeText = RuntimeServices.op_Addition(bestTimeText, RuntimeServices.op_Addition(seconds / 3600, "h "));
+		bestTimeText = RuntimeServices.op_Addition(bestTimeText, RuntimeServices.op_Addition(seconds / 60 % 60, "m "));
+		bestTimeText = RuntimeServices.op_Addition(bestTimeText, RuntimeServices.op_Addition(seconds % 60, "s"));
 		// A best time of 0 means no completed run, shown as "---".
-		if (num == 0)
+		if (seconds == 0)
 		{
-			text2 = "---";
+			bestTimeText = "---";
 		}
-		string[][] array = new string[12][]
+		string[][] stats = new string[12][]
 		{
 			new string[2] { "Total Enemies Killed", StatsManager.getInstance().enemiesKilled.ToString() },
 			new string[2] { "Kills with hyper attack", StatsManager.getInstance().hyperKills.ToString() },
@@ -61,18 +61,18 @@ public class scriptAchievements : MonoBehaviour
 			new string[2] { "Total Crystals Collected", StatsManager.getInstance().crystalsCollected.ToString() },
 			new string[2] { "Most Crystals Unspent", StatsManager.getInstance().highestCrystals.ToString() },
 			new string[2] { "Number of Deaths", StatsManager.getInstance().numberOfDeaths.ToString() },
-			new string[2] { "Active Play time", text },
-			new string[2] { "Best playthrough time", text2 }
+			new string[2] { "Active Play time", playTimeText },
+			new string[2] { "Best playthrough time", bestTimeText }
 		};
-		statsRows = new Transform[array.Length];
-		for (int i = 0; i < Extensions.get_length(array); i++)
+		statsRows = new Transform[stats.Length];
+		for (int i = 0; i < Extensions.get_length(stats); i++)
 		{
 			// Rows go 0.5 units apart downward from y 3.85. The prefab's second TextMesh takes the
 			// label and its first the value.
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(statsRow, new Vector3(7.6f, 3.85f - 0.5f * (float)i, -3.58f), Quaternion.identity);
-			((TextMesh)gameObject.GetComponentsInChildren(typeof(TextMesh))[1]).text = array[i][0];
-			((TextMesh)gameObject.GetComponentsInChildren(typeof(TextMesh))[0]).text = array[i][1];
-			statsRows[i] = gameObject.transform;
+			GameObject row = (GameObject)UnityEngine.Object.Instantiate(statsRow, new Vector3(7.6f, 3.85f - 0.5f * (float)i, -3.58f), Quaternion.identity);
+			((TextMesh)row.GetComponentsInChildren(typeof(TextMesh))[1]).text = stats[i][0];
+			((TextMesh)row.GetComponentsInChildren(typeof(TextMesh))[0]).text = stats[i][1];
+			statsRows[i] = row.transform;
 		}
 		displayAchievements(0);
 	}
@@ -83,8 +83,8 @@ public class scriptAchievements : MonoBehaviour
 		bool backPressed = instance.GetButtonA();
 		bool buttonODown = instance.GetButtonO();
 		bool ybuttonDown = instance.GetButtonY();
-		int num = instance.GetLX() + instance.GetDX();
-		float num2 = instance.GetLStickY();
+		int stickX = instance.GetLX() + instance.GetDX();
+		float stickY = instance.GetLStickY();
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(ray, out hit))
 		{
@@ -104,11 +104,11 @@ public class scriptAchievements : MonoBehaviour
 			{
 				if (hit.collider.name == "ArrowUp")
 				{
-					num2 += 1f;
+					stickY += 1f;
 				}
 				if (hit.collider.name == "ArrowDown")
 				{
-					num2 -= 1f;
+					stickY -= 1f;
 				}
 				if (hit.collider.name == "Backtext")
 				{
@@ -122,7 +122,7 @@ public class scriptAchievements : MonoBehaviour
 		}
 		// Six rows per second at full stick. yScroll is clamped to 0..maxLength (0 when the list
 		// fits the window) and only ever grows or shrinks in the input's direction.
-		float dt = (0f - num2) * Time.deltaTime * 6f;
+		float dt = (0f - stickY) * Time.deltaTime * 6f;
 		if (dt < 0f)
 		{
 			yScroll = Mathf.Max(yScroll + dt, 0f);
@@ -158,18 +158,18 @@ public class scriptAchievements : MonoBehaviour
 		maxLength = achievementList.length - 3;
 		Achievement achievement = null;
 		int i = 0;
-		int num = 0;
+		int row = 0;
 		for (i = piStart; i < achievementList.length; i++)
 		{
-			object obj = achievementList[i];
-			if (!(obj is Achievement))
+			object entry = achievementList[i];
+			if (!(entry is Achievement))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(Achievement));
+				entry = RuntimeServices.Coerce(entry, typeof(Achievement));
 			}
-			achievement = (Achievement)obj;
-			((scriptAchievementRow)achievementRows[num].GetComponent(typeof(scriptAchievementRow))).Set(achievement.tIcon, achievement.tTitle, achievement.tDesc, achievement.bEarned);
-			num++;
-			if (num == 3)
+			achievement = (Achievement)entry;
+			((scriptAchievementRow)achievementRows[row].GetComponent(typeof(scriptAchievementRow))).Set(achievement.tIcon, achievement.tTitle, achievement.tDesc, achievement.bEarned);
+			row++;
+			if (row == 3)
 			{
 				break;
 			}

@@ -151,8 +151,7 @@ public class scriptCamera : UnityEngine.MonoBehaviour {
 		if (pbShow) {
 			this.bossName.GetComponent<UnityEngine.Renderer>().enabled = true;
 			UnityEngine.Color color = this.bossName.GetComponent<UnityEngine.Renderer>().material.color;
-			int num = 1;
-			color.a = num;
+			color.a = 1;
 			this.bossName.GetComponent<UnityEngine.Renderer>().material.color = color;
 		}
 		else this.bossName.GetComponent<UnityEngine.Renderer>().enabled = false;

@@ -34,9 +34,9 @@ public class scriptHyperPart : MonoBehaviour {
 		var particleSystem = (ParticleSystem) this.GetComponent(typeof(ParticleSystem));
 		// At most 100 particles are repositioned; more than that are not read.
 		var particles = new ParticleSystem.Particle[100];
-		var num = particleSystem.GetParticles(particles);
+		var count = particleSystem.GetParticles(particles);
 		var index = 0;
-		while (index < num) {
+		while (index < count) {
 			// Radius grows 0.1 per second of particle age, and the angle combines shared t with
 			// each particle's remaining lifetime, so particles spread around the ring.
 			particles[index].position = new Vector3(
@@ -48,7 +48,7 @@ public class scriptHyperPart : MonoBehaviour {
 			);
 			index++;
 		}
-		particleSystem.SetParticles(particles, num);
+		particleSystem.SetParticles(particles, count);
 		return;
 	}
 

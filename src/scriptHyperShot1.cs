@@ -37,10 +37,10 @@ public class scriptHyperShot1 : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		var num = this.shotSpeed * Time.deltaTime;
+		var step = this.shotSpeed * Time.deltaTime;
 		// The move uses last frame's speed, then speed rises 20/s up to 25.
 		this.shotSpeed = Mathf.Min(this.shotMaxSpeed, this.shotSpeed + this.shotAcc * Time.deltaTime);
-		this.transform.Translate(num, 0, 0);
+		this.transform.Translate(step, 0, 0);
 		this.swarmTimer = this.swarmTimer + Time.deltaTime;
 		// Every 0.1 to 0.25 s pick a new random turn rate of up to 200 degrees/s either way.
 		if (this.swarmTimer > this.swarmDelay) {
@@ -62,8 +62,8 @@ public class scriptHyperShot1 : MonoBehaviour {
 			Debug.DrawRay(this.transform.position, hitVector * 4f, Color.green);
 			// The rocket flies along its local x, so the direction is turned -90 degrees about y
 			// to face it; steering is limited to 80 degrees/s, which overrides part of the wander.
-			var quaternion = Quaternion.LookRotation(Quaternion.Euler(0, -90, 0) * hitVector, Vector3.up);
-			this.transform.rotation = (Quaternion) Quaternion.RotateTowards(this.transform.rotation, quaternion, 80 * Time.deltaTime);
+			var targetRotation = Quaternion.LookRotation(Quaternion.Euler(0, -90, 0) * hitVector, Vector3.up);
+			this.transform.rotation = (Quaternion) Quaternion.RotateTowards(this.transform.rotation, targetRotation, 80 * Time.deltaTime);
 		}
 		return;
 	}
@@ -75,20 +75,20 @@ public class scriptHyperShot1 : MonoBehaviour {
 	}
 
 	public virtual void OnTriggerEnter(Collider other) {
-		var quaternion = default(Quaternion);
+		var newRotation = default(Quaternion);
 		if (other.gameObject.tag == "enemy") {
 			if (this.hitpart) {
 				// The hit effect is turned +90 degrees to match the x-forward flight.
-				quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-				Object.Instantiate(this.hitpart, this.transform.position, quaternion);
+				newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+				Object.Instantiate(this.hitpart, this.transform.position, newRotation);
 			}
 			((scriptEnemy) other.gameObject.GetComponent(typeof(scriptEnemy))).Damage(this.damage, this.transform);
 			Object.Destroy(this.gameObject);
 		}
 		if (other.gameObject.tag == "enemyshot") {
 			if (this.hitpart) {
-				quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-				Object.Instantiate(this.hitpart, this.transform.position, quaternion);
+				newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+				Object.Instantiate(this.hitpart, this.transform.position, newRotation);
 			}
 			// Shots destroyed on difficulty 0 are not counted toward stats or achievements.
 			if (GameManager.difficulty > 0) {
@@ -99,8 +99,8 @@ public class scriptHyperShot1 : MonoBehaviour {
 		}
 		if (other.gameObject.tag == "boss") {
 			if (this.hitpart) {
-				quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-				Object.Instantiate(this.hitpart, this.transform.position, quaternion);
+				newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+				Object.Instantiate(this.hitpart, this.transform.position, newRotation);
 			}
 			// The first boss script found takes the damage; boss 4 segments take half.
 			if ((bool) ((scriptBoss1) other.gameObject.GetComponent(typeof(scriptBoss1)))) {
@@ -124,10 +124,10 @@ public class scriptHyperShot1 : MonoBehaviour {
 	}
 
 	public virtual void Die() {
-		var quaternion = default(Quaternion);
+		var newRotation = default(Quaternion);
 		if (this.hitpart) {
-			quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-			Object.Instantiate(this.hitpart, this.transform.position, quaternion);
+			newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+			Object.Instantiate(this.hitpart, this.transform.position, newRotation);
 		}
 		Object.Destroy(this.gameObject);
 		return;

@@ -62,7 +62,7 @@ public class scriptHyperShot2 : MonoBehaviour
 		transform.position = player.position;
 		transform.Translate(0f, 8.5f, 0f);
 		shotTimer += Time.deltaTime;
-		Quaternion quaternion = default(Quaternion);
+		Quaternion newRotation = default(Quaternion);
 		Collider collider = null;
 		float scaledDamage = damage;
 		// Damage per target falls 5% for each tracked target, floored at half: 4 targets gives 30
@@ -87,8 +87,8 @@ public class scriptHyperShot2 : MonoBehaviour
 				// shots, since any spawn resets shotTimer.
 				if ((bool)hitpart && !(shotTimer < particleDelay))
 				{
-					quaternion = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 180f, 0f);
-					UnityEngine.Object.Instantiate(hitpart, collider.transform.position, quaternion);
+					newRotation = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 180f, 0f);
+					UnityEngine.Object.Instantiate(hitpart, collider.transform.position, newRotation);
 					shotTimer = 0f;
 				}
 				// Damage is scaled by deltaTime so the total stays frame-rate independent; bosses
@@ -134,7 +134,7 @@ public class scriptHyperShot2 : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		Quaternion quaternion = default(Quaternion);
+		Quaternion newRotation = default(Quaternion);
 		if (other.gameObject.tag == "enemy")
 		{
 			// Enemies and bosses may appear in targets more than once if they re-enter before an
@@ -145,8 +145,8 @@ public class scriptHyperShot2 : MonoBehaviour
 		{
 			if ((bool)hitpart && !(shotTimer < particleDelay))
 			{
-				quaternion = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
-				UnityEngine.Object.Instantiate(hitpart, other.transform.position, quaternion);
+				newRotation = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
+				UnityEngine.Object.Instantiate(hitpart, other.transform.position, newRotation);
 				shotTimer = 0f;
 			}
 			// Enemy shots destroyed by the beam only count toward stats and achievements on

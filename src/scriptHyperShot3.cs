@@ -79,13 +79,13 @@ public class scriptHyperShot3 : MonoBehaviour
 			// Before exploding, contact only triggers the burst and deals no damage.
 			return;
 		}
-		Quaternion quaternion = default(Quaternion);
+		Quaternion newRotation = default(Quaternion);
 		if (other.gameObject.tag == "enemy")
 		{
 			if ((bool)hitpart)
 			{
-				quaternion = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
-				UnityEngine.Object.Instantiate(hitpart, transform.position, quaternion);
+				newRotation = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
+				UnityEngine.Object.Instantiate(hitpart, transform.position, newRotation);
 			}
 			((scriptEnemy)(object)other.gameObject.GetComponent(typeof(scriptEnemy))).Damage(damage, transform);
 			// The first enemy hit after the burst destroys the bomb, so burst damage lands on one
@@ -96,8 +96,8 @@ public class scriptHyperShot3 : MonoBehaviour
 		{
 			if ((bool)hitpart)
 			{
-				quaternion = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
-				UnityEngine.Object.Instantiate(hitpart, transform.position, quaternion);
+				newRotation = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
+				UnityEngine.Object.Instantiate(hitpart, transform.position, newRotation);
 			}
 			if (GameManager.difficulty > 0)
 			{
@@ -110,8 +110,8 @@ public class scriptHyperShot3 : MonoBehaviour
 		{
 			if ((bool)hitpart)
 			{
-				quaternion = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
-				UnityEngine.Object.Instantiate(hitpart, transform.position, quaternion);
+				newRotation = Quaternion.Euler(0f, transform.rotation.eulerAngles[1] + 90f, 0f);
+				UnityEngine.Object.Instantiate(hitpart, transform.position, newRotation);
 			}
 			// Boss 4 segments take half damage.
 			if ((bool)(scriptBoss1)(object)other.gameObject.GetComponent(typeof(scriptBoss1)))

@@ -66,16 +66,16 @@ public class scriptMoveEnemy5 : MonoBehaviour
 			state = 2;
 		}
 		var rotation = this.transform.rotation;
-		Quaternion quaternion = default(Quaternion);
+		Quaternion targetRotation = default(Quaternion);
 		if (state == 1)
 		{
-			quaternion = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * vector * 1f, Vector3.up);
-			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, quaternion, turnSpeed * Time.deltaTime);
+			targetRotation = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * vector * 1f, Vector3.up);
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, targetRotation, turnSpeed * Time.deltaTime);
 		}
 		if (state == 2)
 		{
-			quaternion = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * vector * -1f, Vector3.up);
-			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, quaternion, turnSpeed * Time.deltaTime);
+			targetRotation = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * vector * -1f, Vector3.up);
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, targetRotation, turnSpeed * Time.deltaTime);
 		}
 		var flag = false;
 		// A turn faster than 60 degrees per second counts as a hard turn: the enemy slows to no

@@ -33,15 +33,15 @@ public class scriptOverPart : MonoBehaviour
 		t += rotSpeed * Time.deltaTime;
 		ParticleSystem particleSystem = (ParticleSystem)GetComponent(typeof(ParticleSystem));
 		// Buffer holds 100, so any particles beyond that are not repositioned this frame.
-		ParticleSystem.Particle[] array = new ParticleSystem.Particle[100];
-		int particles = particleSystem.GetParticles(array);
-		for (int i = 0; i < particles; i++)
+		ParticleSystem.Particle[] particles = new ParticleSystem.Particle[100];
+		int count = particleSystem.GetParticles(particles);
+		for (int i = 0; i < count; i++)
 		{
 			// Radius is 0.9 plus 0.1 per second of age, e.g. 1.1 after 2 s; dir flips the Z wave
 			// between the two sides.
-			array[i].position = new Vector3((0.9f + (array[i].startLifetime - array[i].lifetime) * 0.1f) * Mathf.Sin(t + array[i].lifetime * 2f), (0.9f + (array[i].startLifetime - array[i].lifetime) * 0.1f) * Mathf.Cos(t + array[i].lifetime * 2f), (0.9f + (array[i].startLifetime - array[i].lifetime) * 0.1f) * Mathf.Sin((t + 0.3926991f + array[i].lifetime * 2f) * (float)dir));
+			particles[i].position = new Vector3((0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Sin(t + particles[i].lifetime * 2f), (0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Cos(t + particles[i].lifetime * 2f), (0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Sin((t + 0.3926991f + particles[i].lifetime * 2f) * (float)dir));
 		}
-		particleSystem.SetParticles(array, particles);
+		particleSystem.SetParticles(particles, count);
 	}
 
 	public virtual void Main()

@@ -19,8 +19,8 @@ public class scriptSelectShip : MonoBehaviour {
 	public virtual void Update() {
 		// Spin and bob on the selection screen; t advances 1.4 rad/s, so one bob lasts about 4.5
 		// s.
-		var num = this.rotSpeed * Time.deltaTime;
-		this.transform.Rotate(0f, (float) num, 0f);
+		var angle = this.rotSpeed * Time.deltaTime;
+		this.transform.Rotate(0f, (float) angle, 0f);
 		this.t = this.t + Time.deltaTime * 1.4f;
 		// Translate by the sine itself, not a position, so the offset swings about the start point
 		// only while frames stay small.

@@ -46,8 +46,8 @@ public class scriptShot1 : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        Quaternion quaternion;
-        quaternion = new Quaternion();
+        Quaternion newRotation;
+        newRotation = new Quaternion();
         if (other.gameObject.tag == "enemy")
         {
             // The hit flag stops a shot that overlaps several colliders in one step from damaging
@@ -59,8 +59,8 @@ public class scriptShot1 : MonoBehaviour
             {
                 // The effect is rotated 90° about Y from the shot's heading so it faces across the
                 // flight direction.
-                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
+                newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, newRotation);
             }
             ((scriptEnemy)(other.gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
             UnityEngine.Object.Destroy(gameObject);
@@ -72,8 +72,8 @@ public class scriptShot1 : MonoBehaviour
             hit = true;
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
+                newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, newRotation);
             }
             // Only the first matching boss component is damaged; an object without any of these
             // components takes no damage, but the shot is still destroyed.

@@ -87,14 +87,14 @@ public class scriptShot2 : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        Quaternion quaternion;
-        quaternion = new Quaternion();
+        Quaternion newRotation;
+        newRotation = new Quaternion();
         if (other.gameObject.tag == "enemy")
         {
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
+                newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, newRotation);
             }
             this.transform.localScale = new Vector3(0.25f, 0.3f, 0.3f);
             this.GetComponent<Renderer>().enabled = false;
@@ -107,8 +107,8 @@ public class scriptShot2 : MonoBehaviour
         {
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
+                newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, newRotation);
             }
             this.transform.localScale = new Vector3(0.25f, 0.3f, 0.3f);
             this.GetComponent<Renderer>().enabled = false;
@@ -128,8 +128,8 @@ public class scriptShot2 : MonoBehaviour
         {
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
+                newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, newRotation);
             }
             if ((bool)other.gameObject.GetComponent(typeof(scriptBoss1)))
             {

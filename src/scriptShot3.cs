@@ -39,8 +39,8 @@ public class scriptShot3 : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        Quaternion quaternion;
-        quaternion = new Quaternion();
+        Quaternion newRotation;
+        newRotation = new Quaternion();
         // This class matches scriptShot1 except for the default speed of 30.
         if (other.gameObject.tag == "enemy")
         {
@@ -50,8 +50,8 @@ public class scriptShot3 : MonoBehaviour
             hit = true;
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
+                newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, newRotation);
             }
             ((scriptEnemy)(other.gameObject.GetComponent(typeof(scriptEnemy)))).Damage(damage, this.transform);
             UnityEngine.Object.Destroy(gameObject);
@@ -63,8 +63,8 @@ public class scriptShot3 : MonoBehaviour
             hit = true;
             if (hitpart)
             {
-                quaternion = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
-                UnityEngine.Object.Instantiate(hitpart, this.transform.position, quaternion);
+                newRotation = Quaternion.Euler(0, this.transform.rotation.eulerAngles[1] + 90, 0);
+                UnityEngine.Object.Instantiate(hitpart, this.transform.position, newRotation);
             }
             // When none of these boss components is present, no damage is applied, but the shot is
             // still destroyed.
