@@ -34,12 +34,11 @@ public class scriptMoveEnemy15 : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		Transform transform = GameManager.getInstance().player;
+		Transform player = GameManager.getInstance().player;
 
-		Vector3 position = transform.position;
+		Vector3 position = player.position;
 		position.y = 0;
-		Vector3 vector = (position - this.transform.position).normalized;
-		directionV = vector;
+		directionV = (position - this.transform.position).normalized;
 		rotSpeed = (float)UnityEngine.Random.Range(20, 40);
 		// The integer Range(-1, 1) gives only -1 or 0, so the spin rate is either unchanged or
 		// flipped: for example 30 becomes 30 or -30.
@@ -50,18 +49,18 @@ public class scriptMoveEnemy15 : MonoBehaviour
 	{
 		// A negative timeFactor is clamped to 0, so the enemy freezes instead of running
 		// backwards.
-		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float timeFactor = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
-		Transform transform = GameManager.getInstance().player;
+		Transform player = GameManager.getInstance().player;
 
-		Vector3 position = transform.position;
+		Vector3 position = player.position;
 		position.y = 0;
-		Vector3 vector = (position - this.transform.position).normalized;
-		vector.y = 0;
-		vector.Normalize();
-		float num2 = movementSpeed * Time.deltaTime * num;
+		Vector3 toPlayer = (position - this.transform.position).normalized;
+		toPlayer.y = 0;
+		toPlayer.Normalize();
+		float step = movementSpeed * Time.deltaTime * timeFactor;
 		// Moves along its local x axis, so its facing decides where it goes.
-		this.transform.Translate(num2, 0, 0);
+		this.transform.Translate(step, 0, 0);
 		// The gap between worldRange - 2 and worldRange keeps the previous state, which stops it
 		// flickering at the rim.
 		if (Vector3.Distance(this.transform.position, Vector3.zero) < worldRange - 2f)
@@ -73,7 +72,7 @@ public class scriptMoveEnemy15 : MonoBehaviour
 			state = 2;
 		}
 		// This check runs last, so being near the player overrides both arena states.
-		if (Vector3.Distance(this.transform.position, transform.position) < playerMargin)
+		if (Vector3.Distance(this.transform.position, player.position) < playerMargin)
 		{
 			state = 3;
 		}
@@ -88,22 +87,22 @@ public class scriptMoveEnemy15 : MonoBehaviour
 				// which gives the jittery swarm motion.
 				rotSpeed = UnityEngine.Random.Range(-300f, 300f);
 			}
-			this.transform.Rotate(0, rotSpeed * Time.deltaTime * num, 0);
+			this.transform.Rotate(0, rotSpeed * Time.deltaTime * timeFactor, 0);
 		}
 		if (state == 2)
 		{
 			// Faces 90 degrees off the line from the centre, so it turns along the rim.
-			Quaternion quaternion = Quaternion.LookRotation(Quaternion.Euler(0, 90, 0) * this.transform.position, Vector3.up);
+			Quaternion targetRotation = Quaternion.LookRotation(Quaternion.Euler(0, 90, 0) * this.transform.position, Vector3.up);
 
-			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, quaternion, 180 * Time.deltaTime * num);
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, targetRotation, 180 * Time.deltaTime * timeFactor);
 		}
 		if (state == 3)
 		{
 			// Turns to face 90 degrees to one side of the player, so it circles rather than closes
 			// in.
-			Quaternion quaternion = Quaternion.LookRotation(Quaternion.Euler(0, -90, 0) * vector, Vector3.up);
+			Quaternion targetRotation = Quaternion.LookRotation(Quaternion.Euler(0, -90, 0) * toPlayer, Vector3.up);
 
-			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, quaternion, 150 * Time.deltaTime * num);
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, targetRotation, 150 * Time.deltaTime * timeFactor);
 		}
 	}
 

@@ -81,36 +81,36 @@ public class scriptMoveEnemy16 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float timeFactor = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
-		Transform transform = GameManager.getInstance().player;
+		Transform player = GameManager.getInstance().player;
 
-		float num2 = Vector3.Distance(base.transform.position, Vector3.zero);
+		float centreDistance = Vector3.Distance(base.transform.position, Vector3.zero);
 		// Edge bouncing only starts once it is at least 1 unit inside the range, so an enemy
 		// spawned outside can walk in.
-		if (phase == 0 && num2 < worldRange - 1f)
+		if (phase == 0 && centreDistance < worldRange - 1f)
 		{
 			phase = 1;
 		}
-		if (phase == 1 && num2 > worldRange)
+		if (phase == 1 && centreDistance > worldRange)
 		{
 			// Reflects off the rim normal and steps once straight away, so it does not stay
 			// outside and reflect again on the next frame.
 			directionV = Vector3.Reflect(directionV, base.transform.position.normalized);
-			base.transform.Translate(movementSpeed * directionV * Time.deltaTime * num, Space.World);
+			base.transform.Translate(movementSpeed * directionV * Time.deltaTime * timeFactor, Space.World);
 			// Each bounce adds 2 to the speed, up to 12, and the speed then decays back to
 			// minSpeed.
 			movementSpeed = Mathf.Min(movementSpeed + 2, 12f);
 		}
-		Vector3 vector = movementSpeed * directionV * Time.deltaTime * num;
-		base.transform.Translate(vector, Space.World);
+		Vector3 step = movementSpeed * directionV * Time.deltaTime * timeFactor;
+		base.transform.Translate(step, Space.World);
 		if (phase == 1 && movementSpeed > minSpeed)
 		{
 			movementSpeed = Mathf.Max(minSpeed, movementSpeed - accSpeed * Time.deltaTime);
 		}
-		float num3 = rotationSpeed * Time.deltaTime * num * Mathf.Cos(rotationDir);
-		float num4 = rotationSpeed * Time.deltaTime * num * Mathf.Sin(rotationDir);
-		base.transform.Rotate(new Vector3(num3, 0, num4));
+		float rotX = rotationSpeed * Time.deltaTime * timeFactor * Mathf.Cos(rotationDir);
+		float rotZ = rotationSpeed * Time.deltaTime * timeFactor * Mathf.Sin(rotationDir);
+		base.transform.Rotate(new Vector3(rotX, 0, rotZ));
 		slimeTimer += Time.deltaTime * slimeSpeed;
 		// The axes pulse out of phase by about a quarter and a half turn, which gives the wobble.
 		spheres[0].localScale = new Vector3(1.2f + Mathf.Sin(slimeTimer) * 0.2f, 1.2f + Mathf.Sin(slimeTimer + 1.57f) * 0.1f, 1.2f + Mathf.Sin(slimeTimer + 3.14f) * 0.2f);
@@ -122,37 +122,37 @@ public class scriptMoveEnemy16 : MonoBehaviour
 		// Bombs and splits are rate-limited by slimebombDelay however often damage arrives.
 		if (slimebombTimer > slimebombDelay)
 		{
-			Transform transform = (Transform)UnityEngine.Object.Instantiate(explosion, base.transform.position - new Vector3(0, 0.3f, 0), Quaternion.Euler(-90, 0, 0));
+			Transform slimeBomb = (Transform)UnityEngine.Object.Instantiate(explosion, base.transform.position - new Vector3(0, 0.3f, 0), Quaternion.Euler(-90, 0, 0));
 
-			((scriptEnemySlime)transform.GetComponent(typeof(scriptEnemySlime))).damage = 0.4f;
+			((scriptEnemySlime)slimeBomb.GetComponent(typeof(scriptEnemySlime))).damage = 0.4f;
 			slimebombTimer = 0f;
 			// A split needs more than 50 health and split count left. The child gets 2 fewer
 			// splits and the parent loses 1, so the family tree stays finite.
 			if (((scriptEnemy)GetComponent(typeof(scriptEnemy))).health > 50 && iSplitChildren > 0)
 			{
 				// Prefab slot 15 is spawned as the split child.
-				Transform transform2 = GameManager.getInstance().enemyManager.enemyTypes[15];
+				Transform childType = GameManager.getInstance().enemyManager.enemyTypes[15];
 
-				Transform transform3 = (Transform)UnityEngine.Object.Instantiate(transform2, base.transform.position, Quaternion.identity);
+				Transform child = (Transform)UnityEngine.Object.Instantiate(childType, base.transform.position, Quaternion.identity);
 
-				Vector3 vector = new Vector3(UnityEngine.Random.Range(-1f, 1f), 0, UnityEngine.Random.Range(-1f, 1f)).normalized;
-				((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).directionV = vector;
+				Vector3 childDirection = new Vector3(UnityEngine.Random.Range(-1f, 1f), 0, UnityEngine.Random.Range(-1f, 1f)).normalized;
+				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).directionV = childDirection;
 				// The child is pushed out by a sixth of the parent's scale so the two do not start
 				// overlapping.
-				float num = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).maxScale / 6f;
-				transform3.transform.Translate(vector * num);
-				((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).setSplit(iSplitChildren - 2);
-				((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).maxSpeed = movementSpeed + UnityEngine.Random.Range(1f, 2f);
-				((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).minSpeed = minSpeed;
-				((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).accSpeed = accSpeed;
-				((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).movementSpeed = ((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).maxSpeed;
-				transform3.transform.Rotate(UnityEngine.Random.Range(0, (float)Math.PI), UnityEngine.Random.Range(0, (float)Math.PI), UnityEngine.Random.Range(0, (float)Math.PI));
+				float offset = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).maxScale / 6f;
+				child.transform.Translate(childDirection * offset);
+				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).setSplit(iSplitChildren - 2);
+				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).maxSpeed = movementSpeed + UnityEngine.Random.Range(1f, 2f);
+				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).minSpeed = minSpeed;
+				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).accSpeed = accSpeed;
+				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).movementSpeed = ((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).maxSpeed;
+				child.transform.Rotate(UnityEngine.Random.Range(0, (float)Math.PI), UnityEngine.Random.Range(0, (float)Math.PI), UnityEngine.Random.Range(0, (float)Math.PI));
 				((scriptEnemy)GetComponent(typeof(scriptEnemy))).health = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).health * 0.8f;
-				((scriptEnemy)transform3.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).healthMax / 2;
-				((scriptEnemy)transform3.GetComponent(typeof(scriptEnemy))).health = ((scriptEnemy)transform3.GetComponent(typeof(scriptEnemy))).healthMax;
-				((scriptEnemy)transform3.GetComponent(typeof(scriptEnemy))).isSpawning = false;
-				((scriptMoveEnemy16)transform3.GetComponent(typeof(scriptMoveEnemy16))).initSize();
-				GameManager.getInstance().enemyManager.Add(transform3);
+				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).healthMax / 2;
+				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).health = ((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).healthMax;
+				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).isSpawning = false;
+				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).initSize();
+				GameManager.getInstance().enemyManager.Add(child);
 				if ((bool)splitPartType)
 				{
 					UnityEngine.Object.Instantiate(splitPartType, base.transform.position, base.transform.rotation);

@@ -48,12 +48,11 @@ public class scriptMoveEnemy17 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Transform transform = GameManager.getInstance().player;
+		Transform player = GameManager.getInstance().player;
 
-		Vector3 position = transform.position;
+		Vector3 position = player.position;
 		position.y = 0;
-		Vector3 vector = (position - this.transform.position).normalized;
-		directionV = vector;
+		directionV = (position - this.transform.position).normalized;
 		// 40 head positions of history, all starting at the head so the segments begin stacked.
 		positions = new Vector3[40];
 		for (int i = 0; i < 40; i++)
@@ -67,42 +66,40 @@ public class scriptMoveEnemy17 : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float timeFactor = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
 
-		Transform transform = GameManager.getInstance().player;
+		Transform player = GameManager.getInstance().player;
 
-		Vector3 position = transform.position;
+		Vector3 position = player.position;
 		position.y = 0;
-		Vector3 vector = (position - this.transform.position).normalized;
-		vector.y = 0;
-		vector.Normalize();
-		float num2 = Vector3.Angle(vector, directionV);
-		float num3 = (180f - num2) / 360f;
+		Vector3 toPlayer = (position - this.transform.position).normalized;
+		toPlayer.y = 0;
+		toPlayer.Normalize();
+		float angle = Vector3.Angle(toPlayer, directionV);
+		float facing = (180f - angle) / 360f;
 		float maxRadiansDelta = turnSpeed * Time.deltaTime;
-		directionV = Vector3.RotateTowards(directionV, vector, maxRadiansDelta, 0).normalized;
-		float num4 = Vector3.Distance(transform.position, this.transform.position);
+		directionV = Vector3.RotateTowards(directionV, toPlayer, maxRadiansDelta, 0).normalized;
+		float playerDistance = Vector3.Distance(player.position, this.transform.position);
 		AnimationState animationState = null;
 		// Within 6 units and facing within 90 degrees of the player it speeds up and its
 		// animations play at full rate; otherwise they play at half rate.
-		if (num4 < 6f && num2 < 90f)
+		if (playerDistance < 6f && angle < 90f)
 		{
 			movementSpeed = Mathf.Clamp(movementSpeed + accSpeed * Time.deltaTime, minSpeed, maxSpeed);
-			Animation[] componentsInChildren = GetComponentsInChildren<Animation>();
-			Animation[] array = componentsInChildren;
-			Animation[] array2 = array;
-			int num5 = 0;
-			int length = array2.Length;
-			while (num5 < length)
+			Animation[] animations = GetComponentsInChildren<Animation>();
+			int index = 0;
+			int length = animations.Length;
+			while (index < length)
 			{
-				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array2[num5]);
+				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animations[index]);
 				while (enumerator.MoveNext())
 				{
 					animationState = (AnimationState)RuntimeServices.Coerce(enumerator.Current, typeof(AnimationState));
-					animationState.speed = 1f * num;
+					animationState.speed = 1f * timeFactor;
 					UnityRuntimeServices.Update(enumerator, animationState);
 				}
-				num5++;
+				index++;
 			}
 		}
 		else
@@ -110,45 +107,42 @@ public class scriptMoveEnemy17 : MonoBehaviour
 			// Unlike the branch above, this subtracts accSpeed whole each step, so it drops to
 			// minSpeed almost at once.
 			movementSpeed = Mathf.Clamp(movementSpeed - accSpeed + Time.deltaTime / 2f, minSpeed, maxSpeed);
-			Animation[] componentsInChildren = GetComponentsInChildren<Animation>();
-			Animation[] array = componentsInChildren;
-			Animation[] array2 = array;
-			int num6 = 0;
-			int length2 = array2.Length;
-			while (num6 < length2)
+			Animation[] animations = GetComponentsInChildren<Animation>();
+			int index = 0;
+			int length = animations.Length;
+			while (index < length)
 			{
-				IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(array2[num6]);
-				while (enumerator2.MoveNext())
+				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animations[index]);
+				while (enumerator.MoveNext())
 				{
-					animationState = (AnimationState)RuntimeServices.Coerce(enumerator2.Current, typeof(AnimationState));
-					animationState.speed = 0.5f * num;
-					UnityRuntimeServices.Update(enumerator2, animationState);
+					animationState = (AnimationState)RuntimeServices.Coerce(enumerator.Current, typeof(AnimationState));
+					animationState.speed = 0.5f * timeFactor;
+					UnityRuntimeServices.Update(enumerator, animationState);
 				}
-				num6++;
+				index++;
 			}
 		}
-		float num7 = movementSpeed * Time.deltaTime * num;
-		this.transform.Translate(0, 0, num7);
-		float num8 = rotSpeed * Time.deltaTime * movementSpeed * num;
+		float step = movementSpeed * Time.deltaTime * timeFactor;
+		this.transform.Translate(0, 0, step);
+		float turn = rotSpeed * Time.deltaTime * movementSpeed * timeFactor;
 		this.transform.rotation = Quaternion.LookRotation(directionV, Vector3.up);
 
-		wiggleTimer += Time.deltaTime * wiggleSpeed * num;
+		wiggleTimer += Time.deltaTime * wiggleSpeed * timeFactor;
 
-		float eulerAngles = this.transform.rotation.eulerAngles.y;
-		float num11 = eulerAngles * ((float)Math.PI / 180f);
+		float heading = this.transform.rotation.eulerAngles.y;
+		float headingRad = heading * ((float)Math.PI / 180f);
 		// The head sways 1 unit sideways from the body's heading, in time with wiggleTimer.
-		float x = this.transform.position.x + Mathf.Sin(wiggleTimer) * 1f * Mathf.Cos(num11);
+		float x = this.transform.position.x + Mathf.Sin(wiggleTimer) * 1f * Mathf.Cos(headingRad);
 
 		Vector3 position2 = head.position;
 		position2.x = x;
 		head.position = position2;
-		float z = this.transform.position.z + Mathf.Sin(wiggleTimer) * 1f * Mathf.Sin(num11) * -1f;
+		float z = this.transform.position.z + Mathf.Sin(wiggleTimer) * 1f * Mathf.Sin(headingRad) * -1f;
 		Vector3 position3 = head.position;
 		position3.z = z;
 		head.position = position3;
-		head.rotation = Quaternion.Euler(0, eulerAngles + Mathf.Cos(wiggleTimer - 0f) * 35f, 0);
-		int num10 = 0;
-		positions[num10] = head.position;
+		head.rotation = Quaternion.Euler(0, heading + Mathf.Cos(wiggleTimer - 0f) * 35f, 0);
+		positions[0] = head.position;
 		// Shifts from the back so no entry is overwritten before it is copied. This runs after
 		// slot 0 is set, so slots 0 and 1 both hold the current head.
 		for (int i = 38; i >= 0; i--)
@@ -160,20 +154,20 @@ public class scriptMoveEnemy17 : MonoBehaviour
 		for (int i = 0; i < 38; i++)
 		{
 			stretched[i * 10] = positions[i];
-			for (int i2 = 1; i2 < 10; i2++)
+			for (int j = 1; j < 10; j++)
 			{
-				float num9 = (float)i2 / 10f;
-				stretched[i2 + i * 10] = new Vector3(positions[i].x + (positions[i + 1].x - positions[i].x) * num9, positions[i].y + (positions[i + 1].y - positions[i].y) * num9, positions[i].z + (positions[i + 1].z - positions[i].z) * num9);
+				float fraction = (float)j / 10f;
+				stretched[j + i * 10] = new Vector3(positions[i].x + (positions[i + 1].x - positions[i].x) * fraction, positions[i].y + (positions[i + 1].y - positions[i].y) * fraction, positions[i].z + (positions[i + 1].z - positions[i].z) * fraction);
 			}
 		}
 		// Segment spacing eases by 2% per step toward 100 / (2 * speed). At minSpeed 3 that is
 		// about 17, so the last index is 12 + 5 * 17 = 97. The starting 50 gives 35 + 250 = 285,
 		// still under 380.
 		liStep = (int)Mathf.Round(Mathf.Lerp(liStep, 100f / (movementSpeed * 2f), 0.02f));
-		float num12 = Mathf.Round((float)liStep * 0.7f);
+		float offset = Mathf.Round((float)liStep * 0.7f);
 		for (int i = 0; i <= 5; i++)
 		{
-			segments[i].position = new Vector3(stretched[(int)(num12 + (float)(i * liStep))].x, stretched[(int)(num12 + (float)(i * liStep))].y, stretched[(int)(num12 + (float)(i * liStep))].z);
+			segments[i].position = new Vector3(stretched[(int)(offset + (float)(i * liStep))].x, stretched[(int)(offset + (float)(i * liStep))].y, stretched[(int)(offset + (float)(i * liStep))].z);
 		}
 		// LookRotation needs a non-zero vector, so segments that coincide keep their old rotation.
 		if (head.position - segments[0].position != Vector3.zero)

@@ -49,53 +49,53 @@ public class scriptMoveEnemy18 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Transform transform = GameManager.getInstance().player;
+		Transform player = GameManager.getInstance().player;
 
-		Vector3 position = transform.position;
+		Vector3 position = player.position;
 		position.y = 0;
-		Vector3 vector = (position - this.transform.position).normalized;
-		directionV = vector;
-		turnV = new Vector3(vector.x, vector.y, vector.z);
+		Vector3 toPlayer = (position - this.transform.position).normalized;
+		directionV = toPlayer;
+		turnV = new Vector3(toPlayer.x, toPlayer.y, toPlayer.z);
 	}
 
 	public virtual void Update()
 	{
-		float num = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		float timeFactor = Mathf.Max(0, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 
-		Transform transform = GameManager.getInstance().player;
+		Transform player = GameManager.getInstance().player;
 
-		Vector3 position = transform.position;
+		Vector3 position = player.position;
 		position.y = 0;
-		Vector3 vector = (position - this.transform.position).normalized;
-		vector.y = 0;
+		Vector3 toPlayer = (position - this.transform.position).normalized;
+		toPlayer.y = 0;
 		// The goal point sits proximityNear back toward the enemy and proximityNear to the side
 		// chosen by turnDirection. As the enemy moves the point moves too, so it orbits the
 		// player.
 		position += -(position - this.transform.position).normalized * proximityNear + Quaternion.Euler(0, 90 * turnDirection, 0) * (position - this.transform.position).normalized * proximityNear;
-		Vector3 normalized = (position - this.transform.position).normalized;
-		normalized.y = 0;
-		normalized.Normalize();
-		float num2 = Vector3.Angle(normalized, turnV);
+		Vector3 direction = (position - this.transform.position).normalized;
+		direction.y = 0;
+		direction.Normalize();
+		float angle = Vector3.Angle(direction, turnV);
 		float maxRadiansDelta = rotSpeed * Time.deltaTime;
 		// Facing (turnV) tracks the player on its own, separate from the travel direction, so it
 		// can aim while strafing.
-		turnV = Vector3.RotateTowards(turnV, vector, maxRadiansDelta, 0).normalized;
+		turnV = Vector3.RotateTowards(turnV, toPlayer, maxRadiansDelta, 0).normalized;
 		this.transform.rotation = Quaternion.LookRotation(turnV, Vector3.up);
 		maxRadiansDelta = turnSpeed * Time.deltaTime;
-		directionV = Vector3.RotateTowards(directionV, normalized, maxRadiansDelta, 0).normalized;
-		Vector3 vector2 = movementSpeed * Time.deltaTime * directionV * num;
-		this.transform.Translate(vector2, Space.World);
+		directionV = Vector3.RotateTowards(directionV, direction, maxRadiansDelta, 0).normalized;
+		Vector3 step = movementSpeed * Time.deltaTime * directionV * timeFactor;
+		this.transform.Translate(step, Space.World);
 		Debug.DrawRay(this.transform.position, directionV * (position - this.transform.position).magnitude, Color.green);
-		float num3 = Vector3.Distance(this.transform.position, Vector3.zero);
-		if (phase == 0 && num3 < worldRange - 1f)
+		float centreDistance = Vector3.Distance(this.transform.position, Vector3.zero);
+		if (phase == 0 && centreDistance < worldRange - 1f)
 		{
 			phase = 1;
 		}
-		if (phase == 1 && num3 > worldRange)
+		if (phase == 1 && centreDistance > worldRange)
 		{
 			// Reflects off the arena rim and steps once straight away so it does not stay outside.
 			directionV = Vector3.Reflect(directionV, this.transform.position.normalized);
-			this.transform.Translate(movementSpeed * directionV * Time.deltaTime * num, Space.World);
+			this.transform.Translate(movementSpeed * directionV * Time.deltaTime * timeFactor, Space.World);
 		}
 		t += Time.deltaTime * vMovementSpeed;
 		// The height is set absolutely each frame, oscillating between -vAmplitude and
@@ -110,20 +110,20 @@ public class scriptMoveEnemy18 : MonoBehaviour
 		if (shotTimer > shotDelay && !(Mathf.Abs(Mathf.Sin(t)) >= 0.1f))
 		{
 			shotTimer = 0f;
-			Transform transform2 = null;
-			normalized = (transform.position - this.transform.position).normalized;
+			Transform shot = null;
+			direction = (player.position - this.transform.position).normalized;
 			// Shot speed is 3 to 7 above maxSpeed, so shots outpace the enemy.
-			transform2 = (Transform)UnityEngine.Object.Instantiate(shotType, this.transform.position, Quaternion.LookRotation(normalized, Vector3.forward));
-			((scriptEnemyShot3)transform2.GetComponent(typeof(scriptEnemyShot3))).damage = 2;
-			((scriptEnemyShot3)transform2.GetComponent(typeof(scriptEnemyShot3))).shotSpeed = UnityEngine.Random.Range(maxSpeed + 3f, maxSpeed + 7f);
+			shot = (Transform)UnityEngine.Object.Instantiate(shotType, this.transform.position, Quaternion.LookRotation(direction, Vector3.forward));
+			((scriptEnemyShot3)shot.GetComponent(typeof(scriptEnemyShot3))).damage = 2;
+			((scriptEnemyShot3)shot.GetComponent(typeof(scriptEnemyShot3))).shotSpeed = UnityEngine.Random.Range(maxSpeed + 3f, maxSpeed + 7f);
 		}
 		indicator.GetComponent<Renderer>().enabled = true;
 		Vector3 position3 = indicator.transform.position;
 		position3.y = 0;
 		indicator.transform.position = position3;
 		// The floor marker is opaque at height 0 and fades to invisible at height 2 or more.
-		float num4 = Mathf.Max(0f, 1f - Mathf.Abs(this.transform.position.y) / 2f);
-		indicator.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, num4);
+		float alpha = Mathf.Max(0f, 1f - Mathf.Abs(this.transform.position.y) / 2f);
+		indicator.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, alpha);
 		((LineRenderer)indicator.GetComponent(typeof(LineRenderer))).SetPosition(1, new Vector3(0f, this.transform.position.y / indicator.transform.localScale.y, 0f));
 	}
 

@@ -28,22 +28,22 @@ public class scriptMoveEnemy31 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var num = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		var timeFactor = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
 		spawnTimer -= Time.deltaTime;
 		if (spawnTimer <= 0f)
 		{
 			// When the timer runs out this enemy is replaced by a spawnType instance that gets
 			// pSpawnHealth and pSpawnSpeed, then this one dies without reward arguments.
-			var transform = (Transform)Instantiate(spawnType, this.transform.position, this.transform.rotation);
+			var spawn = (Transform)Instantiate(spawnType, this.transform.position, this.transform.rotation);
 			// The replacement is put on the ground plane at y = 0 whatever height this enemy had.
-			transform.transform.position = new Vector3(transform.transform.position.x, 0f, transform.transform.position.z);
-			((scriptEnemy)transform.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)transform.GetComponent(typeof(scriptEnemy))).health = pSpawnHealth;
-			((scriptEnemy)transform.GetComponent(typeof(scriptEnemy))).isSpawning = false;
-			((scriptMoveEnemy30)transform.GetComponent(typeof(scriptMoveEnemy30))).maxSpeed = pSpawnSpeed;
-			((scriptMoveEnemy30)transform.GetComponent(typeof(scriptMoveEnemy30))).minSpeed = 4f;
-			((scriptMoveEnemy30)transform.GetComponent(typeof(scriptMoveEnemy30))).accSpeed = 4f;
-			((scriptMoveEnemy30)transform.GetComponent(typeof(scriptMoveEnemy30))).Variance();
-			GameManager.getInstance().enemyManager.Add(transform);
+			spawn.transform.position = new Vector3(spawn.transform.position.x, 0f, spawn.transform.position.z);
+			((scriptEnemy)spawn.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)spawn.GetComponent(typeof(scriptEnemy))).health = pSpawnHealth;
+			((scriptEnemy)spawn.GetComponent(typeof(scriptEnemy))).isSpawning = false;
+			((scriptMoveEnemy30)spawn.GetComponent(typeof(scriptMoveEnemy30))).maxSpeed = pSpawnSpeed;
+			((scriptMoveEnemy30)spawn.GetComponent(typeof(scriptMoveEnemy30))).minSpeed = 4f;
+			((scriptMoveEnemy30)spawn.GetComponent(typeof(scriptMoveEnemy30))).accSpeed = 4f;
+			((scriptMoveEnemy30)spawn.GetComponent(typeof(scriptMoveEnemy30))).Variance();
+			GameManager.getInstance().enemyManager.Add(spawn);
 			((scriptEnemy)GetComponent(typeof(scriptEnemy))).Die(false, null);
 		}
 		// The hit material stays for one full frame: the first frame after a hit only sets

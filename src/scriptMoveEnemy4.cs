@@ -43,22 +43,21 @@ public class scriptMoveEnemy4 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var transform = GameManager.getInstance().player;
-		targetVector = transform.position;
-		var vector = transform.position - this.transform.position;
-		directionV = vector;
+		var player = GameManager.getInstance().player;
+		targetVector = player.position;
+		directionV = player.position - this.transform.position;
 	}
 
 	public virtual void Update()
 	{
-		var num = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
-		var vector = new Vector3();
-		var transform = GameManager.getInstance().player;
+		var timeFactor = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		var step = new Vector3();
+		var player = GameManager.getInstance().player;
 		if (state == "target")
 		{
 			// Each dash aims at a random point up to 10 units off the player on x and z, and the
 			// dash sound restarts.
-			targetVector = (transform.position + new Vector3(UnityEngine.Random.Range(-10, 10), 0f, UnityEngine.Random.Range(-10, 10)));
+			targetVector = (player.position + new Vector3(UnityEngine.Random.Range(-10, 10), 0f, UnityEngine.Random.Range(-10, 10)));
 			targetVector.y = 0f;
 			state = "move";
 			GetComponent<AudioSource>().Play();
@@ -72,8 +71,8 @@ public class scriptMoveEnemy4 : MonoBehaviour
 			{
 				state = "break";
 			}
-			vector = movementSpeed * Time.deltaTime * (targetVector - this.transform.position).normalized * num;
-			this.transform.Translate(vector, Space.World);
+			step = movementSpeed * Time.deltaTime * (targetVector - this.transform.position).normalized * timeFactor;
+			this.transform.Translate(step, Space.World);
 			GetComponent<AudioSource>().volume = Mathf.Min(1f, 0f + movementSpeed / maxSpeed);
 		}
 		if (state == "break")
@@ -88,15 +87,15 @@ public class scriptMoveEnemy4 : MonoBehaviour
 				stateTimer = 0f;
 				attackRotation = UnityEngine.Random.Range(-30, 30);
 				state = "attack";
-				var vector2 = transform.position;
-				vector2.y = 0f;
+				var playerPosition = player.position;
+				playerPosition.y = 0f;
 				// attackDir points from the player to this enemy, so the spiral starts on the far
 				// side.
-				attackDir = -(vector2 - this.transform.position);
+				attackDir = -(playerPosition - this.transform.position);
 				GetComponent<AudioSource>().Stop();
 			}
-			vector = movementSpeed * Time.deltaTime * (targetVector - this.transform.position).normalized * num;
-			this.transform.Translate(vector, Space.World);
+			step = movementSpeed * Time.deltaTime * (targetVector - this.transform.position).normalized * timeFactor;
+			this.transform.Translate(step, Space.World);
 			GetComponent<AudioSource>().volume = Mathf.Min(1f, 0f + movementSpeed / maxSpeed);
 		}
 		if (state == "attack")
@@ -104,13 +103,13 @@ public class scriptMoveEnemy4 : MonoBehaviour
 			stateTimer += Time.deltaTime;
 			if (stateTimer > attackWait)
 			{
-				var vector3 = (Quaternion.Euler(0f, attackRotation, 0f) * attackDir);
+				var aim = (Quaternion.Euler(0f, attackRotation, 0f) * attackDir);
 				// A shot fires every attackDelay seconds while the aim sweeps at attackTurn
 				// degrees per second, e.g. 0.1 s and 360 deg/s give about 10 shots per full turn.
 				if (attackTimer >= attackDelay)
 				{
-					var transform2 = (Transform)Instantiate(shotType, this.transform.position + vector3.normalized * 0.5f, Quaternion.LookRotation(vector3, Vector3.up));
-					((scriptEnemyShot1)transform2.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = shotSpeed;
+					var shot = (Transform)Instantiate(shotType, this.transform.position + aim.normalized * 0.5f, Quaternion.LookRotation(aim, Vector3.up));
+					((scriptEnemyShot1)shot.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = shotSpeed;
 					attackTimer = 0f;
 				}
 				attackRotation += attackTurn * Time.deltaTime;

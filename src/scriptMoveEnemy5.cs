@@ -37,53 +37,52 @@ public class scriptMoveEnemy5 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var transform = GameManager.getInstance().player;
-		var vector = transform.position;
-		vector.y = 0f;
-		var vector2 = (vector - this.transform.position).normalized;
-		directionV = vector2;
+		var player = GameManager.getInstance().player;
+		var playerPosition = player.position;
+		playerPosition.y = 0f;
+		directionV = (playerPosition - this.transform.position).normalized;
 	}
 
 	public virtual void Update()
 	{
-		var num = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
-		var transform = GameManager.getInstance().player;
-		var playerPosition = transform.position;
+		var timeFactor = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		var player = GameManager.getInstance().player;
+		var playerPosition = player.position;
 		playerPosition.y = 0f;
-		var vector = (playerPosition - this.transform.position).normalized;
-		vector.y = 0f;
-		vector.Normalize();
-		var z = movementSpeed * Time.deltaTime * num;
+		var toPlayer = (playerPosition - this.transform.position).normalized;
+		toPlayer.y = 0f;
+		toPlayer.Normalize();
+		var z = movementSpeed * Time.deltaTime * timeFactor;
 		this.transform.Translate(0f, 0f, z);
 		// Beyond proximityFar it turns toward the player; within proximityNear it turns away;
 		// between the two it keeps its last state.
-		if (Vector3.Distance(this.transform.position, transform.position) > proximityFar)
+		if (Vector3.Distance(this.transform.position, player.position) > proximityFar)
 		{
 			state = 1;
 		}
-		if (Vector3.Distance(this.transform.position, transform.position) < proximityNear)
+		if (Vector3.Distance(this.transform.position, player.position) < proximityNear)
 		{
 			state = 2;
 		}
-		var rotation = this.transform.rotation;
+		var oldRotation = this.transform.rotation;
 		Quaternion targetRotation = default(Quaternion);
 		if (state == 1)
 		{
-			targetRotation = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * vector * 1f, Vector3.up);
+			targetRotation = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * toPlayer * 1f, Vector3.up);
 			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, targetRotation, turnSpeed * Time.deltaTime);
 		}
 		if (state == 2)
 		{
-			targetRotation = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * vector * -1f, Vector3.up);
+			targetRotation = Quaternion.LookRotation(Quaternion.Euler(0f, 0f, 0f) * toPlayer * -1f, Vector3.up);
 			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, targetRotation, turnSpeed * Time.deltaTime);
 		}
-		var flag = false;
+		var hardTurn = false;
 		// A turn faster than 60 degrees per second counts as a hard turn: the enemy slows to no
 		// less than minSpeed and does not shoot that frame.
-		if (Quaternion.Angle(this.transform.rotation, rotation) > 60f * Time.deltaTime)
+		if (Quaternion.Angle(this.transform.rotation, oldRotation) > 60f * Time.deltaTime)
 		{
 			movementSpeed = Mathf.Max(minSpeed, movementSpeed - accSpeed * Time.deltaTime);
-			flag = true;
+			hardTurn = true;
 		}
 		else if (state == 1)
 		{
@@ -97,17 +96,17 @@ public class scriptMoveEnemy5 : MonoBehaviour
 		if (state == 1)
 		{
 			shotTimer += Time.deltaTime;
-			if (!flag && shotTimer > shotDelay)
+			if (!hardTurn && shotTimer > shotDelay)
 			{
 				shotTimer = 0f;
-				Transform transform2 = null;
-				vector = (transform.transform.position - this.transform.position).normalized;
+				Transform shot = null;
+				toPlayer = (player.transform.position - this.transform.position).normalized;
 				// Shots start 0.5 units to the left or right of the enemy; shotSide alternates 0
 				// and 1, giving -90 then +90 degrees.
-				var vector2 = this.transform.position + Quaternion.Euler(0f, 90f * (shotSide * 2 - 1), 0f) * vector * 0.5f;
-				transform2 = (Transform)Instantiate(shotType, vector2, Quaternion.LookRotation(vector, Vector3.forward));
-				((scriptEnemyShot1)transform2.GetComponent(typeof(scriptEnemyShot1))).damage = 0.5f;
-				((scriptEnemyShot1)transform2.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = maxSpeed + 2f;
+				var shotPosition = this.transform.position + Quaternion.Euler(0f, 90f * (shotSide * 2 - 1), 0f) * toPlayer * 0.5f;
+				shot = (Transform)Instantiate(shotType, shotPosition, Quaternion.LookRotation(toPlayer, Vector3.forward));
+				((scriptEnemyShot1)shot.GetComponent(typeof(scriptEnemyShot1))).damage = 0.5f;
+				((scriptEnemyShot1)shot.GetComponent(typeof(scriptEnemyShot1))).shotSpeed = maxSpeed + 2f;
 				shotSide = ((shotSide + 1) % 2);
 			}
 		}

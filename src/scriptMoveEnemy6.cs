@@ -39,13 +39,13 @@ public class scriptMoveEnemy6 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var vector = new Vector3();
+		var target = new Vector3();
 		// A fresh enemy aims at a random point within 16 units of the centre so it enters the
 		// arena; split parts keep the direction given by their parent.
 		if (phase == 0)
 		{
-			vector = new Vector3(UnityEngine.Random.Range(-16f, 16f), 0f, UnityEngine.Random.Range(-16f, 16f));
-			directionV = (vector - transform.position).normalized;
+			target = new Vector3(UnityEngine.Random.Range(-16f, 16f), 0f, UnityEngine.Random.Range(-16f, 16f));
+			directionV = (target - transform.position).normalized;
 		}
 		else
 		{
@@ -53,8 +53,8 @@ public class scriptMoveEnemy6 : MonoBehaviour
 			// direction.
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(directionV, null))
 			{
-				vector = new Vector3(UnityEngine.Random.Range(-worldRange, worldRange), 0f, UnityEngine.Random.Range(-worldRange, worldRange));
-				directionV = (vector - transform.position).normalized;
+				target = new Vector3(UnityEngine.Random.Range(-worldRange, worldRange), 0f, UnityEngine.Random.Range(-worldRange, worldRange));
+				directionV = (target - transform.position).normalized;
 			}
 		}
 		// A random axis angle in radians picks the spin axis within the x-z plane; rotationSpeed
@@ -82,8 +82,8 @@ public class scriptMoveEnemy6 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var num = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
-		var transform = GameManager.getInstance().player;
+		var timeFactor = Mathf.Max(0f, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).timeFactor);
+		var player = GameManager.getInstance().player;
 		var magnitude = Vector3.Distance(this.transform.position, Vector3.zero);
 		// Bouncing only begins once the enemy is at least 1 unit inside worldRange, so it can
 		// enter from outside without reflecting.
@@ -96,7 +96,7 @@ public class scriptMoveEnemy6 : MonoBehaviour
 			// Past worldRange the direction is reflected about the outward radius, the enemy is
 			// nudged back, and speed gains 2 up to 16.
 			directionV = Vector3.Reflect(directionV, this.transform.position.normalized);
-			this.transform.Translate(movementSpeed * directionV * Time.deltaTime * num, Space.World);
+			this.transform.Translate(movementSpeed * directionV * Time.deltaTime * timeFactor, Space.World);
 			movementSpeed = Mathf.Min(movementSpeed + 2f, 16f);
 		}
 		if (firebombCount != 0)
@@ -108,20 +108,20 @@ public class scriptMoveEnemy6 : MonoBehaviour
 				// rhythm.
 				firebombTimer -= firebombDelay;
 				firebombCount--;
-				var transform2 = (Transform)Instantiate(explosion, this.transform.position, this.transform.rotation);
-				((scriptEnemyBurn)transform2.GetComponent(typeof(scriptEnemyBurn))).damage = 3f;
-				((ParticleSystem)transform2.GetComponent(typeof(ParticleSystem))).emissionRate = 50f;
+				var firebomb = (Transform)Instantiate(explosion, this.transform.position, this.transform.rotation);
+				((scriptEnemyBurn)firebomb.GetComponent(typeof(scriptEnemyBurn))).damage = 3f;
+				((ParticleSystem)firebomb.GetComponent(typeof(ParticleSystem))).emissionRate = 50f;
 			}
 		}
-		var vector = movementSpeed * directionV * Time.deltaTime * num;
-		this.transform.Translate(vector, Space.World);
+		var step = movementSpeed * directionV * Time.deltaTime * timeFactor;
+		this.transform.Translate(step, Space.World);
 		if (phase == 1 && movementSpeed > minSpeed)
 		{
 			movementSpeed = Mathf.Max(minSpeed, movementSpeed - accSpeed * Time.deltaTime);
 		}
-		var num2 = rotationSpeed * Time.deltaTime * num * Mathf.Cos(rotationDir);
-		var num3 = rotationSpeed * Time.deltaTime * num * Mathf.Sin(rotationDir);
-		this.transform.Rotate(new Vector3(num2, 0f, num3));
+		var rotX = rotationSpeed * Time.deltaTime * timeFactor * Mathf.Cos(rotationDir);
+		var rotZ = rotationSpeed * Time.deltaTime * timeFactor * Mathf.Sin(rotationDir);
+		this.transform.Rotate(new Vector3(rotX, 0f, rotZ));
 	}
 
 	public virtual object DamageLogic(object pfDamage)
@@ -137,40 +137,40 @@ public class scriptMoveEnemy6 : MonoBehaviour
 		}
 		if ((bool)explosion)
 		{
-			var transform = (Transform)Instantiate(explosion, this.transform.position, this.transform.rotation);
-			((scriptEnemyBurn)transform.GetComponent(typeof(scriptEnemyBurn))).damage = 3f;
-			((ParticleSystem)transform.GetComponent(typeof(ParticleSystem))).startSpeed = 2f;
+			var burn = (Transform)Instantiate(explosion, this.transform.position, this.transform.rotation);
+			((scriptEnemyBurn)burn.GetComponent(typeof(scriptEnemyBurn))).damage = 3f;
+			((ParticleSystem)burn.GetComponent(typeof(ParticleSystem))).startSpeed = 2f;
 		}
 		if (iSplitChildren > 0)
 		{
 			// Children come from enemyTypes[5]; the loop spawns iSplitChildren parts.
-			var transform2 = GameManager.getInstance().enemyManager.enemyTypes[5];
+			var childType = GameManager.getInstance().enemyManager.enemyTypes[5];
 			for (var i = 0; i < iSplitChildren; i++)
 			{
-				var transform3 = (Transform)Instantiate(transform2, this.transform.position, Quaternion.identity);
-				var vector = new Vector3(UnityEngine.Random.Range(-1f, 1f), 0f, UnityEngine.Random.Range(-1f, 1f)).normalized;
-				((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).directionV = vector;
+				var child = (Transform)Instantiate(childType, this.transform.position, Quaternion.identity);
+				var childDirection = new Vector3(UnityEngine.Random.Range(-1f, 1f), 0f, UnityEngine.Random.Range(-1f, 1f)).normalized;
+				((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).directionV = childDirection;
 				// Each child is pushed out by a sixth of the parent's maxScale in its own random
 				// direction.
-				var num = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).maxScale / 6f;
-				transform3.transform.Translate(vector * num);
+				var offset = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).maxScale / 6f;
+				child.transform.Translate(childDirection * offset);
 				// Only parents with more than 2 children make splitting children, each with one
 				// fewer, so splitting chains end at 2.
 				if (iSplitChildren > 2)
 				{
-					((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).setSplit(iSplitChildren - 1, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).maxScale / (iSplitChildren + 1) - 0.06f);
+					((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).setSplit(iSplitChildren - 1, ((scriptEnemy)GetComponent(typeof(scriptEnemy))).maxScale / (iSplitChildren + 1) - 0.06f);
 				}
-				((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).firebombCount = 1;
-				((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).maxSpeed = Mathf.Min(movementSpeed + UnityEngine.Random.Range(2f, 4f), 15f);
-				((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).minSpeed = minSpeed;
-				((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).accSpeed = accSpeed;
-				((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).movementSpeed = ((scriptMoveEnemy6)transform3.GetComponent(typeof(scriptMoveEnemy6))).maxSpeed;
+				((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).firebombCount = 1;
+				((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).maxSpeed = Mathf.Min(movementSpeed + UnityEngine.Random.Range(2f, 4f), 15f);
+				((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).minSpeed = minSpeed;
+				((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).accSpeed = accSpeed;
+				((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).movementSpeed = ((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).maxSpeed;
 				// These angles are in degrees, so each child tilts only up to about 3 degrees per
 				// axis.
-				transform3.transform.Rotate(UnityEngine.Random.Range(0f, 3.14159274f), UnityEngine.Random.Range(0f, 3.14159274f), UnityEngine.Random.Range(0f, 3.14159274f));
-				((scriptEnemy)transform3.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).healthMax / (iSplitChildren * 0.7f);
-				((scriptEnemy)transform3.GetComponent(typeof(scriptEnemy))).isSpawning = false;
-				GameManager.getInstance().enemyManager.Add(transform3);
+				child.transform.Rotate(UnityEngine.Random.Range(0f, 3.14159274f), UnityEngine.Random.Range(0f, 3.14159274f), UnityEngine.Random.Range(0f, 3.14159274f));
+				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).healthMax / (iSplitChildren * 0.7f);
+				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).isSpawning = false;
+				GameManager.getInstance().enemyManager.Add(child);
 			}
 		}
 	}

@@ -28,13 +28,13 @@ public class scriptPickup : MonoBehaviour {
 	}
 
 	public virtual void FixedUpdate() {
-		var transform = GameManager.getInstance().player;
-		var num = (float) Vector3.Distance(transform.position, this.transform.position);
-		var vector3 = (Vector3) (transform.position - this.transform.position).normalized;
-		var num2 = 0f;
+		var player = GameManager.getInstance().player;
+		var distance = Vector3.Distance(player.position, this.transform.position);
+		var toPlayer = (player.position - this.transform.position).normalized;
+		var step = 0f;
 		// Pickup radius for the current ship at the level in shipSpeedLevel, read through a
 		// UnityScript array.
-		var num3 = (float) RuntimeServices.UnboxSingle(
+		var pickupRadius = (float) RuntimeServices.UnboxSingle(
 			new UnityScript.Lang.Array(new object[]{
 				scriptPlayerUpgrades.getInstance().shipPickupRadius[GameManager.shipType - 1]
 			})[scriptPlayerUpgrades.shipSpeedLevel]
@@ -44,35 +44,35 @@ public class scriptPickup : MonoBehaviour {
 			this.scale -= Time.deltaTime;
 			this.transform.localScale = new Vector3(this.scale, this.scale, this.scale);
 		}
-		if (((scriptPlayer) transform.GetComponent(typeof(scriptPlayer))).isAlive) {
-			if (num >= num3) {
+		if (((scriptPlayer) player.GetComponent(typeof(scriptPlayer))).isAlive) {
+			if (distance >= pickupRadius) {
 				// Outside the radius a slow 1.1 units/s drift.
-				num2 = 1.1f * Time.deltaTime;
-				this.transform.Translate(vector3 * num2, Space.World);
+				step = 1.1f * Time.deltaTime;
+				this.transform.Translate(toPlayer * step, Space.World);
 			}
 			else {
-				if (num < num3) {
+				if (distance < pickupRadius) {
 					// Inside the radius, the pull grows as the pickup gets close: with radius 3 at
 					// distance 2 it is 8 units/s; the minimum is 1.2.
-					num2 = Mathf.Max(1.2f, (float) (13 + num3 - num * 4)) * Time.deltaTime;
-					this.transform.Translate(vector3 * num2, Space.World);
+					step = Mathf.Max(1.2f, (float) (13 + pickupRadius - distance * 4)) * Time.deltaTime;
+					this.transform.Translate(toPlayer * step, Space.World);
 				}
 			}
 			// In boss levels pickups never expire and get an extra 4 units/s pull on top.
 			if (GameManager.getInstance().levelManager.GetCurrentLevel().type == "boss") {
 				this.CancelInvoke();
 				this.isShrinking = false;
-				num2 = Time.deltaTime * 4;
-				this.transform.Translate(vector3 * num2, Space.World);
+				step = Time.deltaTime * 4;
+				this.transform.Translate(toPlayer * step, Space.World);
 			}
 			// While hasInvis is on, pickups within hyperDefenseValue get an extra 6 units/s.
-			if (((scriptPlayer) transform.GetComponent(typeof(scriptPlayer))).hasInvis && (Vector3.Distance(this.transform.position, transform.position) < ((scriptPlayer) transform.GetComponent(typeof(scriptPlayer))).hyperDefenseValue)) {
-				num2 = Time.deltaTime * 6;
-				this.transform.Translate(vector3 * num2, Space.World);
+			if (((scriptPlayer) player.GetComponent(typeof(scriptPlayer))).hasInvis && (Vector3.Distance(this.transform.position, player.position) < ((scriptPlayer) player.GetComponent(typeof(scriptPlayer))).hyperDefenseValue)) {
+				step = Time.deltaTime * 6;
+				this.transform.Translate(toPlayer * step, Space.World);
 			}
-			// Collection only happens while the player is alive; num is the distance from before
+			// Collection only happens while the player is alive; distance is measured before
 			// this frame's moves.
-			if (num < 0.5f) {
+			if (distance < 0.5f) {
 				this.Collect();
 			}
 		}
@@ -81,17 +81,17 @@ public class scriptPickup : MonoBehaviour {
 	}
 
 	public virtual void Collect() {
-		var transform = default(Transform);
-		var vector3 = default(Vector3);
-		vector3 = (Vector3) this.transform.position;
+		var popup = default(Transform);
+		var textPosition = default(Vector3);
+		textPosition = this.transform.position;
 		// Pop-up text is spawned at height zero, flat on the play plane.
-		vector3.y = 0;
+		textPosition.y = 0;
 		if (this.type == "gold") {
 			GameManager.getInstance().addGold(this.pickupValue);
 			AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 			if (this.textType) {
-				transform = (Transform) Object.Instantiate(this.textType, vector3, Quaternion.Euler(90, 0, 0));
-				((scriptTextPickup) transform.GetComponent(typeof(scriptTextPickup))).setValue(this.pickupValue);
+				popup = (Transform) Object.Instantiate(this.textType, textPosition, Quaternion.Euler(90, 0, 0));
+				((scriptTextPickup) popup.GetComponent(typeof(scriptTextPickup))).setValue(this.pickupValue);
 			}
 		}
 		else {
@@ -111,8 +111,8 @@ public class scriptPickup : MonoBehaviour {
 						GameManager.getInstance().addScore(this.pickupValue * GameManager.multiplier, true);
 						AudioSource.PlayClipAtPoint(this.GetComponent<AudioSource>().clip, this.transform.position);
 						if (this.textType) {
-							transform = (Transform) Object.Instantiate(this.textType, vector3, Quaternion.Euler(90, 0, 0));
-							((scriptTextScore) transform.GetComponent(typeof(scriptTextScore))).setValue(this.pickupValue * GameManager.multiplier);
+							popup = (Transform) Object.Instantiate(this.textType, textPosition, Quaternion.Euler(90, 0, 0));
+							((scriptTextScore) popup.GetComponent(typeof(scriptTextScore))).setValue(this.pickupValue * GameManager.multiplier);
 						}
 					}
 					else {
