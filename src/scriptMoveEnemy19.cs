@@ -32,11 +32,11 @@ public class scriptMoveEnemy19 : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kvx = (kp1-transform.position).normalized;
-		directionV = kvx;
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
+		directionV = toPlayer;
 		// Body and hole start at zero scale so phase 0 can grow them in.
 		body.localScale = new Vector3(0,0,0);
 		hole.localScale = new Vector3(0,0,0);
@@ -49,34 +49,34 @@ public class scriptMoveEnemy19 : MonoBehaviour
 		
 		// A negative time factor is clamped to zero, so scaled motion and timers freeze rather
 		// than run backwards.
-		float t = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
 				
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kdp = (kp1-transform.position).normalized;
-		kdp.y = 0;
-		kdp.Normalize();
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
+		toPlayer.y = 0;
+		toPlayer.Normalize();
 		
-		shotTimer += Time.deltaTime*t;	
+		shotTimer += Time.deltaTime*timeFactor;	
 		
-		float tfactor = turnSpeed*Time.deltaTime;
-		directionV = Vector3.RotateTowards(directionV,kdp,tfactor,0).normalized;
+		float maxDelta = turnSpeed*Time.deltaTime;
+		directionV = Vector3.RotateTowards(directionV,toPlayer,maxDelta,0).normalized;
 
 		if (phase == 0){
 			// Collision stays off until both hole and body have fully grown.
 			GetComponent<scriptEnemy>().CollideOff();
-			tfactor = turnSpeed*Time.deltaTime;
-			directionV = Vector3.RotateTowards(directionV,kdp,tfactor,0).normalized;
+			maxDelta = turnSpeed*Time.deltaTime;
+			directionV = Vector3.RotateTowards(directionV,toPlayer,maxDelta,0).normalized;
 			body.transform.rotation = Quaternion.LookRotation(directionV,Vector3.up);
 			// The hole grows first; the body only starts growing once the hole reaches holeScale.
 			// At rate holeScale per second that takes about one second at t = 1.
 			if (hole.localScale.x <holeScale){
-				tfactor = 1*Time.deltaTime*holeScale*t;
-				hole.localScale = Vector3.MoveTowards(hole.localScale, new Vector3(holeScale,holeScale,holeScale), tfactor);
+				maxDelta = 1*Time.deltaTime*holeScale*timeFactor;
+				hole.localScale = Vector3.MoveTowards(hole.localScale, new Vector3(holeScale,holeScale,holeScale), maxDelta);
 			}else if(body.localScale.x<1){
-				tfactor = 3*Time.deltaTime*t;
-				body.localScale = Vector3.MoveTowards(body.localScale, new Vector3(1,1,1), tfactor);
+				maxDelta = 3*Time.deltaTime*timeFactor;
+				body.localScale = Vector3.MoveTowards(body.localScale, new Vector3(1,1,1), maxDelta);
 			}else{
 			// Damage gate and shot timer restart so a new appearance neither retreats at once nor
 			// fires immediately.
@@ -89,22 +89,22 @@ public class scriptMoveEnemy19 : MonoBehaviour
 		
 		if (phase == 1){
 
-			float k30 = Vector3.Distance(kp1,transform.position);
+			float playerDistance = Vector3.Distance(playerPosition,transform.position);
 			
-			tfactor = turnSpeed*Time.deltaTime;
-			directionV = Vector3.RotateTowards(directionV,kdp,tfactor,0).normalized;
+			maxDelta = turnSpeed*Time.deltaTime;
+			directionV = Vector3.RotateTowards(directionV,toPlayer,maxDelta,0).normalized;
 			body.transform.rotation = Quaternion.LookRotation(directionV,Vector3.up);
 			
-			float k2 = Vector3.Angle(kdp,directionV);
+			float angle = Vector3.Angle(toPlayer,directionV);
 			
 			// Fires only when facing within 60 degrees of the player.
-			if(k2 < 60 && shotTimer > shotDelay){
+			if(angle < 60 && shotTimer > shotDelay){
 				shotTimer = 0;
-				Transform n = null;
-				kdp = (p.transform.position - transform.position).normalized;
-				n = Instantiate(shotType,transform.position,Quaternion.LookRotation(kdp,Vector3.forward)) as Transform;
-				(n.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).damage = 2;
-				(n.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).shotSpeed = shotSpeed;
+				Transform shot = null;
+				toPlayer = (player.transform.position - transform.position).normalized;
+				shot = Instantiate(shotType,transform.position,Quaternion.LookRotation(toPlayer,Vector3.forward)) as Transform;
+				(shot.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).damage = 2;
+				(shot.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).shotSpeed = shotSpeed;
 
 			}
 		}
@@ -112,11 +112,11 @@ public class scriptMoveEnemy19 : MonoBehaviour
 		if (phase == 2){
 			GetComponent<scriptEnemy>().CollideOff();
 			if (body.localScale.x>0){
-				tfactor = 5*Time.deltaTime*t;
-				body.localScale = Vector3.MoveTowards(body.localScale, new Vector3(0,0,0), tfactor);
+				maxDelta = 5*Time.deltaTime*timeFactor;
+				body.localScale = Vector3.MoveTowards(body.localScale, new Vector3(0,0,0), maxDelta);
 			}else if (hole.localScale.x >0){
-				tfactor = 1*Time.deltaTime*holeScale*t;
-				hole.localScale = Vector3.MoveTowards(hole.localScale, new Vector3(0,0,0), tfactor);
+				maxDelta = 1*Time.deltaTime*holeScale*timeFactor;
+				hole.localScale = Vector3.MoveTowards(hole.localScale, new Vector3(0,0,0), maxDelta);
 			}else phase = 3;
 		}
 		
@@ -130,12 +130,12 @@ public class scriptMoveEnemy19 : MonoBehaviour
 			}
 		}
 		
-		animationTimer += animationSpeed*Time.deltaTime*t;
-		Vector2 so = new Vector2(animationTimer*0, -animationTimer);
-		hole.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", so);
+		animationTimer += animationSpeed*Time.deltaTime*timeFactor;
+		Vector2 textureOffset = new Vector2(animationTimer*0, -animationTimer);
+		hole.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", textureOffset);
 		
-		float rf = rotSpeed*Time.deltaTime*t;
-		hole.Rotate(0,0,rf); 
+		float holeTurn = rotSpeed*Time.deltaTime*timeFactor;
+		hole.Rotate(0,0,holeTurn); 
 		
 		// If mainMat ever holds a hit material, the normal material is reloaded so the body is not
 		// stuck on the hit look.

@@ -22,66 +22,66 @@ public class scriptMoveEnemy2 : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kvx = (kp1-transform.position).normalized;
-		directionV = kvx;
-		turnV = new Vector3(kvx.x, kvx.y, kvx.z);
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
+		directionV = toPlayer;
+		turnV = new Vector3(toPlayer.x, toPlayer.y, toPlayer.z);
 	}
 
 	public virtual void Update ()
 	{
-		float t = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
 				
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kdp = (kp1-transform.position).normalized;
-		kdp.y = 0;
-		kdp.Normalize();
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
+		toPlayer.y = 0;
+		toPlayer.Normalize();
 		
 		
 		// Angle is measured before this frame's turn and gates firing below.
-		float k2 = Vector3.Angle(kdp,turnV);
+		float angle = Vector3.Angle(toPlayer,turnV);
 		
-		float tfactor = rotSpeed*Time.deltaTime;
-		turnV = Vector3.RotateTowards(turnV,kdp,tfactor,0).normalized;
+		float maxDelta = rotSpeed*Time.deltaTime;
+		turnV = Vector3.RotateTowards(turnV,toPlayer,maxDelta,0).normalized;
 
 		transform.rotation = Quaternion.LookRotation(turnV,Vector3.up);
 		
-		tfactor = turnSpeed*Time.deltaTime;
-		directionV = Vector3.RotateTowards(directionV,turnV,tfactor,0).normalized;
+		maxDelta = turnSpeed*Time.deltaTime;
+		directionV = Vector3.RotateTowards(directionV,turnV,maxDelta,0).normalized;
 		
-		Vector3 kff = movementSpeed*Time.deltaTime*directionV*t;
-		transform.Translate(kff,Space.World);
+		Vector3 step = movementSpeed*Time.deltaTime*directionV*timeFactor;
+		transform.Translate(step,Space.World);
 			
 		Debug.DrawRay(transform.position,directionV * 10, Color.green);
 
-		float kdistance = Vector3.Distance(transform.position,Vector3.zero);
+		float centreDistance = Vector3.Distance(transform.position,Vector3.zero);
 
 		// Phase 1 begins only once inside worldRange-1, so an enemy spawning outside can enter
 		// before the boundary bounce applies.
-		if (phase == 0 && kdistance < worldRange-1){
+		if (phase == 0 && centreDistance < worldRange-1){
 			phase = 1;
 		}
 		
-		if (phase == 1 && kdistance > worldRange){
+		if (phase == 1 && centreDistance > worldRange){
 			// Outside the arena the direction is reflected about the outward normal, then one
 			// extra step is moved to get back inside.
 			directionV = Vector3.Reflect(directionV, transform.position.normalized);
-			transform.Translate(movementSpeed*directionV*Time.deltaTime*t,Space.World);
+			transform.Translate(movementSpeed*directionV*Time.deltaTime*timeFactor,Space.World);
 		}
 		
 		// The shot timer uses unscaled time, unlike movement.
 		shotTimer += Time.deltaTime;
-		if(k2 < 60 && shotTimer > shotDelay){
+		if(angle < 60 && shotTimer > shotDelay){
 			shotTimer = 0;
-			Transform n = null;
-			kdp = (p.transform.position - transform.position).normalized;
-			n = Instantiate(shotType,transform.position,Quaternion.LookRotation(kdp,Vector3.forward)) as Transform;
-			(n.GetComponent("scriptEnemyShot1") as scriptEnemyShot1).damage = 1;
-			(n.GetComponent("scriptEnemyShot1") as scriptEnemyShot1).shotSpeed = maxSpeed + 2;
+			Transform shot = null;
+			toPlayer = (player.transform.position - transform.position).normalized;
+			shot = Instantiate(shotType,transform.position,Quaternion.LookRotation(toPlayer,Vector3.forward)) as Transform;
+			(shot.GetComponent("scriptEnemyShot1") as scriptEnemyShot1).damage = 1;
+			(shot.GetComponent("scriptEnemyShot1") as scriptEnemyShot1).shotSpeed = maxSpeed + 2;
 
 		}
 	}

@@ -44,13 +44,13 @@ public class scriptMoveEnemy20 : MonoBehaviour
 	{
 		// Random rank decides who absorbs whom when health is equal.
 		rank = Random.Range(1,1000000);
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kvx = (kp1-transform.position).normalized;
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
 		// A preset direction, as given to split children, is kept.
 		if (directionV == Vector3.zero)
-			directionV = kvx;
+			directionV = toPlayer;
 
 		rotationDir = Random.Range(0,6.28318548f);
 		rotationSpeed = Random.Range(5,20);
@@ -58,7 +58,7 @@ public class scriptMoveEnemy20 : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		float t = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
 		
 		// Dying slimes shrink at 30 units per second and call Die only once scale reaches exactly
 		// zero.
@@ -89,12 +89,12 @@ public class scriptMoveEnemy20 : MonoBehaviour
 			se.scale = se.maxScale;
 		
 
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kdp = (kp1-transform.position).normalized;
-		kdp.y = 0;
-		kdp.Normalize();
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
+		toPlayer.y = 0;
+		toPlayer.Normalize();
 
 		float l = Vector3.Distance(transform.position,Vector3.zero);
 		// Below 40 health and inside the arena, the slime steers toward the nearest slime instead
@@ -107,39 +107,39 @@ public class scriptMoveEnemy20 : MonoBehaviour
 			}
 			
 			if (nearSlime){
-				kdp = (nearSlime.position - transform.position).normalized;
-				kdp.y = 0;
-				kdp.Normalize();
+				toPlayer = (nearSlime.position - transform.position).normalized;
+				toPlayer.y = 0;
+				toPlayer.Normalize();
 			}
 		}
 
-		shotTimer += Time.deltaTime*t;	
+		shotTimer += Time.deltaTime*timeFactor;	
 		
 		// Fresh split children keep their launch direction until splitTimer expires.
 		if (splitTimer > 0){
-			splitTimer -= Time.deltaTime*t;
+			splitTimer -= Time.deltaTime*timeFactor;
 		}else{
-			float tfactor = turnSpeed*Time.deltaTime;
-			directionV = Vector3.RotateTowards(directionV, kdp, tfactor,0).normalized;	
+			float maxDelta = turnSpeed*Time.deltaTime;
+			directionV = Vector3.RotateTowards(directionV, toPlayer, maxDelta,0).normalized;	
 			}
 		
-		float k30 = Vector3.Distance(kp1,transform.position);
+		float playerDistance = Vector3.Distance(playerPosition,transform.position);
 		
 		if(shotTimer > shotDelay){
 			shotTimer = 0;
-			Transform n = null;
-			kdp = (p.transform.position - transform.position).normalized;
-			n = Instantiate(shotType,transform.position,Quaternion.LookRotation(kdp,Vector3.forward)) as Transform;
-			(n.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).damage = 2;
-			(n.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).shotSpeed = 10;
+			Transform shot = null;
+			toPlayer = (player.transform.position - transform.position).normalized;
+			shot = Instantiate(shotType,transform.position,Quaternion.LookRotation(toPlayer,Vector3.forward)) as Transform;
+			(shot.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).damage = 2;
+			(shot.GetComponent("scriptEnemyShot3") as scriptEnemyShot3).shotSpeed = 10;
 		}
 		
-		Vector3 kff = movementSpeed*Time.deltaTime*directionV*t;
-		transform.Translate(kff,Space.World);
+		Vector3 step = movementSpeed*Time.deltaTime*directionV*timeFactor;
+		transform.Translate(step,Space.World);
 			
-		float r1 = rotationSpeed*Time.deltaTime*t*Mathf.Cos(rotationDir);
-		float r2 = rotationSpeed*Time.deltaTime*t*Mathf.Sin(rotationDir);
-		float r3 = rotationSpeed*Time.deltaTime*t*Mathf.Sin(rotationDir)*0.37f;
+		float rotX = rotationSpeed*Time.deltaTime*timeFactor*Mathf.Cos(rotationDir);
+		float rotZ = rotationSpeed*Time.deltaTime*timeFactor*Mathf.Sin(rotationDir);
+		float rotY = rotationSpeed*Time.deltaTime*timeFactor*Mathf.Sin(rotationDir)*0.37f;
 		slimeTimer += Time.deltaTime*(slimeSpeed);
 		// Each axis wobbles ±0.2/0.1/0.2 around se.scale, with phases a quarter turn apart.
 		transform.localScale = new Vector3(	se.scale + Mathf.Sin(slimeTimer)*0.2f, 
@@ -165,31 +165,31 @@ public class scriptMoveEnemy20 : MonoBehaviour
 				Transform enemy = GameManager.getInstance().enemyManager.enemyTypes[19];
 				AudioSource.PlayClipAtPoint(GetComponent<AudioSource>().clip,transform.position);
 				for(int i = 0; i < 2; i++){
-					Transform en1 = Instantiate(enemy,transform.position,Quaternion.identity) as Transform;
+					Transform child = Instantiate(enemy,transform.position,Quaternion.identity) as Transform;
 					
 					// The children go out at -90 and +90 degrees to the current heading and are
 					// offset by maxScale/6.
 					Vector3 dir = Quaternion.Euler(0,-90+i*180,0)*directionV;
-					(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).directionV = dir;
+					(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).directionV = dir;
 					
-					float movinga = GetComponent<scriptEnemy>().maxScale/6;
+					float offset = GetComponent<scriptEnemy>().maxScale/6;
 					
-					en1.transform.Translate(dir*movinga);
+					child.transform.Translate(dir*offset);
 				
-					(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).maxSpeed = movementSpeed+1;
-					(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).minSpeed = minSpeed;
-					(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).accSpeed = accSpeed;
+					(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).maxSpeed = movementSpeed+1;
+					(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).minSpeed = minSpeed;
+					(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).accSpeed = accSpeed;
 					
 					
-					(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).movementSpeed = movementSpeed+3;
-					(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).splitTimer = 1;
+					(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).movementSpeed = movementSpeed+3;
+					(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).splitTimer = 1;
 					
 					
-					(en1.GetComponent("scriptEnemy") as scriptEnemy).healthMax = (GetComponent("scriptEnemy") as scriptEnemy).health/2;
+					(child.GetComponent("scriptEnemy") as scriptEnemy).healthMax = (GetComponent("scriptEnemy") as scriptEnemy).health/2;
 					
-					(en1.GetComponent("scriptEnemy") as scriptEnemy).isSpawning = false;
+					(child.GetComponent("scriptEnemy") as scriptEnemy).isSpawning = false;
 					
-					GameManager.getInstance().enemyManager.Add(en1);
+					GameManager.getInstance().enemyManager.Add(child);
 				}
 				
 				// The parent then shrinks out without collisions, and DieLogic skips spawning
@@ -213,27 +213,27 @@ public class scriptMoveEnemy20 : MonoBehaviour
 		AudioSource.PlayClipAtPoint(GetComponent<AudioSource>().clip,transform.position);
 		// Four 1-health fragments fly out at 90 degree steps from the heading.
 		for(int i = 0; i < 4; i++){
-			Transform en1 = Instantiate(enemy,transform.position,Quaternion.identity) as Transform;
+			Transform child = Instantiate(enemy,transform.position,Quaternion.identity) as Transform;
 			
 			Vector3 dir = Quaternion.Euler(0,i*90,0)*directionV;
-			(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).directionV = dir;
+			(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).directionV = dir;
 			
-			float movinga = GetComponent<scriptEnemy>().maxScale/6;
+			float offset = GetComponent<scriptEnemy>().maxScale/6;
 			
-			en1.transform.Translate(dir*movinga);
+			child.transform.Translate(dir*offset);
 			
 			
 			
-			(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).splitTimer = 1;
-			(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).iSplitChildren = 0;
+			(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).splitTimer = 1;
+			(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).iSplitChildren = 0;
 			
-			(en1.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).movementSpeed = movementSpeed+3;
+			(child.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).movementSpeed = movementSpeed+3;
 			
-			(en1.GetComponent("scriptEnemy") as scriptEnemy).healthMax = 1;
+			(child.GetComponent("scriptEnemy") as scriptEnemy).healthMax = 1;
 			
-			(en1.GetComponent("scriptEnemy") as scriptEnemy).isSpawning = false;
+			(child.GetComponent("scriptEnemy") as scriptEnemy).isSpawning = false;
 			
-			GameManager.getInstance().enemyManager.Add(en1);
+			GameManager.getInstance().enemyManager.Add(child);
 		}
 	}
 	
@@ -243,13 +243,13 @@ public class scriptMoveEnemy20 : MonoBehaviour
 			if (!(other.gameObject.GetComponent("scriptEnemy") as scriptEnemy).canCollide)
 				return;
 			if(other.gameObject.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20){
-				float hp1 = (other.gameObject.GetComponent("scriptEnemy") as scriptEnemy).health;
-				float hp2 = (gameObject.GetComponent("scriptEnemy") as scriptEnemy).health;
+				float otherHealth = (other.gameObject.GetComponent("scriptEnemy") as scriptEnemy).health;
+				float ownHealth = (gameObject.GetComponent("scriptEnemy") as scriptEnemy).health;
 				// Higher health absorbs the other; on a tie the higher rank absorbs, so only one
 				// side of a pair acts.
-				if (hp2 > hp1)
+				if (ownHealth > otherHealth)
 					Absorb(other.gameObject);
-				else if (hp2 == hp1){
+				else if (ownHealth == otherHealth){
 					if ((other.gameObject.GetComponent("scriptMoveEnemy20") as scriptMoveEnemy20).rank < (GetComponent<scriptMoveEnemy20>().rank))
 						Absorb(other.gameObject);	
 				}
@@ -259,10 +259,10 @@ public class scriptMoveEnemy20 : MonoBehaviour
 	
 	public virtual void Absorb (GameObject other)
 	{
-		float hp1 = (other.GetComponent("scriptEnemy") as scriptEnemy).health;
+		float otherHealth = (other.GetComponent("scriptEnemy") as scriptEnemy).health;
 		// Drain is hp/50, at least 1 per call. The absorber gains 1.5 times what the other loses,
 		// e.g. 200 hp gives -4 and +6.
-		float power = Mathf.Max(hp1/50,1);
+		float power = Mathf.Max(otherHealth/50,1);
 		(GetComponent("scriptEnemy") as scriptEnemy).health = (GetComponent("scriptEnemy") as scriptEnemy).health + power*1.5f;
 		(GetComponent("scriptEnemy") as scriptEnemy).healthMax = (GetComponent("scriptEnemy") as scriptEnemy).healthMax + power*1.5f;
 		(other.GetComponent("scriptEnemy") as scriptEnemy).health = (other.GetComponent("scriptEnemy") as scriptEnemy).health - power;

@@ -26,11 +26,11 @@ public class scriptMoveEnemy25 : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kvx = (kp1-transform.position).normalized;
-		directionV = kvx;
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
+		directionV = toPlayer;
 		
 		rotSpeed = Random.Range(20,40);
 		// The integer Range(-1,1) returns -1 or 0, so rotSpeed becomes either -1 times itself
@@ -42,20 +42,20 @@ public class scriptMoveEnemy25 : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		float t = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
 				
-		Transform p = GameManager.getInstance().player;
-		Vector3 kp1 = p.position;
-		kp1.y = 0;
-		Vector3 kdp = (kp1-transform.position).normalized;
-		kdp.y = 0;
-		kdp.Normalize();
+		Transform player = GameManager.getInstance().player;
+		Vector3 playerPosition = player.position;
+		playerPosition.y = 0;
+		Vector3 toPlayer = (playerPosition-transform.position).normalized;
+		toPlayer.y = 0;
+		toPlayer.Normalize();
 		
-		shotTimer += Time.deltaTime*t;	
-		lifeTimer -= Time.deltaTime*t;	
+		shotTimer += Time.deltaTime*timeFactor;	
+		lifeTimer -= Time.deltaTime*timeFactor;	
 		
-		float tfactor = turnSpeed*Time.deltaTime;
-		directionV = Vector3.RotateTowards(directionV,kdp,tfactor,0).normalized;
+		float maxDelta = turnSpeed*Time.deltaTime;
+		directionV = Vector3.RotateTowards(directionV,toPlayer,maxDelta,0).normalized;
 		
 		if (phase == 0){
 			// The mine stays motionless until armed.
@@ -68,8 +68,8 @@ public class scriptMoveEnemy25 : MonoBehaviour
 		}
 		
 		if(phase == 1){
-			float k30 = Vector3.Distance(kp1,transform.position);
-			if (k30 < lockRadius){
+			float playerDistance = Vector3.Distance(playerPosition,transform.position);
+			if (playerDistance < lockRadius){
 				phase = 2;
 				((ParticleSystem)(GetComponentInChildren(typeof(ParticleSystem)))).emissionRate = 2;
 				((ParticleSystem)(GetComponentInChildren(typeof(ParticleSystem)))).startLifetime = 0.25f;
@@ -94,11 +94,11 @@ public class scriptMoveEnemy25 : MonoBehaviour
 		if (lifeTimer <= 0)
 			GetComponent<scriptEnemy>().Die(false,null);
 		
-		Vector3 kff = movementSpeed*Time.deltaTime*directionV*t;
-		transform.Translate(kff,Space.World);
+		Vector3 step = movementSpeed*Time.deltaTime*directionV*timeFactor;
+		transform.Translate(step,Space.World);
 			
-		float r1 = rotSpeed*Time.deltaTime*t;
-		transform.Rotate(new Vector3(0,r1,0));
+		float turn = rotSpeed*Time.deltaTime*timeFactor;
+		transform.Rotate(new Vector3(0,turn,0));
 	}
 
 	public virtual object DamageLogic (object pfDamage)
