@@ -22,8 +22,8 @@ public class scriptEnemyShot1 : MonoBehaviour {
 	// recovers toward full speed at 1 per second rather than jumping back.
 	if (player.GetComponent<scriptPlayer>().hasTimeShield){
 		dist = Vector3.Distance(player.position, this.transform.position);
-		float tf = player.GetComponent<scriptPlayer>().getTimeFactor(dist);
-		if(tf != 1) timeFactor = tf;
+		float playerTimeFactor = player.GetComponent<scriptPlayer>().getTimeFactor(dist);
+		if(playerTimeFactor != 1) timeFactor = playerTimeFactor;
 		else timeFactor = Mathf.Min(1,timeFactor + Time.deltaTime * 1f);
 		}else timeFactor = Mathf.Min(1,timeFactor + Time.deltaTime * 1f);
 	// Clamped at zero so a negative factor can stop the shot but never move it backwards.

@@ -31,11 +31,11 @@ public class scriptEnemyShot3 : MonoBehaviour {
 	public virtual void  Update (){
 	Transform player = GameManager.getInstance().player;
 	float dist = 0;
-	float tf1 = 1;
+	float playerTimeFactor = 1;
 	if (player.GetComponent<scriptPlayer>().hasTimeShield){
 		dist = Vector3.Distance(player.position, this.transform.position);
-		tf1 = player.GetComponent<scriptPlayer>().getTimeFactor(dist);
-		if(tf1 != 1) timeFactor = tf1;
+		playerTimeFactor = player.GetComponent<scriptPlayer>().getTimeFactor(dist);
+		if(playerTimeFactor != 1) timeFactor = playerTimeFactor;
 		else timeFactor = Mathf.Min(1,timeFactor + Time.deltaTime * 1f);
 		}else timeFactor = Mathf.Min(1,timeFactor + Time.deltaTime * 1f);
 		

@@ -20,8 +20,8 @@ public class scriptEnemyShotDrill : MonoBehaviour {
 	float dist = 0;
 	if (player.GetComponent<scriptPlayer>().hasTimeShield){
 		dist = Vector3.Distance(player.position, this.transform.position);
-		float tf = player.GetComponent<scriptPlayer>().getTimeFactor(dist);
-		if(tf != 1) timeFactor = tf;
+		float playerTimeFactor = player.GetComponent<scriptPlayer>().getTimeFactor(dist);
+		if(playerTimeFactor != 1) timeFactor = playerTimeFactor;
 		else timeFactor = Mathf.Min(1,timeFactor + Time.deltaTime * 1f);
 		}else timeFactor = Mathf.Min(1,timeFactor + Time.deltaTime * 1f);
 		

@@ -38,7 +38,7 @@ using UnityEngine;
 		float smooth;
 		Vector3 translation;
 		float Y;
-		float Y2;
+		float turn;
 		timeFactor = Mathf.Max(0, ((scriptEnemy)(GetComponent(typeof(scriptEnemy)))).timeFactor);
 		player = GameManager.getInstance().player;
 		goalVect = player.position;
@@ -91,8 +91,8 @@ using UnityEngine;
 			indicator.GetComponent<Renderer>().enabled = false;
 		}
 		transform.Translate(translation, Space.World);
-		Y2 = rotSpeed * Time.deltaTime * movementSpeed * timeFactor;
-		transform.Rotate(new Vector3(0, Y2, 0));
+		turn = rotSpeed * Time.deltaTime * movementSpeed * timeFactor;
+		transform.Rotate(new Vector3(0, turn, 0));
 		((AudioSource)(GetComponent(typeof(AudioSource)))).pitch = movementSpeed / maxSpeed;
 	}
 

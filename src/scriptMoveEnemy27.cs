@@ -92,21 +92,15 @@ using UnityEngine;
 			if (spawnTimer >=  spawnTime){
 				transform.parent = null;
 				phase = 1;
-				int tempVar = 0;
-				Vector3 tempVect = transform.position;
-				float tempVect_y;
-				tempVect.y = tempVect_y = tempVar;
-				transform.position = tempVect;
-				int tempVar2 = 0;
-				Vector3 tempVect2 = transform.localEulerAngles;
-				float tempVect2_x;
-				tempVect2.x = tempVect2_x = tempVar2;
-				transform.localEulerAngles = tempVect2;
-				int tempVar3 = 0;
-				Vector3 tempVect3 = transform.localEulerAngles;
-				float tempVect3_z;
-				tempVect3.z = tempVect3_z = tempVar3;
-				transform.localEulerAngles = tempVect3;
+				Vector3 position = transform.position;
+				position.y = 0;
+				transform.position = position;
+				Vector3 angles = transform.localEulerAngles;
+				angles.x = 0;
+				transform.localEulerAngles = angles;
+				angles = transform.localEulerAngles;
+				angles.z = 0;
+				transform.localEulerAngles = angles;
 			}
 		}else if (phase == 1){
 			// The same timer keeps counting after the launch, so lifeTime is measured from spawn,

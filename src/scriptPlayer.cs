@@ -394,11 +394,11 @@ public class scriptPlayer : MonoBehaviour
 		currentSpeed = 0;
 		if(pbX != 0 || pbZ != 0)
 		{
-			Quaternion Q1 = Quaternion.LookRotation(new Vector3(pbX, 0, pbZ));
-			transform.localRotation = Quaternion.Lerp(transform.localRotation, Q1, rotationSpeed * moveFactor * Time.deltaTime * 60);
-    		// Q1 faces along (pbX, pbZ), so this equals the length of the input step: pbX 3 and
+			Quaternion targetRotation = Quaternion.LookRotation(new Vector3(pbX, 0, pbZ));
+			transform.localRotation = Quaternion.Lerp(transform.localRotation, targetRotation, rotationSpeed * moveFactor * Time.deltaTime * 60);
+    		// targetRotation faces along (pbX, pbZ), so this equals the length of the input step: pbX 3 and
     		// pbZ 4 give 5. The ship moves that far along its current, still-turning facing.
-    		float Y = (Mathf.Sin(Q1.ToEuler().y) * pbX)+(Mathf.Cos(Q1.ToEuler().y) * pbZ);
+    		float Y = (Mathf.Sin(targetRotation.ToEuler().y) * pbX)+(Mathf.Cos(targetRotation.ToEuler().y) * pbZ);
 			currentSpeed = Y;
 			transform.Translate(0, 0, Y);
 		}
@@ -447,16 +447,16 @@ public class scriptPlayer : MonoBehaviour
 			{
 				angle = Mathf.Atan2(rightY, -rightX) * 180 / Mathf.PI;
 				direction = Mathf.Atan2(rightY, -rightX);
-				for(int i1 = 0; i1 < shotPrimaryAmount; i1++)
+				for(int shotIndex = 0; shotIndex < shotPrimaryAmount; shotIndex++)
 				{
 					Vector3 pos = transform.position;
 					// This centres the volley across the aim line: each shot is offset by i1*width
 					// - width/2*(amount-1). For 3 shots with width 0.2 the offsets are -0.2, 0 and
 					// 0.2 along (sin, cos) of the aim direction.
-					pos.x += rightX*0.5f + Mathf.Sin(direction) * shotPrimaryWidth * i1 - Mathf.Sin(direction) * (shotPrimaryWidth / 2) * (shotPrimaryAmount - 1);
-					pos.z += rightY*0.5f + Mathf.Cos(direction) * shotPrimaryWidth * i1 - Mathf.Cos(direction) * (shotPrimaryWidth / 2) * (shotPrimaryAmount - 1);
+					pos.x += rightX*0.5f + Mathf.Sin(direction) * shotPrimaryWidth * shotIndex - Mathf.Sin(direction) * (shotPrimaryWidth / 2) * (shotPrimaryAmount - 1);
+					pos.z += rightY*0.5f + Mathf.Cos(direction) * shotPrimaryWidth * shotIndex - Mathf.Cos(direction) * (shotPrimaryWidth / 2) * (shotPrimaryAmount - 1);
 					if(shotPrimaryAmount > 1)
-						angle = Mathf.Atan2(rightY, -rightX) * 180 / Mathf.PI + shotPrimaryAngle/(shotPrimaryAmount-1) * i1 - shotPrimaryAngle/2;
+						angle = Mathf.Atan2(rightY, -rightX) * 180 / Mathf.PI + shotPrimaryAngle/(shotPrimaryAmount-1) * shotIndex - shotPrimaryAngle/2;
 					temp = (Transform) Instantiate(shotPrimaryType[shipType-1], pos, Quaternion.Euler(0, angle, 90));
 					if(shipType == 1)
 					{
@@ -486,20 +486,20 @@ public class scriptPlayer : MonoBehaviour
 			{
 				angle = Mathf.Atan2(rightY, -rightX) * 180 / Mathf.PI;
 				direction = Mathf.Atan2(rightY, -rightX);
-				for(int i1 = 0; i1 < shotSecondaryAmount ; i1++)
+				for(int shotIndex = 0; shotIndex < shotSecondaryAmount ; shotIndex++)
 				{
 					Vector3 pos = transform.position;
-					pos.x += rightX*0.3f + Mathf.Sin(direction) * shotSecondaryWidth * i1 - Mathf.Sin(direction) * (shotSecondaryWidth / 2) * (shotSecondaryAmount - 1);
-					pos.z += rightY*0.3f + Mathf.Cos(direction) * shotSecondaryWidth * i1 - Mathf.Cos(direction) * (shotSecondaryWidth / 2) * (shotSecondaryAmount - 1);
+					pos.x += rightX*0.3f + Mathf.Sin(direction) * shotSecondaryWidth * shotIndex - Mathf.Sin(direction) * (shotSecondaryWidth / 2) * (shotSecondaryAmount - 1);
+					pos.z += rightY*0.3f + Mathf.Cos(direction) * shotSecondaryWidth * shotIndex - Mathf.Cos(direction) * (shotSecondaryWidth / 2) * (shotSecondaryAmount - 1);
 					if(shotSecondaryAmount > 1)
-						angle = Mathf.Atan2(rightY, -rightX) * 180 / Mathf.PI + shotSecondaryAngle/(shotSecondaryAmount-1)* i1 - shotSecondaryAngle/2;
+						angle = Mathf.Atan2(rightY, -rightX) * 180 / Mathf.PI + shotSecondaryAngle/(shotSecondaryAmount-1)* shotIndex - shotSecondaryAngle/2;
 					if(shipType == 1)
 					{
 						temp = (Transform) Instantiate
 						(shotSecondaryType[shipType-1], pos, Quaternion.Euler(0, angle - 180, 0));
 						((scriptShot2)temp.GetComponent(typeof(scriptShot2))).damage = shotSecondaryDamage;
 						((scriptShot2)temp.GetComponent(typeof(scriptShot2))).shotSpeed = shotSecondarySpeed;
-						((scriptShot2)temp.GetComponent(typeof(scriptShot2))).repositionShot(i1, shotSecondaryAmount);
+						((scriptShot2)temp.GetComponent(typeof(scriptShot2))).repositionShot(shotIndex, shotSecondaryAmount);
 						
 					}
 					if(shipType == 2)
@@ -514,7 +514,7 @@ public class scriptPlayer : MonoBehaviour
 						temp = (Transform) Instantiate
 						(shotSecondaryType[shipType-1], pos, Quaternion.Euler(0, angle, 90));
 						((scriptShot6)temp.GetComponent(typeof(scriptShot6))).damage = shotSecondaryDamage;
-						((scriptShot6)temp.GetComponent(typeof(scriptShot6))).t = i1*Mathf.PI*2/shotSecondaryAmount;
+						((scriptShot6)temp.GetComponent(typeof(scriptShot6))).t = shotIndex*Mathf.PI*2/shotSecondaryAmount;
 						((scriptShot6)temp.GetComponent(typeof(scriptShot6))).shotSpeed = shotSecondarySpeed;
 					}
 					temp.transform.localScale *= 0.9f + scriptPlayerUpgrades.shotSecondaryDamageLevel * 0.05f;
@@ -951,27 +951,27 @@ public class scriptPlayer : MonoBehaviour
 		{
 			Vector3 target = new Vector3(0,-20,0);
 			Vector3 normal = (target - transform.position).normalized;
-			Vector3 normal3 = new Vector3(normal.x, 0, normal.z);
+			Vector3 up = new Vector3(normal.x, 0, normal.z);
 			float bonus = transform.position.y + 50;
 			// percent is (y + 50) / 51, capped at 0.99. At y = 0 it is 0.98 and at y = -20 it is
 			// about 0.59, so each frame's step of (1 - percent) * 4 grows as the ship sinks.
 			float percent = Mathf.Min(0.99f, bonus/51);
-			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(normal, normal3), 300 * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(normal, up), 300 * Time.deltaTime);
 			transform.Translate(normal * (1.0f - percent) * 4.0f, Space.World);
 			// Depth stretches as percent falls: 0.6 at y = 0 and about 12.4 at y = -20.
-			float vFloat = Mathf.Max(0, 30 - percent * 30);
+			float depth = Mathf.Max(0, 30 - percent * 30);
 			Vector3 scale = transform.localScale;
-			scale.z = vFloat;
+			scale.z = depth;
 			transform.localScale = scale;
 			// Width and height shrink and reach 0 once percent is 2/3 or less, that is from y of
 			// about -16.
-			float hFloat = Mathf.Max(0, -2 + percent * 3);
+			float width = Mathf.Max(0, -2 + percent * 3);
 			scale = transform.localScale;
-			scale.x = hFloat;
+			scale.x = width;
 			transform.localScale = scale;
-			float vFloat2 = Mathf.Max(0, -2 + percent * 3);
+			float height = Mathf.Max(0, -2 + percent * 3);
 			scale = transform.localScale;
-			scale.y = vFloat2;
+			scale.y = height;
 			transform.localScale = scale;
 		}
 	}

@@ -93,18 +93,18 @@ public class selectMenuScript : MonoBehaviour {
 		}
 		// Each bar eases a quarter of the remaining distance per frame toward value*3.71; e.g.
 		// from 0 to 0.8 the bar gets to 0.742 after the first frame.
-		var single = this.bars[0].localScale.x - (this.bars[0].localScale.x - this.barValues[0] * 3.71f) / 4f;
-		var value = this.bars[0].localScale;
-		value.x = single;
-		this.bars[0].localScale = value;
-		var single2 = this.bars[1].localScale.x - (this.bars[1].localScale.x - this.barValues[1] * 3.71f) / 4f;
-		var value2 = this.bars[1].localScale;
-		value2.x = single2;
-		this.bars[1].localScale = value2;
-		var single3 = this.bars[2].localScale.x - (this.bars[2].localScale.x - this.barValues[2] * 3.71f) / 4f;
-		var value3 = this.bars[2].localScale;
-		value3.x = single3;
-		this.bars[2].localScale = value3;
+		var length = this.bars[0].localScale.x - (this.bars[0].localScale.x - this.barValues[0] * 3.71f) / 4f;
+		var scale = this.bars[0].localScale;
+		scale.x = length;
+		this.bars[0].localScale = scale;
+		length = this.bars[1].localScale.x - (this.bars[1].localScale.x - this.barValues[1] * 3.71f) / 4f;
+		scale = this.bars[1].localScale;
+		scale.x = length;
+		this.bars[1].localScale = scale;
+		length = this.bars[2].localScale.x - (this.bars[2].localScale.x - this.barValues[2] * 3.71f) / 4f;
+		scale = this.bars[2].localScale;
+		scale.x = length;
+		this.bars[2].localScale = scale;
 		return;
 	}
 
