@@ -213,9 +213,8 @@ public class scriptBoss1 : MonoBehaviour {
 		Transform shotObject=null;
 		Vector3 shotPosition = Vector3.zero;
 		Transform pickupObject=null;
-		int a=0;
-		int b=0;
-		int p=1;
+		int shotIndex=0;
+		int side=1;
 		
 		GetComponent<AudioSource>().volume = movementSpeed/(maxSpeed/2);
 		
@@ -249,9 +248,9 @@ public class scriptBoss1 : MonoBehaviour {
 				
 				phaseTimer += Time.deltaTime;
 				// Scale grows from 0.01 to full over phaseDuration (5 s). Z grows as the square
-				// root, so at val 0.25 the z scale is already 0.5.
-				float val = Mathf.Min(phaseTimer / phaseDuration,1);
-				transform.localScale = new Vector3(val,val,Mathf.Sqrt(val));
+				// root, so at scale 0.25 the z scale is already 0.5.
+				float scale = Mathf.Min(phaseTimer / phaseDuration,1);
+				transform.localScale = new Vector3(scale,scale,Mathf.Sqrt(scale));
 				
 			}
 			
@@ -379,14 +378,14 @@ public class scriptBoss1 : MonoBehaviour {
 						}
 						else if (t.shotIndex == 1)
 						{
-							for (a = 0; a < t.shotAmount; a++)
+							for (shotIndex = 0; shotIndex < t.shotAmount; shotIndex++)
 							{
 								// p = a*2-1 maps shot index 0 to -1 and index 1 to +1, so with
 								// shotAmount 2 the pair is mirrored left and right of the muzzle;
 								// a third shot would get p = 3 and land outside the pair.
-								p = a*2-1;
-								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*p,0,0);
-								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*p,0));
+								side = shotIndex*2-1;
+								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
+								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*side,0));
 								(((scriptBossShot1_2)shotObject.GetComponent(typeof(scriptBossShot1_2)))).shotSpeed = t.shotSpeed;
 							}
 						}
@@ -664,11 +663,11 @@ public class scriptBoss1 : MonoBehaviour {
 						}
 						else if (t.shotIndex == 1)
 						{
-							for (a = 0; a < t.shotAmount; a++)
+							for (shotIndex = 0; shotIndex < t.shotAmount; shotIndex++)
 							{
-								p = a*2-1;
-								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*p,0,0);
-								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*p,0));
+								side = shotIndex*2-1;
+								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
+								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*side,0));
 								(((scriptBossShot1_2)shotObject.GetComponent(typeof(scriptBossShot1_2)))).shotSpeed = t.shotSpeed;
 							}
 						}
@@ -938,12 +937,12 @@ public class scriptBoss1 : MonoBehaviour {
 						}
 						else if (t.shotIndex == 1)
 						{
-							for (a = 0; a < t.shotAmount; a++)
+							for (shotIndex = 0; shotIndex < t.shotAmount; shotIndex++)
 							{
-								p = a*2-1;
+								side = shotIndex*2-1;
 								
-								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*p,0,0);
-								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*p,0));
+								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
+								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*side,0));
 								(((scriptBossShot1_2)shotObject.GetComponent(typeof(scriptBossShot1_2)))).shotSpeed = t.shotSpeed;
 							}
 						}

@@ -143,8 +143,6 @@ public class scriptBoss2 : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        float fv = 0;
-        Vector3 dv = new Vector3();
         float delta = 0.0f;
 
         Transform player = GameManager.getInstance().player;

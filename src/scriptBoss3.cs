@@ -148,22 +148,22 @@ public class scriptBoss3 : MonoBehaviour {
 	/// empty it stops its own InvokeRepeating.
 	/// </summary>
 	public virtual void SpawnRock () {
-		Transform ir = null;
+		Transform icerock = null;
 
 		for (int i = 0; i < icerocks.Length; i++) {
 			// A destroyed rock compares as false, so its slot counts as empty here.
 			if (!icerocks[i]) {
-				ir = (Transform)Instantiate(icerockType,transform.position,transform.rotation);
-				icerocks[i] = ir;
-				ir.parent = transform;
-				ir.localScale = new Vector3(1,1,1);
-				((scriptBoss3Rock)ir.GetComponent(typeof(scriptBoss3Rock))).boss = gameObject;
-				((scriptBoss3Rock)ir.GetComponent(typeof(scriptBoss3Rock))).childMargin = pSpawnMargin;
-				((scriptBoss3Rock)ir.GetComponent(typeof(scriptBoss3Rock))).childSpeed = pSpawnSpeed;
-				((scriptBoss3Rock)ir.GetComponent(typeof(scriptBoss3Rock))).iSplitChildren = pSpawnCount;
-				((scriptBoss3Rock)ir.GetComponent(typeof(scriptBoss3Rock))).regen = pRockRegen;
-				((scriptEnemy)ir.GetComponent(typeof(scriptEnemy))).health = (float)(maxHealth/25);
-				((scriptEnemy)ir.GetComponent(typeof(scriptEnemy))).healthMax = (float)(maxHealth/25);
+				icerock = (Transform)Instantiate(icerockType,transform.position,transform.rotation);
+				icerocks[i] = icerock;
+				icerock.parent = transform;
+				icerock.localScale = new Vector3(1,1,1);
+				((scriptBoss3Rock)icerock.GetComponent(typeof(scriptBoss3Rock))).boss = gameObject;
+				((scriptBoss3Rock)icerock.GetComponent(typeof(scriptBoss3Rock))).childMargin = pSpawnMargin;
+				((scriptBoss3Rock)icerock.GetComponent(typeof(scriptBoss3Rock))).childSpeed = pSpawnSpeed;
+				((scriptBoss3Rock)icerock.GetComponent(typeof(scriptBoss3Rock))).iSplitChildren = pSpawnCount;
+				((scriptBoss3Rock)icerock.GetComponent(typeof(scriptBoss3Rock))).regen = pRockRegen;
+				((scriptEnemy)icerock.GetComponent(typeof(scriptEnemy))).health = (float)(maxHealth/25);
+				((scriptEnemy)icerock.GetComponent(typeof(scriptEnemy))).healthMax = (float)(maxHealth/25);
 
 				return;
 			}
@@ -175,15 +175,15 @@ public class scriptBoss3 : MonoBehaviour {
 	public virtual void Update () {
 		float d = 0;
 		Vector3 v = Vector3.zero;
-		float bb;
-		Transform pl = GameManager.getInstance().player;
+		float amount;
+		Transform player = GameManager.getInstance().player;
 		Transform shot = null;
-		Vector3 playerPosition = pl.position;
+		Vector3 playerPosition = player.position;
 		playerPosition.y = 0;
 		int i;
 		int j;
 		float fl;
-		int shotn = pShotCount;
+		int shotCount = pShotCount;
 
 		if (phase > 0) ((scriptCamera)GameObject.FindGameObjectWithTag("MainCamera")
 			.GetComponent(typeof(scriptCamera))).showIndicator(true, transform.position);
@@ -315,16 +315,16 @@ public class scriptBoss3 : MonoBehaviour {
 					
 					((scriptCamera)GameObject.FindGameObjectWithTag("MainCamera")
 						.GetComponent(typeof(scriptCamera))).rumbleTimer = 0.4f;
-					shotn = pShotCount;
+					shotCount = pShotCount;
 					// The start angle and the spacing use integer division. With 12 shots the
 					// spacing is 30° and the offset is 0..29. With 14 shots the spacing is 25°, so
 					// the ring covers 350°.
-					j = Random.Range(0,360/shotn);
+					j = Random.Range(0,360/shotCount);
 					
 					i = 0;
-					while (i < shotn) {
-						v = (pl.transform.position-transform.position).normalized;
-						v = Quaternion.Euler(0,j+(360/shotn*i),0)*v;
+					while (i < shotCount) {
+						v = (player.transform.position-transform.position).normalized;
+						v = Quaternion.Euler(0,j+(360/shotCount*i),0)*v;
 						// Shots start 5 units ahead along the direction of travel plus 1.5 units
 						// along their own heading, so they spawn clear of the body.
 						shot = (Transform)Instantiate(shotTypes[0],transform.position+((moveTarget-transform.position).normalized*5)+v.normalized*1.5f, Quaternion.LookRotation(v, Vector3.forward));
@@ -347,7 +347,7 @@ public class scriptBoss3 : MonoBehaviour {
 				if (shotTimer > shotDelay) {
 					shotTimer -= shotDelay;
 					j = Random.Range(-20,20);
-					v = (pl.transform.position-transform.position).normalized;
+					v = (player.transform.position-transform.position).normalized;
 					v = Quaternion.Euler(0,j,0)*v;
 					shot = (Transform)Instantiate(shotTypes[0],transform.position+(v.normalized*3.0f), Quaternion.LookRotation(v, Vector3.forward));
 					((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).damage = 1.0f;
@@ -380,7 +380,7 @@ public class scriptBoss3 : MonoBehaviour {
 					// The beam starts at the player's position at this moment. It then creeps
 					// toward where the player is now, in the xz plane, because playerPosition has
 					// y set to 0.
-					targetV = pl.position;
+					targetV = player.position;
 					laserDir = targetV;
 					laserSpeed = 1;
 					state = "attacktop2";
@@ -439,10 +439,10 @@ public class scriptBoss3 : MonoBehaviour {
 				// Inside 1 unit the player takes 3 damage and 2 freeze per second of contact,
 				// scaled by the frame time.
 				if (d < 1.0f) {
-					bb = 3*Time.deltaTime;
-					((scriptPlayer)pl.GetComponent(typeof(scriptPlayer))).TakeDamage(bb);
-					bb = 2*Time.deltaTime;
-					((scriptPlayer)pl.GetComponent(typeof(scriptPlayer))).Freeze(bb);
+					amount = 3*Time.deltaTime;
+					((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).TakeDamage(amount);
+					amount = 2*Time.deltaTime;
+					((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).Freeze(amount);
 				}
 
 				v = (Vector3.zero-transform.position).normalized;
@@ -560,13 +560,13 @@ public class scriptBoss3 : MonoBehaviour {
 					
 					((scriptCamera)GameObject.FindGameObjectWithTag("MainCamera")
 						.GetComponent(typeof(scriptCamera))).rumbleTimer = 0.4f;
-					shotn = pShotCount;
-					j = Random.Range(0,360/shotn);
+					shotCount = pShotCount;
+					j = Random.Range(0,360/shotCount);
 					
 					i = 0;
-					while (i < shotn) {
-						v = (pl.transform.position-transform.position).normalized;
-						v = Quaternion.Euler(0,j+(360/shotn*i),0)*v;
+					while (i < shotCount) {
+						v = (player.transform.position-transform.position).normalized;
+						v = Quaternion.Euler(0,j+(360/shotCount*i),0)*v;
 						shot = (Transform)Instantiate(shotTypes[0],transform.position+((moveTarget-transform.position).normalized*5)+v.normalized*1.5f, Quaternion.LookRotation(v, Vector3.forward));
 						((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).damage = 1.0f;
 						((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).shotSpeed = Random.Range(pShotSpeed,pShotSpeed*2);
@@ -585,7 +585,7 @@ public class scriptBoss3 : MonoBehaviour {
 				if (shotTimer > shotDelay) {
 					shotTimer -= shotDelay;
 					j = Random.Range(-30,30);
-					v = (pl.transform.position-transform.position).normalized;
+					v = (player.transform.position-transform.position).normalized;
 					v = Quaternion.Euler(0,j,0)*v;
 					shot = (Transform)Instantiate(shotTypes[0],transform.position+(v.normalized*3.0f), Quaternion.LookRotation(v, Vector3.forward));
 					((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).damage = 1.0f;
@@ -613,7 +613,7 @@ public class scriptBoss3 : MonoBehaviour {
 
 				d = Vector3.Distance(transform.position, moveTarget);
 				if (d < 1.0f) {
-					targetV = pl.position;
+					targetV = player.position;
 					laserDir = targetV;
 					laserSpeed = 1;
 					state = "attacktop4";
@@ -663,10 +663,10 @@ public class scriptBoss3 : MonoBehaviour {
 				if (d < 6.0f) laserTurnSpeed = d;
 				
 				if (d < 1.0f) {
-					bb = 3*Time.deltaTime;
-					((scriptPlayer)pl.GetComponent(typeof(scriptPlayer))).TakeDamage(bb);
-					bb = 2*Time.deltaTime;
-					((scriptPlayer)pl.GetComponent(typeof(scriptPlayer))).Freeze(bb);
+					amount = 3*Time.deltaTime;
+					((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).TakeDamage(amount);
+					amount = 2*Time.deltaTime;
+					((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).Freeze(amount);
 				}
 				
 				v = (Vector3.zero-transform.position).normalized;
@@ -716,13 +716,13 @@ public class scriptBoss3 : MonoBehaviour {
 					
 					((scriptCamera)GameObject.FindGameObjectWithTag("MainCamera")
 						.GetComponent(typeof(scriptCamera))).rumbleTimer = 0.4f;
-					shotn = pShotCount;
-					j = Random.Range(0,360/shotn);
+					shotCount = pShotCount;
+					j = Random.Range(0,360/shotCount);
 					
 					i = 0;
-					while (i < shotn) {
-						v = (pl.transform.position-transform.position).normalized;
-						v = Quaternion.Euler(0,j+(360/shotn*i),0)*v;
+					while (i < shotCount) {
+						v = (player.transform.position-transform.position).normalized;
+						v = Quaternion.Euler(0,j+(360/shotCount*i),0)*v;
 						shot = (Transform)Instantiate(shotTypes[0],transform.position+((moveTarget-transform.position).normalized*5)+v.normalized*1.5f, Quaternion.LookRotation(v, Vector3.forward));
 						((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).damage = 1.0f;
 						((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).shotSpeed = Random.Range(pShotSpeed*1.3f,pShotSpeed*2.6f);

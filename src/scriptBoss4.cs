@@ -167,7 +167,7 @@ public class scriptBoss4 : MonoBehaviour
         Transform player;
         player = GameManager.getInstance().player;
         float horz, vert;
-        int upy;
+        int yawOffset;
         Vector3 flatPos;
         #region phases
         if (phase == 0)
@@ -521,16 +521,16 @@ public class scriptBoss4 : MonoBehaviour
                         this.shotTimer += Time.deltaTime;
                         if (this.shotTimer >= this.shotDelay)
                         {
-                            for (var qq = 0; qq < 3; qq++)
+                            for (var shotIndex = 0; shotIndex < 3; shotIndex++)
                             {
                                 // Integer Random.Range excludes the max, so spread is -12 to 11
                                 // degrees around the head's facing. Shot speeds are 8 to 27.
-                                upy = UnityEngine.Random.Range(-12, 12);
+                                yawOffset = UnityEngine.Random.Range(-12, 12);
                                 shotVec = (player.transform.position - this.transform.position).normalized;
                                 horz = 0;
                                 vert = 0;
                                 shotVec = Quaternion.Euler(horz, 0, vert) * shotVec;
-                                shotCur = (Transform)Instantiate(this.shotTypes[1], this.head.position, this.head.rotation * Quaternion.Euler(0, upy, 0));
+                                shotCur = (Transform)Instantiate(this.shotTypes[1], this.head.position, this.head.rotation * Quaternion.Euler(0, yawOffset, 0));
                                 shotCur.GetComponent<scriptBossShot4_1>().damage = 2;
                                 shotCur.GetComponent<scriptBossShot4_1>().shotSpeed = UnityEngine.Random.Range(8, 28);
                             }
@@ -875,16 +875,16 @@ public class scriptBoss4 : MonoBehaviour
                                 this.shotTimer=this.shotTimer+Time.deltaTime;
                                 if (this.shotTimer >= this.shotDelay)
                                 {
-                                    for (var qq = 0; qq < 3; qq++)
+                                    for (var shotIndex = 0; shotIndex < 3; shotIndex++)
                                     {
-                                        upy = UnityEngine.Random.Range(-12, 12);
+                                        yawOffset = UnityEngine.Random.Range(-12, 12);
                                         shotVec = (player.transform.position - this.transform.position).normalized;
 
                                         horz = 0f;
                                         vert = 0f;
                                         shotVec = Quaternion.Euler(horz, 0, vert) * shotVec;
 
-                                        shotCur = (Transform)Instantiate(this.shotTypes[1], this.head.position, this.head.rotation * Quaternion.Euler(0, upy, 0));
+                                        shotCur = (Transform)Instantiate(this.shotTypes[1], this.head.position, this.head.rotation * Quaternion.Euler(0, yawOffset, 0));
 
                                         shotCur.GetComponent<scriptBossShot4_1>().damage = 2;
                                         shotCur.GetComponent<scriptBossShot4_1>().shotSpeed = UnityEngine.Random.Range(8, 28);
@@ -1108,16 +1108,16 @@ public class scriptBoss4 : MonoBehaviour
                                 this.shotTimer = this.shotTimer + Time.deltaTime;
                                 if (this.shotTimer >= this.shotDelay)
                                 {
-                                    for (var qq = 0; qq < 4; qq++)
+                                    for (var shotIndex = 0; shotIndex < 4; shotIndex++)
                                     {
-                                        upy = UnityEngine.Random.Range(-12, 12);
+                                        yawOffset = UnityEngine.Random.Range(-12, 12);
                                         shotVec = (player.transform.position - this.transform.position).normalized;
 
                                         horz = 0f;
                                         vert = 0f;
                                         shotVec = Quaternion.Euler(horz, 0, vert) * shotVec;
 
-                                        shotCur = (Transform)Instantiate(this.shotTypes[1], this.head.position, this.head.rotation * Quaternion.Euler(0, upy, 0));
+                                        shotCur = (Transform)Instantiate(this.shotTypes[1], this.head.position, this.head.rotation * Quaternion.Euler(0, yawOffset, 0));
 
                                         shotCur.GetComponent<scriptBossShot4_1>().damage = 2;
                                         // Four shots per volley at speed 18 to 23.
@@ -1177,10 +1177,10 @@ public class scriptBoss4 : MonoBehaviour
         #region vortexes
         updateVortexes();
         #endregion vortexes
-        GameObject camera1;
-        camera1 = GameObject.FindGameObjectsWithTag("MainCamera")[0];
+        GameObject mainCamera;
+        mainCamera = GameObject.FindGameObjectsWithTag("MainCamera")[0];
         // Bar fill is health over maxHealth, so maxHealth must be positive before this runs.
-        camera1.GetComponent<scriptCamera>().showBossHealth(true, health / maxHealth);
+        mainCamera.GetComponent<scriptCamera>().showBossHealth(true, health / maxHealth);
     }
     #region MovementModes
     /// <summary>
@@ -1190,13 +1190,13 @@ public class scriptBoss4 : MonoBehaviour
     /// </summary>
     public virtual void Move0a()
     {
-        Vector3 target1;
-        target1 = (moveTarget - this.transform.position).normalized;
-        target1.y = 0;
-        target1.Normalize();
-        float eSpeed;
-        eSpeed = turnSpeed * Time.deltaTime;
-        directionV = Vector3.RotateTowards(directionV, target1, eSpeed, 0f).normalized;
+        Vector3 toTarget;
+        toTarget = (moveTarget - this.transform.position).normalized;
+        toTarget.y = 0;
+        toTarget.Normalize();
+        float turnStep;
+        turnStep = turnSpeed * Time.deltaTime;
+        directionV = Vector3.RotateTowards(directionV, toTarget, turnStep, 0f).normalized;
         float movement;
         movement = movementSpeed * Time.deltaTime;
         this.transform.Translate(0, 0, movement);
@@ -1224,14 +1224,14 @@ public class scriptBoss4 : MonoBehaviour
     }
     public virtual void Move1a()
     {
-        Vector3 target1;
-        target1 = (moveTarget - this.transform.position).normalized;
-        target1.y = 0;
-        target1.Normalize();
-        float eSpeed;
-        eSpeed = turnSpeed * Time.deltaTime;
+        Vector3 toTarget;
+        toTarget = (moveTarget - this.transform.position).normalized;
+        toTarget.y = 0;
+        toTarget.Normalize();
+        float turnStep;
+        turnStep = turnSpeed * Time.deltaTime;
 
-        directionV = Vector3.RotateTowards(directionV, target1, eSpeed, 0f).normalized;
+        directionV = Vector3.RotateTowards(directionV, toTarget, turnStep, 0f).normalized;
         float movement;
         movement = movementSpeed * Time.deltaTime; 
 
@@ -1264,10 +1264,10 @@ public class scriptBoss4 : MonoBehaviour
     /// </summary>
     public virtual void Move1b()
     {
-        Vector3 target1;
-        target1 = (moveTarget - this.transform.position).normalized;
-        target1.y = 0;
-        target1.Normalize();
+        Vector3 toTarget;
+        toTarget = (moveTarget - this.transform.position).normalized;
+        toTarget.y = 0;
+        toTarget.Normalize();
         int i;
         i = default(int);
         float dist;
@@ -1276,19 +1276,19 @@ public class scriptBoss4 : MonoBehaviour
         movement = movementSpeed * (dist / 8) * Time.deltaTime;
 
         this.transform.Translate(0, 0, movement);
-        this.transform.rotation = Quaternion.LookRotation(target1, Vector3.up);
+        this.transform.rotation = Quaternion.LookRotation(toTarget, Vector3.up);
         Vector3 headPos;
         headPos = this.head.position;
         headPos.x = this.transform.position.x;
         headPos.z = this.transform.position.z;
         this.head.position = headPos;
-        this.head.rotation = Quaternion.LookRotation(target1, Vector3.up);
+        this.head.rotation = Quaternion.LookRotation(toTarget, Vector3.up);
         // The body is laid straight behind the head, 1 unit apart along the approach direction.
         // The trail history is not used here.
-        segments[0].position = this.head.position - (target1 * 1);
+        segments[0].position = this.head.position - (toTarget * 1);
         for (i = 1; i <= segments.Length - 1; i++)
         {
-            segments[i].position = segments[i - 1].position - (target1 * 1);
+            segments[i].position = segments[i - 1].position - (toTarget * 1);
         }
 
         if ((this.head.position - segments[0].position) != Vector3.zero)
@@ -1316,15 +1316,15 @@ public class scriptBoss4 : MonoBehaviour
     /// </summary>
     public virtual void Move1c()
     {
-        Vector3 target1;
-        target1 = (moveTarget - this.transform.position).normalized;
-        target1.y = 0;
-        target1.Normalize();
+        Vector3 toTarget;
+        toTarget = (moveTarget - this.transform.position).normalized;
+        toTarget.y = 0;
+        toTarget.Normalize();
         float uCurrent;
         uCurrent = this.phaseTimer / this.phaseDuration;
         int i;
         i = 0;
-        this.transform.rotation = Quaternion.LookRotation(target1, Vector3.up);
+        this.transform.rotation = Quaternion.LookRotation(toTarget, Vector3.up);
         Vector3 headPos;
         headPos = head.position;
         headPos.x = this.transform.position.x + Mathf.Sin(uCurrent * Mathf.PI * 2) * 5 * Mathf.Sin(this.phaseRotation * 0.01745329251999999f + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * 1 * Mathf.Sin(this.phaseRotation * 0.01745329251999999f) - 1 * Mathf.Sin(this.phaseRotation * 0.01745329251999999f);
@@ -1333,10 +1333,10 @@ public class scriptBoss4 : MonoBehaviour
         head.rotation = Quaternion.Euler(0, this.phaseRotation + Mathf.Sin(uCurrent * Mathf.PI * 2) * 50, 0);
         // Segments hang in a straight line behind the body root at 1-unit spacing. They start from
         // transform.position, not the swaying head, so the sway below is added on top.
-        segments[0].position = this.transform.position - (target1 * 1);
+        segments[0].position = this.transform.position - (toTarget * 1);
         for (i = 1; i <= segments.Length - 1; i++)
         {
-            segments[i].position = segments[i - 1].position - (target1 * 1);
+            segments[i].position = segments[i - 1].position - (toTarget * 1);
         }
 
         for (i = 0; i <= segments.Length - 1; i++)
@@ -1393,14 +1393,14 @@ public class scriptBoss4 : MonoBehaviour
     /// </summary>
     public virtual void Move1e()
     {
-        Vector3 target1;
-        target1 = (moveTarget - this.transform.position).normalized;
-        target1.Normalize();
+        Vector3 toTarget;
+        toTarget = (moveTarget - this.transform.position).normalized;
+        toTarget.Normalize();
         float movement;
         movement = movementSpeed * Time.deltaTime;
 
         this.transform.Translate(0, 0, movement);
-        this.transform.rotation = Quaternion.LookRotation(target1, Vector3.up);
+        this.transform.rotation = Quaternion.LookRotation(toTarget, Vector3.up);
 
         wiggleTimer += Time.deltaTime * wiggleSpeed;
         float yRot;
@@ -1436,13 +1436,13 @@ public class scriptBoss4 : MonoBehaviour
     /// </summary>
     public virtual void Move2a()
     {
-        Vector3 target1;
-        target1 = (moveTarget - this.transform.position).normalized;
-        target1.Normalize();
-        float eSpeed;
-        eSpeed = turnSpeed * Time.deltaTime;
+        Vector3 toTarget;
+        toTarget = (moveTarget - this.transform.position).normalized;
+        toTarget.Normalize();
+        float turnStep;
+        turnStep = turnSpeed * Time.deltaTime;
 
-        directionV = Vector3.RotateTowards(directionV, target1, eSpeed, 0f).normalized;
+        directionV = Vector3.RotateTowards(directionV, toTarget, turnStep, 0f).normalized;
         float movement;
         movement = movementSpeed * Time.deltaTime;
 
