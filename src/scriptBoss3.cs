@@ -753,8 +753,8 @@ public class scriptBoss3 : MonoBehaviour {
 		// frames later.
 		hitShownTimer --;
 
-		GameObject go = GameObject.FindGameObjectsWithTag("MainCamera")[0];
-		((scriptCamera)go.GetComponent(typeof(scriptCamera))).showBossHealth(true,(float)(health/maxHealth));
+		GameObject mainCamera = GameObject.FindGameObjectsWithTag("MainCamera")[0];
+		((scriptCamera)mainCamera.GetComponent(typeof(scriptCamera))).showBossHealth(true,(float)(health/maxHealth));
 	}
 
 	/// <summary>

@@ -1208,7 +1208,7 @@ public class scriptBoss4 : MonoBehaviour
         yRot = this.transform.rotation.eulerAngles.y;
         float yRotRad;
         // Degrees to radians.
-        yRotRad = yRot * 0.01745329251999999f;
+        yRotRad = yRot * Mathf.Deg2Rad;
         Vector3 headPos;
         headPos = head.position;
         // Offsets the head by sin(wiggleTimer) * wiggleAmp along (cos yaw, -sin yaw), which is
@@ -1246,7 +1246,7 @@ public class scriptBoss4 : MonoBehaviour
         yRot = this.transform.rotation.eulerAngles.y;
 
         float yRotRad;
-        yRotRad = yRot * 0.01745329251999999f;
+        yRotRad = yRot * Mathf.Deg2Rad;
 
         Vector3 headPos;
         headPos = head.position;
@@ -1327,8 +1327,8 @@ public class scriptBoss4 : MonoBehaviour
         this.transform.rotation = Quaternion.LookRotation(toTarget, Vector3.up);
         Vector3 headPos;
         headPos = head.position;
-        headPos.x = this.transform.position.x + Mathf.Sin(uCurrent * Mathf.PI * 2) * 5 * Mathf.Sin(this.phaseRotation * 0.01745329251999999f + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * 1 * Mathf.Sin(this.phaseRotation * 0.01745329251999999f) - 1 * Mathf.Sin(this.phaseRotation * 0.01745329251999999f);
-        headPos.z = this.transform.position.z + Mathf.Sin(uCurrent * Mathf.PI * 2) * 5 * Mathf.Cos(this.phaseRotation * 0.01745329251999999f + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * 1 * Mathf.Cos(this.phaseRotation * 0.01745329251999999f) - 1 * Mathf.Cos(this.phaseRotation * 0.01745329251999999f);
+        headPos.x = this.transform.position.x + Mathf.Sin(uCurrent * Mathf.PI * 2) * 5 * Mathf.Sin(this.phaseRotation * Mathf.Deg2Rad + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * 1 * Mathf.Sin(this.phaseRotation * Mathf.Deg2Rad) - 1 * Mathf.Sin(this.phaseRotation * Mathf.Deg2Rad);
+        headPos.z = this.transform.position.z + Mathf.Sin(uCurrent * Mathf.PI * 2) * 5 * Mathf.Cos(this.phaseRotation * Mathf.Deg2Rad + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * 1 * Mathf.Cos(this.phaseRotation * Mathf.Deg2Rad) - 1 * Mathf.Cos(this.phaseRotation * Mathf.Deg2Rad);
         head.position = headPos;
         head.rotation = Quaternion.Euler(0, this.phaseRotation + Mathf.Sin(uCurrent * Mathf.PI * 2) * 50, 0);
         // Segments hang in a straight line behind the body root at 1-unit spacing. They start from
@@ -1356,8 +1356,8 @@ public class scriptBoss4 : MonoBehaviour
             zAmp = scale * 0.7f;
             Vector3 segPos;
             segPos = segments[i].position;
-            segPos.x = segPos.x + (Mathf.Sin(uCurrent * Mathf.PI * 2) * xAmp * Mathf.Sin(this.phaseRotation * 0.01745329251999999f + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * zAmp * Mathf.Sin(this.phaseRotation * 0.01745329251999999f) - zAmp * Mathf.Sin(this.phaseRotation * 0.01745329251999999f));
-            segPos.z = segPos.z + (Mathf.Sin(uCurrent * Mathf.PI * 2) * xAmp * Mathf.Cos(this.phaseRotation * 0.01745329251999999f + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * zAmp * Mathf.Cos(this.phaseRotation * 0.01745329251999999f) - zAmp * Mathf.Cos(this.phaseRotation * 0.01745329251999999f));
+            segPos.x = segPos.x + (Mathf.Sin(uCurrent * Mathf.PI * 2) * xAmp * Mathf.Sin(this.phaseRotation * Mathf.Deg2Rad + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * zAmp * Mathf.Sin(this.phaseRotation * Mathf.Deg2Rad) - zAmp * Mathf.Sin(this.phaseRotation * Mathf.Deg2Rad));
+            segPos.z = segPos.z + (Mathf.Sin(uCurrent * Mathf.PI * 2) * xAmp * Mathf.Cos(this.phaseRotation * Mathf.Deg2Rad + Mathf.PI / 2) + Mathf.Cos(uCurrent * Mathf.PI * 2) * Mathf.Cos(uCurrent * Mathf.PI * 2) * zAmp * Mathf.Cos(this.phaseRotation * Mathf.Deg2Rad) - zAmp * Mathf.Cos(this.phaseRotation * Mathf.Deg2Rad));
             segments[i].position = segPos;
             segments[i].rotation = Quaternion.Euler(0, this.phaseRotation + Mathf.Sin(uCurrent * Mathf.PI * 2) * 50 * scale, 0);
         }
@@ -1457,7 +1457,7 @@ public class scriptBoss4 : MonoBehaviour
         yRot = this.transform.rotation.eulerAngles.y;
 
         float yRotRad;
-        yRotRad = yRot * 0.01745329251999999f;
+        yRotRad = yRot * Mathf.Deg2Rad;
 
         Vector3 headPos;
         headPos = head.position;

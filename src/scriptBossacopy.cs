@@ -101,11 +101,11 @@ public class scriptBossacopy : MonoBehaviour
 			direction = Quaternion.LookRotation(Vector3.zero - this.transform.position, Vector3.up).eulerAngles.y;
 			// Adds pi, read as degrees, plus a random whole number of degrees from -90 to 89 to
 			// the heading toward the centre.
-			direction = direction + (float)Math.PI + Random.Range(-90, 90);
+			direction = direction + Mathf.PI + Random.Range(-90, 90);
 			// The heading is in degrees, so it is turned into radians here. Radius 32 puts the
 			// target on the arena edge.
-			targetX = worldRange * Mathf.Sin(direction * 0.017453292f);
-			targetZ = worldRange * Mathf.Cos(direction * 0.017453292f);
+			targetX = worldRange * Mathf.Sin(direction * Mathf.Deg2Rad);
+			targetZ = worldRange * Mathf.Cos(direction * Mathf.Deg2Rad);
 			moveTarget = new Vector3(targetX, 0f, targetZ);
 			state = "move";
 		}

@@ -33,7 +33,7 @@ public class scriptHUDShield : MonoBehaviour
         if (percent == lastValue) return;
         lastValue = percent;
         Vector3[] newVertices = null;
-        Vector2[] newUV1 = null;
+        Vector2[] newUV = null;
         int[] newTriangles = null;
         Vector3[] newNormals = null;
         Array verts = new Array();
@@ -63,11 +63,11 @@ public class scriptHUDShield : MonoBehaviour
             uvs[RuntimeServices.UnboxInt32(order[i])] = uvs[last];
         }
         newVertices = verts.ToBuiltin(typeof(Vector3)) as Vector3[];
-        newUV1 = uvs.ToBuiltin(typeof(Vector2)) as Vector2[];
+        newUV = uvs.ToBuiltin(typeof(Vector2)) as Vector2[];
         newTriangles = tris.ToBuiltin(typeof(int)) as int[];
         Mesh mesh = ((MeshFilter)GetComponent(typeof(MeshFilter))).mesh;
         mesh.vertices = newVertices;
-        mesh.uv = newUV1;
+        mesh.uv = newUV;
         mesh.triangles = newTriangles;
     }
 

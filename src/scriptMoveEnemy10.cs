@@ -94,8 +94,8 @@ public class scriptMoveEnemy10 : MonoBehaviour {
 			case 1:
 			shieldTimer += Time.deltaTime;
 			
-			float scale2 = Mathf.Lerp(0,1,shieldTimer/shieldDelay);
-			shield.transform.localScale = new Vector3(Mathf.Pow(scale2,2),scale2,scale2);
+			float growScale = Mathf.Lerp(0,1,shieldTimer/shieldDelay);
+			shield.transform.localScale = new Vector3(Mathf.Pow(growScale,2),growScale,growScale);
 			
 			if(shieldTimer > shieldDelay) {
 			shieldState = 2;

@@ -146,7 +146,7 @@ public class scriptMoveEnemy16 : MonoBehaviour
 				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).minSpeed = minSpeed;
 				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).accSpeed = accSpeed;
 				((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).movementSpeed = ((scriptMoveEnemy16)child.GetComponent(typeof(scriptMoveEnemy16))).maxSpeed;
-				child.transform.Rotate(UnityEngine.Random.Range(0, (float)Math.PI), UnityEngine.Random.Range(0, (float)Math.PI), UnityEngine.Random.Range(0, (float)Math.PI));
+				child.transform.Rotate(UnityEngine.Random.Range(0, Mathf.PI), UnityEngine.Random.Range(0, Mathf.PI), UnityEngine.Random.Range(0, Mathf.PI));
 				((scriptEnemy)GetComponent(typeof(scriptEnemy))).health = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).health * 0.8f;
 				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).healthMax / 2;
 				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).health = ((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).healthMax;

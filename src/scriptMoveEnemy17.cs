@@ -130,7 +130,7 @@ public class scriptMoveEnemy17 : MonoBehaviour
 		wiggleTimer += Time.deltaTime * wiggleSpeed * timeFactor;
 
 		float heading = this.transform.rotation.eulerAngles.y;
-		float headingRad = heading * ((float)Math.PI / 180f);
+		float headingRad = heading * Mathf.Deg2Rad;
 		// The head sways 1 unit sideways from the body's heading, in time with wiggleTimer.
 		float x = this.transform.position.x + Mathf.Sin(wiggleTimer) * 1f * Mathf.Cos(headingRad);
 

@@ -52,7 +52,7 @@ public class scriptMoveEnemy20 : MonoBehaviour
 		if (directionV == Vector3.zero)
 			directionV = toPlayer;
 
-		rotationDir = Random.Range(0,6.28318548f);
+		rotationDir = Random.Range(0,Mathf.PI * 2);
 		rotationSpeed = Random.Range(5,20);
 	}
 
@@ -96,10 +96,10 @@ public class scriptMoveEnemy20 : MonoBehaviour
 		toPlayer.y = 0;
 		toPlayer.Normalize();
 
-		float l = Vector3.Distance(transform.position,Vector3.zero);
+		float centreDistance = Vector3.Distance(transform.position,Vector3.zero);
 		// Below 40 health and inside the arena, the slime steers toward the nearest slime instead
 		// of the player. The lookup refreshes every 20 frames.
-		if (se.health < 40 && l < (worldRange - 1)){
+		if (se.health < 40 && centreDistance < (worldRange - 1)){
 			nearCounter++;
 			if (nearCounter >= 20){
 				nearCounter = 0;

@@ -35,16 +35,16 @@ using UnityEngine;
 		float timeFactor;
 		Transform player;
 		Vector3 goalVect;
-		Vector3 goalVect2;
+		Vector3 toGoal;
 		float smooth;
 		Quaternion goal;
 		timeFactor = Mathf.Max(0, ((scriptEnemy)(GetComponent(typeof(scriptEnemy)))).timeFactor);
 		player = GameManager.getInstance().player;
 		goalVect = player.position;
 		goalVect.y = 0;
-		goalVect2 = (goalVect - transform.position).normalized;
-		goalVect2.y = 0;
-		goalVect2.Normalize();
+		toGoal = (goalVect - transform.position).normalized;
+		toGoal.y = 0;
+		toGoal.Normalize();
 		smooth = movementSpeed * Time.deltaTime * timeFactor;
 		// Always moves along its own local X, so heading is controlled purely by rotation.
 		transform.Translate(smooth, 0, 0);
@@ -78,7 +78,7 @@ using UnityEngine;
 			transform.rotation = Quaternion.RotateTowards( transform.rotation, goal, 180 * Time.deltaTime * timeFactor );
 		}
 		if (state == 3){
-			goal = Quaternion.LookRotation( Quaternion.Euler(0,-90,0) * goalVect2, Vector3.up );
+			goal = Quaternion.LookRotation( Quaternion.Euler(0,-90,0) * toGoal, Vector3.up );
 			transform.rotation = Quaternion.RotateTowards( transform.rotation, goal, 90 * Time.deltaTime * timeFactor );
 		}
 	}

@@ -59,7 +59,7 @@ public class scriptMoveEnemy6 : MonoBehaviour
 		}
 		// A random axis angle in radians picks the spin axis within the x-z plane; rotationSpeed
 		// is 50 to 199 degrees per second.
-		rotationDir = UnityEngine.Random.Range(0f, 6.28318548f);
+		rotationDir = UnityEngine.Random.Range(0f, Mathf.PI * 2);
 		rotationSpeed = UnityEngine.Random.Range(50, 200);
 	}
 
@@ -167,7 +167,7 @@ public class scriptMoveEnemy6 : MonoBehaviour
 				((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).movementSpeed = ((scriptMoveEnemy6)child.GetComponent(typeof(scriptMoveEnemy6))).maxSpeed;
 				// These angles are in degrees, so each child tilts only up to about 3 degrees per
 				// axis.
-				child.transform.Rotate(UnityEngine.Random.Range(0f, 3.14159274f), UnityEngine.Random.Range(0f, 3.14159274f), UnityEngine.Random.Range(0f, 3.14159274f));
+				child.transform.Rotate(UnityEngine.Random.Range(0f, Mathf.PI), UnityEngine.Random.Range(0f, Mathf.PI), UnityEngine.Random.Range(0f, Mathf.PI));
 				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).healthMax = ((scriptEnemy)GetComponent(typeof(scriptEnemy))).healthMax / (iSplitChildren * 0.7f);
 				((scriptEnemy)child.GetComponent(typeof(scriptEnemy))).isSpawning = false;
 				GameManager.getInstance().enemyManager.Add(child);

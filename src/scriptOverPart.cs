@@ -39,7 +39,7 @@ public class scriptOverPart : MonoBehaviour
 		{
 			// Radius is 0.9 plus 0.1 per second of age, e.g. 1.1 after 2 s; dir flips the Z wave
 			// between the two sides.
-			particles[i].position = new Vector3((0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Sin(t + particles[i].lifetime * 2f), (0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Cos(t + particles[i].lifetime * 2f), (0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Sin((t + 0.3926991f + particles[i].lifetime * 2f) * (float)dir));
+			particles[i].position = new Vector3((0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Sin(t + particles[i].lifetime * 2f), (0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Cos(t + particles[i].lifetime * 2f), (0.9f + (particles[i].startLifetime - particles[i].lifetime) * 0.1f) * Mathf.Sin((t + Mathf.PI / 8 + particles[i].lifetime * 2f) * (float)dir));
 		}
 		particleSystem.SetParticles(particles, count);
 	}
