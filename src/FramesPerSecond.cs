@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class FramesPerSecond : MonoBehaviour
@@ -27,7 +26,7 @@ public class FramesPerSecond : MonoBehaviour
 		// The text refreshes about every updateInterval seconds, then the sums restart.
 		if (timeleft <= 0.0)
 		{
-			@string = RuntimeServices.op_Addition("fps ", (accum / frames).ToString("f2"));
+			@string = "fps " + (accum / frames).ToString("f2");
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -369,7 +368,7 @@ public class mainMenuScript : MonoBehaviour
 			i = firstLine;
 			while (i < endLine)
 			{
-				displayText = RuntimeServices.op_Addition(displayText, RuntimeServices.op_Addition(newsLines[i], "\r\n"));
+				displayText = displayText + newsLines[i] + "\r\n";
 				i++;
 			}
 			((TextMesh)newsText.GetComponent(typeof(TextMesh))).text = displayText;

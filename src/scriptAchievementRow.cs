@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -30,7 +29,7 @@ public class scriptAchievementRow : MonoBehaviour
 		((TextMesh)title.GetComponent(typeof(TextMesh))).text = ptTitle.ToUpper();
 		if (pbEarned)
 		{
-			icon.GetComponent<Renderer>().material.mainTexture = (Resources.Load(RuntimeServices.op_Addition("Coins/", ptIcon)) as Texture);
+			icon.GetComponent<Renderer>().material.mainTexture = (Resources.Load("Coins/" + ptIcon) as Texture);
 			((TextMesh)description.GetComponent(typeof(TextMesh))).text = ptDesc;
 		}
 		else

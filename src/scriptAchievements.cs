@@ -35,15 +35,15 @@ public class scriptAchievements : MonoBehaviour
 		int seconds = StatsManager.getInstance().inGameTime;
 		string playTimeText = string.Empty;
 		// Seconds become "Hh Mm Ss"; 3725 gives "1h 2m 5s".
-		playTimeText = RuntimeServices.op_Addition(playTimeText, RuntimeServices.op_Addition(seconds / 3600, "h "));
-		playTimeText = RuntimeServices.op_Addition(playTimeText, RuntimeServices.op_Addition(seconds / 60 % 60, "m "));
-		playTimeText = RuntimeServices.op_Addition(playTimeText, RuntimeServices.op_Addition(seconds % 60, "s"));
+		playTimeText = playTimeText + seconds / 3600 + "h ";
+		playTimeText = playTimeText + seconds / 60 % 60 + "m ";
+		playTimeText = playTimeText + seconds % 60 + "s";
 		seconds = StatsManager.getInstance().bestGameTime;
 		Debug.Log(seconds);
 		string bestTimeText = string.Empty;
-		bestTimeText = RuntimeServices.op_Addition(bestTimeText, RuntimeServices.op_Addition(seconds / 3600, "h "));
-		bestTimeText = RuntimeServices.op_Addition(bestTimeText, RuntimeServices.op_Addition(seconds / 60 % 60, "m "));
-		bestTimeText = RuntimeServices.op_Addition(bestTimeText, RuntimeServices.op_Addition(seconds % 60, "s"));
+		bestTimeText = bestTimeText + seconds / 3600 + "h ";
+		bestTimeText = bestTimeText + seconds / 60 % 60 + "m ";
+		bestTimeText = bestTimeText + seconds % 60 + "s";
 		// A best time of 0 means no completed run, shown as "---".
 		if (seconds == 0)
 		{

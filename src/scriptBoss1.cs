@@ -384,7 +384,7 @@ public class scriptBoss1 : MonoBehaviour {
 								// shotAmount 2 the pair is mirrored left and right of the muzzle;
 								// a third shot would get p = 3 and land outside the pair.
 								side = shotIndex*2-1;
-								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
+								shotPosition = t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
 								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*side,0));
 								(((scriptBossShot1_2)shotObject.GetComponent(typeof(scriptBossShot1_2)))).shotSpeed = t.shotSpeed;
 							}
@@ -666,7 +666,7 @@ public class scriptBoss1 : MonoBehaviour {
 							for (shotIndex = 0; shotIndex < t.shotAmount; shotIndex++)
 							{
 								side = shotIndex*2-1;
-								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
+								shotPosition = t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
 								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*side,0));
 								(((scriptBossShot1_2)shotObject.GetComponent(typeof(scriptBossShot1_2)))).shotSpeed = t.shotSpeed;
 							}
@@ -941,7 +941,7 @@ public class scriptBoss1 : MonoBehaviour {
 							{
 								side = shotIndex*2-1;
 								
-								shotPosition = (Vector3) t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
+								shotPosition = t.getPosition() + t.getRotation()*new Vector3(t.shotWidth*side,0,0);
 								shotObject = (Transform) Instantiate(shotTypes[1], shotPosition, t.getRotation()*Quaternion.Euler(0,t.shotAngle*side,0));
 								(((scriptBossShot1_2)shotObject.GetComponent(typeof(scriptBossShot1_2)))).shotSpeed = t.shotSpeed;
 							}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -17,8 +16,8 @@ public class scriptCredits : MonoBehaviour
 	public virtual void Start()
 	{
 		MusicManager.getInstance().PlayCredits();
-		int num = StatsManager.getInstance().version;
-		((TextMesh)VersionText.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("BLACK HOLE (v. ", num / 100f), ")");
+		int version = StatsManager.getInstance().version;
+		((TextMesh)VersionText.GetComponent(typeof(TextMesh))).text = "BLACK HOLE (v. " + version / 100f + ")";
 	}
 
 	public virtual void Update()
@@ -26,8 +25,8 @@ public class scriptCredits : MonoBehaviour
 		LorraraInputManager instance = LorraraInputManager.getInstance();
 		bool backPressed = instance.GetButtonA();
 		bool confirmPressed = instance.GetButtonO();
-		int num = instance.GetLX() + instance.GetDX();
-		int num2 = instance.GetLY() + instance.GetDY();
+		int stickX = instance.GetLX() + instance.GetDX();
+		int stickY = instance.GetLY() + instance.GetDY();
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(ray, out hit) && hit.collider.name == "Backtext")
 		{

@@ -45,8 +45,8 @@ public class scriptHyperShot1 : MonoBehaviour {
 		// Every 0.1 to 0.25 s pick a new random turn rate of up to 200 degrees/s either way.
 		if (this.swarmTimer > this.swarmDelay) {
 			this.swarmTimer = 0;
-			this.swarmDelay = (float) Random.Range(0.1f, 0.25f);
-			this.rotSpeed = (float) Random.Range(-200f, 200f);
+			this.swarmDelay = Random.Range(0.1f, 0.25f);
+			this.rotSpeed = Random.Range(-200f, 200f);
 		}
 		this.transform.Rotate(0f, this.rotSpeed * Time.deltaTime, 0f);
 		// Removed without a hit effect beyond 50 units from the world origin.
@@ -63,7 +63,7 @@ public class scriptHyperShot1 : MonoBehaviour {
 			// The rocket flies along its local x, so the direction is turned -90 degrees about y
 			// to face it; steering is limited to 80 degrees/s, which overrides part of the wander.
 			var targetRotation = Quaternion.LookRotation(Quaternion.Euler(0, -90, 0) * hitVector, Vector3.up);
-			this.transform.rotation = (Quaternion) Quaternion.RotateTowards(this.transform.rotation, targetRotation, 80 * Time.deltaTime);
+			this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, targetRotation, 80 * Time.deltaTime);
 		}
 		return;
 	}

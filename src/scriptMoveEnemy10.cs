@@ -138,7 +138,7 @@ public class scriptMoveEnemy10 : MonoBehaviour {
 			 clone2.GetComponent<scriptEnemyShotDrill>().shotSpeed = 7f;
 			 clone2.GetComponent<scriptEnemyShotDrill>().drift = 3;
 			 
-			 shotPos = (Vector3)this.transform.position + (Quaternion.Euler(0, -90, 0) * targetDir2 *0.66f);
+			 shotPos = this.transform.position + (Quaternion.Euler(0, -90, 0) * targetDir2 *0.66f);
 			 // This overwrites the position computed on the line before; the second drill always
 			 // leaves from drill2.
 			 shotPos = drill2.transform.position;

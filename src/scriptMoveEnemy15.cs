@@ -82,7 +82,7 @@ public class scriptMoveEnemy15 : MonoBehaviour
 			if (swarmTimer > swarmDelay)
 			{
 				swarmTimer = 0f;
-				swarmDelay = (float)UnityEngine.Random.Range(0.1f, 0.25f);
+				swarmDelay = UnityEngine.Random.Range(0.1f, 0.25f);
 				// Every 0.1 to 0.25 s it picks a new random spin of up to 300 degrees per second,
 				// which gives the jittery swarm motion.
 				rotSpeed = UnityEngine.Random.Range(-300f, 300f);

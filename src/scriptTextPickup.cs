@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class scriptTextPickup : MonoBehaviour {
@@ -30,10 +29,10 @@ public class scriptTextPickup : MonoBehaviour {
 		tm = (TextMesh)gameObject.GetComponent(typeof (TextMesh));
 		// Boo string addition accepts any object, so ptValue is shown as "+ " followed by its
 		// string form.
-		tm.text = RuntimeServices.op_Addition("+ ", ptValue);
+		tm.text = "+ " + ptValue;
 
 		tm = (TextMesh)shadow.GetComponent(typeof (TextMesh));
-		tm.text = RuntimeServices.op_Addition("+ ", ptValue);
+		tm.text = "+ " + ptValue;
 	}
 
 	public virtual void Die() {

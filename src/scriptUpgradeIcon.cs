@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class scriptUpgradeIcon : MonoBehaviour {
@@ -62,7 +61,7 @@ public class scriptUpgradeIcon : MonoBehaviour {
 
 		// Loads a texture named like "upgrade_level_2of5"; a missing resource leaves the texture
 		// null.
-		level.GetComponent<Renderer>().material.mainTexture = Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("upgrade_level_", curLevel.ToString()), "of"), maxLevel.ToString())) as Texture;
+		level.GetComponent<Renderer>().material.mainTexture = Resources.Load("upgrade_level_" + curLevel.ToString() + "of" + maxLevel.ToString()) as Texture;
 
 		// Only an exact match with maxLevel hides cost and info; a level above maxLevel leaves
 		// them shown.

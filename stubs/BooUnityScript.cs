@@ -1,5 +1,5 @@
 // Stand-in for the runtime libraries of the Boo and UnityScript compilers that the decompiled scripts
-// call: Boo.Lang.Runtime.RuntimeServices (conversions, null-safe Unity equality, string addition) and
+// call: Boo.Lang.Runtime.RuntimeServices (conversions, null-safe Unity equality) and
 // UnityScript.Lang (the dynamic Array, Extensions, UnityRuntimeServices).
 using System;
 using System.Collections;
@@ -40,8 +40,6 @@ namespace Boo.Lang.Runtime
 		public static float UnboxSingle(object value) => Convert.ToSingle(value, CultureInfo.CurrentCulture);
 
 		/// <summary>The `+` of the scripts when one side is a string: both sides as text.</summary>
-		public static string op_Addition(object a, object b) => Convert.ToString(a) + Convert.ToString(b);
-		public static string op_Addition(string a, string b) => a + b;
 	}
 }
 
