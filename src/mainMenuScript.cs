@@ -149,7 +149,7 @@ public class mainMenuScript : MonoBehaviour
 			if (iPhase == 1)
 			{
 				i = 0;
-				while (i < Extensions.get_length(menuTexts))
+				while (i < menuTexts.Length)
 				{
 					// Hover matching is by object name, so every menu text needs a distinct name
 					// that matches its collider.
@@ -166,7 +166,7 @@ public class mainMenuScript : MonoBehaviour
 			if (iPhase == 2)
 			{
 				i = 0;
-				while (i < Extensions.get_length(subMenuTexts))
+				while (i < subMenuTexts.Length)
 				{
 					if (subMenuTexts[i].name == hit.collider.name)
 					{
@@ -310,7 +310,7 @@ public class mainMenuScript : MonoBehaviour
 		if (iPhase == 1)
 		{
 			i = 0;
-			while (i < Extensions.get_length(menuTexts))
+			while (i < menuTexts.Length)
 			{
 				menuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
 				i++;
@@ -323,7 +323,7 @@ public class mainMenuScript : MonoBehaviour
 		else if (iPhase == 2)
 		{
 			i = 0;
-			while (i < Extensions.get_length(subMenuTexts))
+			while (i < subMenuTexts.Length)
 			{
 				subMenuTexts[i].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
 				i++;

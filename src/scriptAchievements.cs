@@ -65,7 +65,7 @@ public class scriptAchievements : MonoBehaviour
 			new string[2] { "Best playthrough time", bestTimeText }
 		};
 		statsRows = new Transform[stats.Length];
-		for (int i = 0; i < Extensions.get_length(stats); i++)
+		for (int i = 0; i < stats.Length; i++)
 		{
 			// Rows go 0.5 units apart downward from y 3.85. The prefab's second TextMesh takes the
 			// label and its first the value.

@@ -1,6 +1,6 @@
 // Stand-in for the runtime libraries of the Boo and UnityScript compilers that the decompiled scripts
 // call: Boo.Lang.Runtime.RuntimeServices (conversions, null-safe Unity equality) and
-// UnityScript.Lang (the dynamic Array, Extensions, UnityRuntimeServices).
+// UnityScript.Lang (the dynamic Array, UnityRuntimeServices).
 using System;
 using System.Collections;
 using System.Globalization;
@@ -92,11 +92,6 @@ namespace UnityScript.Lang
 		public override string ToString() => toString();
 
 		public static implicit operator Array(System.Array a) => a == null ? null : new Array((IEnumerable)a);
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) => a.Length;
 	}
 
 	public static class UnityRuntimeServices
