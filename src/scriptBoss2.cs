@@ -137,7 +137,7 @@ public class scriptBoss2 : MonoBehaviour
         for (int i = 0; i < 5; i++)
             shotTimer[i] -= shotWait[i];
 
-        GameObject cam = (GameObject)GameObject.FindGameObjectWithTag("MainCamera");
+        GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");
         ((TextMesh)((scriptCamera)cam.GetComponent(typeof(scriptCamera))).bossName.GetComponent(typeof(TextMesh))).text = "Forgy McForgeface";
     }
     // Update is called once per frame
@@ -462,7 +462,7 @@ public class scriptBoss2 : MonoBehaviour
         // showing. It stays 6 frames, and each frame adds 3 to hitShownTimer while the line below
         // takes 1, for a net +2. That leaves the timer at 12 when mainMat returns, so Damage
         // cannot flash again for about 12 more frames.
-        if (mainMat != ((Renderer)GetComponent<Renderer>()).material)
+        if (mainMat != GetComponent<Renderer>().material)
             if (hitShown < 6)
             {
                 hitShown++;
@@ -473,7 +473,7 @@ public class scriptBoss2 : MonoBehaviour
         hitShownTimer--;
 
         // Throws if no object carries the MainCamera tag.
-        GameObject cam = (GameObject)GameObject.FindGameObjectsWithTag("MainCamera")[0];
+        GameObject cam = GameObject.FindGameObjectsWithTag("MainCamera")[0];
         ((scriptCamera)cam.GetComponent(typeof(scriptCamera))).showBossHealth(true, health / maxHealth);
     }
 
@@ -755,7 +755,7 @@ public class scriptBoss2 : MonoBehaviour
             GameManager.getInstance().addScore((int)(scorevalue * GameManager.multiplier), false);
             GameManager.getInstance().addKill(1);
         }
-        GameObject cam = (GameObject)GameObject.FindGameObjectsWithTag("MainCamera")[0];
+        GameObject cam = GameObject.FindGameObjectsWithTag("MainCamera")[0];
         ((scriptCamera)cam.GetComponent(typeof(scriptCamera))).showBossHealth(false, 0);
         ((scriptCamera)cam.GetComponent(typeof(scriptCamera))).rumbleTimer = 2.0f;
 

@@ -335,8 +335,8 @@ public class scriptBoss3 : MonoBehaviour {
 					}
 
 					((Animator)GetComponentInChildren(typeof(Animator))).Play ("Attack", -1, 0);
-					((AudioSource)GetComponent<AudioSource>()).clip = clips[1];
-					((AudioSource)GetComponent<AudioSource>()).Play();
+					GetComponent<AudioSource>().clip = clips[1];
+					GetComponent<AudioSource>().Play();
 				}
 			} else if (state == "attackcenter1") {
 				shotDelay = 0.1f*pShotDelay;
@@ -353,7 +353,7 @@ public class scriptBoss3 : MonoBehaviour {
 					((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).damage = 1.0f;
 					((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).shotSpeed = Random.Range(pShotSpeed, pShotSpeed*2);
 
-					((AudioSource)GetComponent<AudioSource>()).PlayOneShot(clips[2]);
+					GetComponent<AudioSource>().PlayOneShot(clips[2]);
 				}
 			}
 		} else if (phase == 2) {
@@ -400,7 +400,7 @@ public class scriptBoss3 : MonoBehaviour {
 					phaseDuration = 3.0f;
 
 					((Animator)GetComponentInChildren(typeof(Animator))).SetBool("BeamAttack", false);
-					((AudioSource)GetComponent<AudioSource>()).Stop();
+					GetComponent<AudioSource>().Stop();
 				}
 			}
 
@@ -448,9 +448,9 @@ public class scriptBoss3 : MonoBehaviour {
 				v = (Vector3.zero-transform.position).normalized;
 				transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.LookRotation(v,Vector3.up), 180*Time.deltaTime);
 
-				if (!((AudioSource)GetComponent<AudioSource>()).isPlaying) {
-					((AudioSource)GetComponent<AudioSource>()).clip = clips[0];
-					((AudioSource)GetComponent<AudioSource>()).Play();
+				if (!GetComponent<AudioSource>().isPlaying) {
+					GetComponent<AudioSource>().clip = clips[0];
+					GetComponent<AudioSource>().Play();
 				}
 			} else {
 				LineRenderer lr = this.GetComponent(typeof(LineRenderer)) as LineRenderer;
@@ -575,8 +575,8 @@ public class scriptBoss3 : MonoBehaviour {
 					}
 
 					((Animator)GetComponentInChildren(typeof(Animator))).Play ("Attack", -1, 0);
-					((AudioSource)GetComponent<AudioSource>()).clip = clips[1];
-					((AudioSource)GetComponent<AudioSource>()).Play();
+					GetComponent<AudioSource>().clip = clips[1];
+					GetComponent<AudioSource>().Play();
 				}
 			} else if (state == "attackcenter3") {
 				shotDelay = 0.08f*pShotDelay;
@@ -591,7 +591,7 @@ public class scriptBoss3 : MonoBehaviour {
 					((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).damage = 1.0f;
 					((scriptBossShot3_1)shot.GetComponent(typeof(scriptBossShot3_1))).shotSpeed = Random.Range(pShotSpeed*1.3f, pShotSpeed*2.6f);
 
-					((AudioSource)GetComponent<AudioSource>()).PlayOneShot(clips[2]);
+					GetComponent<AudioSource>().PlayOneShot(clips[2]);
 				}
 			}
 		} else if (phase == 4) {
@@ -632,7 +632,7 @@ public class scriptBoss3 : MonoBehaviour {
 					phase = 5;
 					state = "targetouter5a";
 					((Animator)GetComponentInChildren(typeof(Animator))).SetBool("BeamAttack", false);
-					((AudioSource)GetComponent<AudioSource>()).Stop();
+					GetComponent<AudioSource>().Stop();
 				}
 			}
 
@@ -672,9 +672,9 @@ public class scriptBoss3 : MonoBehaviour {
 				v = (Vector3.zero-transform.position).normalized;
 				transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.LookRotation(v,Vector3.up), 180*Time.deltaTime);
 				
-				if (!((AudioSource)GetComponent<AudioSource>()).isPlaying) {
-					((AudioSource)GetComponent<AudioSource>()).clip = clips[0];
-					((AudioSource)GetComponent<AudioSource>()).Play();
+				if (!GetComponent<AudioSource>().isPlaying) {
+					GetComponent<AudioSource>().clip = clips[0];
+					GetComponent<AudioSource>().Play();
 				}
 			} else {
 				LineRenderer lr = this.GetComponent(typeof(LineRenderer)) as LineRenderer;
@@ -731,8 +731,8 @@ public class scriptBoss3 : MonoBehaviour {
 					}
 
 					((Animator)GetComponentInChildren(typeof(Animator))).Play ("Attack", -1, 0);
-					((AudioSource)GetComponent<AudioSource>()).clip = clips[1];
-					((AudioSource)GetComponent<AudioSource>()).Play();
+					GetComponent<AudioSource>().clip = clips[1];
+					GetComponent<AudioSource>().Play();
 				}
 			}
 		}

@@ -71,7 +71,7 @@ public class scriptBoss3Rock : MonoBehaviour
     // get the base health, create some instances of this at a quarter
     public void DieLogic()
     {
-        GameObject thisObject = (GameObject)this.gameObject;
+        GameObject thisObject = this.gameObject;
         Transform player = GameManager.getInstance().player;
 
         // Rock child factory

@@ -49,7 +49,7 @@ public class scriptMoveEnemy19 : MonoBehaviour
 		
 		// A negative time factor is clamped to zero, so scaled motion and timers freeze rather
 		// than run backwards.
-		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,GetComponent<scriptEnemy>().timeFactor);
 				
 		Transform player = GameManager.getInstance().player;
 		Vector3 playerPosition = player.position;

@@ -32,7 +32,7 @@ public class scriptMoveEnemy2 : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,GetComponent<scriptEnemy>().timeFactor);
 				
 		Transform player = GameManager.getInstance().player;
 		Vector3 playerPosition = player.position;

@@ -58,7 +58,7 @@ public class scriptMoveEnemy20 : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,GetComponent<scriptEnemy>().timeFactor);
 		
 		// Dying slimes shrink at 30 units per second and call Die only once scale reaches exactly
 		// zero.

@@ -42,7 +42,7 @@ public class scriptMoveEnemy25 : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		float timeFactor = Mathf.Max(0,(float)GetComponent<scriptEnemy>().timeFactor);
+		float timeFactor = Mathf.Max(0,GetComponent<scriptEnemy>().timeFactor);
 				
 		Transform player = GameManager.getInstance().player;
 		Vector3 playerPosition = player.position;
