@@ -181,14 +181,14 @@ public class AchievementManager {
 	/// Returns a string of earned achievements.
 	/// @return string the achievements that were earned.
 	public virtual string getAchieved () {
-		UnityScript.Lang.Array tTemp = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array tIds = new UnityScript.Lang.Array();
 		foreach(Achievement tAchievement in achievementList) {
 			if(tAchievement.bEarned) {
-				tTemp.Push(tAchievement.tId);
+				tIds.Push(tAchievement.tId);
 			}
 		}
 		// Returns the earned ids in list order, in the form checkEarned reads back.
-		return tTemp.toString();
+		return tIds.toString();
 	}
 
 	/// Sets all achievements to unearned.

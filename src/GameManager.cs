@@ -651,15 +651,15 @@ public class GameManager : MonoBehaviour
 		    string key = "YOUR_LOG_KEY";
 		    int version = StatsManager.getInstance().version;
 		    string uuid = StatsManager.getInstance().playerUUID;
-		    WWWForm form1 = new WWWForm();
-		    form1.AddField("uuid", uuid);
-		    form1.AddField("mode", difficulty);
-		    form1.AddField("version", version);
-		    form1.AddField("key", key);
-		    form1.AddField("value", ptState);
-		    form1.AddField("ship", shipType);
-		    form1.AddField("level", currentLevel);
-		    WWW www = new WWW(url, form1);
+		    WWWForm form = new WWWForm();
+		    form.AddField("uuid", uuid);
+		    form.AddField("mode", difficulty);
+		    form.AddField("version", version);
+		    form.AddField("key", key);
+		    form.AddField("value", ptState);
+		    form.AddField("ship", shipType);
+		    form.AddField("level", currentLevel);
+		    WWW www = new WWW(url, form);
 		    yield return www;
 		    if (!string.IsNullOrEmpty(www.error)) print (www.error); 
 

@@ -40,8 +40,8 @@ public class scriptAttackEnemy1 : MonoBehaviour {
 	}
 	/// Called on every frame.
 	public virtual void Update () {
-		Quaternion tTemp;
-		tTemp = new Quaternion();
+		Quaternion tRotation;
+		tRotation = new Quaternion();
 		Vector3 tPos;
 		tPos = new Vector3();
 		Transform tObj = null;
@@ -57,7 +57,7 @@ public class scriptAttackEnemy1 : MonoBehaviour {
 			
 			//direction
 			tPos = (tPlayer.transform.position-transform.position).normalized;
-			tTemp = Quaternion.LookRotation(tPos, Vector3.forward);
+			tRotation = Quaternion.LookRotation(tPos, Vector3.forward);
 			
 			float tDX = tPos.x;
 			float tDY = tPos.z;
@@ -80,7 +80,7 @@ public class scriptAttackEnemy1 : MonoBehaviour {
 					tShotAngle = Mathf.Atan2(tDY, -tDX)*180/Mathf.PI+shotAngle/(shotAmount-1)*i-shotAngle/2;
 								
 				// All shots share the rotation that faces the player.
-				tObj = (Transform)Instantiate(shotType, tCurrent, tTemp);
+				tObj = (Transform)Instantiate(shotType, tCurrent, tRotation);
 				tTemp2 = (scriptEnemyShot1)tObj.GetComponent(typeof(scriptEnemyShot1));
 				tTemp2.damage = shotDamage;
 				tTemp2.shotSpeed = shotSpeed;

@@ -51,10 +51,10 @@ public class scriptBoss2Arm : MonoBehaviour {
 	}
 
 	public void Die (bool withScore) {
-		Vector3 posParth;
+		Vector3 explosionPosition;
 		if (explosion) {
-			posParth = ((scriptBoss2)boss.GetComponent(typeof(scriptBoss2))).bones[id].transform.position + new Vector3(0, 0, 0);
-			Instantiate(explosion, posParth, transform.rotation);
+			explosionPosition = ((scriptBoss2)boss.GetComponent(typeof(scriptBoss2))).bones[id].transform.position + new Vector3(0, 0, 0);
+			Instantiate(explosion, explosionPosition, transform.rotation);
 		}
 		
 		if (withScore) {

@@ -979,7 +979,7 @@ public class scriptBoss3 : MonoBehaviour {
 		// land in the same frame.
 		if (health <= 0) return;
 
-		Material mnew = null;
+		Material hitMat = null;
 
 		health -= pfDamage;
 		// A new hit flash starts only after the previous flash's cooldown has run out.
@@ -987,9 +987,9 @@ public class scriptBoss3 : MonoBehaviour {
 			hitShown = 0;
 			hitShownTimer = 0;
 
-			mnew = Resources.Load("hitMaterial") as Material;
-			body.GetComponent<Renderer>().material = mnew;
-			arms.GetComponent<Renderer>().material = mnew;
+			hitMat = Resources.Load("hitMaterial") as Material;
+			body.GetComponent<Renderer>().material = hitMat;
+			arms.GetComponent<Renderer>().material = hitMat;
 		}
 		if (health <= 0) Die(true);
 	}

@@ -157,21 +157,21 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		UnityEngine.Transform player;
 		player = GameManager.getInstance().player;
 		
-		float dis;
-		dis = 0;
+		float distance;
+		distance = 0;
 		
-		float test;
-		test = 1;
+		float shieldFactor;
+		shieldFactor = 1;
 		// Inside an active time shield, getTimeFactor gives a factor based on distance; a result
 		// of exactly 1 counts as outside the shield.
 		if (((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).hasTimeShield)
 		{
-			dis = UnityEngine.Vector3.Distance(player.position, transform.position);
-			test = ((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).getTimeFactor(dis);
+			distance = UnityEngine.Vector3.Distance(player.position, transform.position);
+			shieldFactor = ((scriptPlayer)player.GetComponent(typeof(scriptPlayer))).getTimeFactor(distance);
 			// Outside the shield, or with no shield, the factor recovers at 1 per second, capped
 			// at 1; from 0.4 it takes 0.6 seconds.
-			if (test != 1)
-				timeFactor = test;
+			if (shieldFactor != 1)
+				timeFactor = shieldFactor;
 			else
 				timeFactor = UnityEngine.Mathf.Min(1, timeFactor + UnityEngine.Time.deltaTime * 1);
 		}

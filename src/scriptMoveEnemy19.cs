@@ -153,10 +153,10 @@ public class scriptMoveEnemy19 : MonoBehaviour
 	}
 	
 	public virtual void newPosition (){
-		float kAngle = Random.Range(0,360);
+		float angle = Random.Range(0,360);
 		// The reappear point lies within worldRange-1 of the origin on the ground plane.
-		float kLength = Random.Range(0,worldRange-1);
-		nextPos =  Quaternion.Euler (0, kAngle, 0) * Vector3.forward * kLength;
+		float length = Random.Range(0,worldRange-1);
+		nextPos =  Quaternion.Euler (0, angle, 0) * Vector3.forward * length;
 		transform.position = nextPos;
 	}
 	
@@ -172,8 +172,8 @@ public class scriptMoveEnemy19 : MonoBehaviour
 		}
 		
 		if(pfDamage > 0){
-			var kMaterial = Resources.Load("hitMaterial") as Material;
-			matBody.GetComponent<Renderer>().material = kMaterial;
+			var hitMat = Resources.Load("hitMaterial") as Material;
+			matBody.GetComponent<Renderer>().material = hitMat;
 			hitShown = false;
 		}
 		

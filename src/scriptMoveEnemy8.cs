@@ -109,7 +109,7 @@ public class scriptMoveEnemy8 : MonoBehaviour
 		mineTimer += Time.deltaTime;
 		
 		// spawners
-		Transform river = null;
+		Transform shot = null;
 		
 		// The timer resets to 0, so any time past shotDelay is dropped and shots come slightly
 		// less often than every shotDelay.
@@ -118,9 +118,9 @@ public class scriptMoveEnemy8 : MonoBehaviour
 			shotTimer = 0;
 			targetDirV = (t.transform.position - transform.position).normalized;
 			// Forward points at the player, with world forward as the up hint.
-			river = (Transform)Instantiate(shotType, transform.position, Quaternion.LookRotation(targetDirV, Vector3.forward));
-			river.GetComponent<scriptEnemyShot1>().damage = 1;
-			river.GetComponent<scriptEnemyShot1>().shotSpeed = Random.Range(6, 8);
+			shot = (Transform)Instantiate(shotType, transform.position, Quaternion.LookRotation(targetDirV, Vector3.forward));
+			shot.GetComponent<scriptEnemyShot1>().damage = 1;
+			shot.GetComponent<scriptEnemyShot1>().shotSpeed = Random.Range(6, 8);
 		}
 		
 		if(mineTimer > mineDelay)
@@ -129,11 +129,11 @@ public class scriptMoveEnemy8 : MonoBehaviour
 			targetDirV = (t.transform.position - transform.position).normalized;
 			// Mines start at full 0.6 scale with the spawn phase skipped, and are registered with
 			// the enemy manager so they count as enemies.
-			river = (Transform)Instantiate(mineType, transform.position, Quaternion.identity);
-			river.GetComponent<scriptEnemy>().isSpawning = false;
-			river.GetComponent<scriptEnemy>().maxScale = 0.6f;
-			river.GetComponent<scriptEnemy>().scale = river.GetComponent<scriptEnemy>().maxScale;
-			GameManager.getInstance().enemyManager.Add(river);
+			shot = (Transform)Instantiate(mineType, transform.position, Quaternion.identity);
+			shot.GetComponent<scriptEnemy>().isSpawning = false;
+			shot.GetComponent<scriptEnemy>().maxScale = 0.6f;
+			shot.GetComponent<scriptEnemy>().scale = shot.GetComponent<scriptEnemy>().maxScale;
+			GameManager.getInstance().enemyManager.Add(shot);
 		}
 	}
 	

@@ -574,10 +574,10 @@ public class scriptPlayer : MonoBehaviour
 		hyperAttackDamage = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.hyperAttackDamage[shipType - 1]})[scriptPlayerUpgrades.hyperAttackLevel]);
 		hyperDefenseUsage = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.hyperDefenseUsage[shipType - 1]})[scriptPlayerUpgrades.hyperAttackLevel]);
 		hyperDefenseValue = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.hyperDefenseValue[shipType - 1]})[scriptPlayerUpgrades.hyperAttackLevel]);
-		float ymath = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.hyperDefenseValue[shipType - 1]})[scriptPlayerUpgrades.hyperAttackLevel]);//comment next line and this will look different~
-		ymath /= 6;
+		float shieldScale = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.hyperDefenseValue[shipType - 1]})[scriptPlayerUpgrades.hyperAttackLevel]);//comment next line and this will look different~
+		shieldScale /= 6;
 		// The time-shield scale is hyperDefenseValue / 6, so a value of 12 gives scale 2.
-		hyperDefenseType[1].transform.localScale = new Vector3(ymath, ymath, ymath);
+		hyperDefenseType[1].transform.localScale = new Vector3(shieldScale, shieldScale, shieldScale);
 		moveSpeed = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.shipMoveSpeed[shipType - 1]})[scriptPlayerUpgrades.shipSpeedLevel+overdriveBonus]);
 		rotationSpeed = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.shipRotSpeed[shipType - 1]})[scriptPlayerUpgrades.shipSpeedLevel+overdriveBonus]);
 		shipMaxShield = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(new object[] {shipUpgradeLevels.shipMaxShield[shipType - 1]})[scriptPlayerUpgrades.shipHealthLevel]);
@@ -723,11 +723,11 @@ public class scriptPlayer : MonoBehaviour
 	public void activateShield()
 	{
 		// Net effect is to top the shield up to full and then add the old shield value again at
-		// half rate. For example, with max 10 and shield 4: amtash is 6, the first call brings the
+		// half rate. For example, with max 10 and shield 4: missing is 6, the first call brings the
 		// shield to 10, and the second adds 4 halved, ending at 12.
-		float amtash = shipMaxShield - shipShield;
-		addShield(amtash);
-		addShield(shipMaxShield-amtash);
+		float missing = shipMaxShield - shipShield;
+		addShield(missing);
+		addShield(shipMaxShield-missing);
 		
 		AudioClip clip = (AudioClip) Resources.Load("Shield");
 		GetComponent<AudioSource>().PlayOneShot(clip, AudioListener.volume);
@@ -744,9 +744,9 @@ public class scriptPlayer : MonoBehaviour
 	}
 	public void addHypermeter(float pfHyper)
 	{
-		float moudex = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(
+		float chargeFactor = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(new UnityScript.Lang.Array(
 			new object[] {shipUpgradeLevels.hyperAttackCharge[shipType - 1]})[scriptPlayerUpgrades.hyperAttackLevel]);
-			pfHyper *= moudex;
+			pfHyper *= chargeFactor;
 		shipHypermeter = Mathf.Min(shipMaxHypermeter, shipHypermeter + pfHyper);
 		// The announcement fires only on the step the meter first becomes full.
 		if(!hasHyperattack && shipHypermeter >= shipMaxHypermeter)
@@ -862,8 +862,8 @@ public class scriptPlayer : MonoBehaviour
 		// on every hit.
 		if(!hitMaterial)
 		{
-			Material ymaterial = (Material) Resources.Load("hitMaterialRed");
-			GetComponent<Renderer>().material = ymaterial;
+			Material hitMat = (Material) Resources.Load("hitMaterialRed");
+			GetComponent<Renderer>().material = hitMat;
 		}
 		hitShown = false;
 		hitMaterial = true;
