@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -7,7 +6,7 @@ using UnityEngine;
 /// shares that one object.
 /// </summary>
 [Serializable]
-public class OptionManager : object
+public class OptionManager
 {
 	[NonSerialized]
 	public static OptionManager instance;
@@ -45,7 +44,7 @@ public class OptionManager : object
 	public static OptionManager getInstance()
 	{
 		// Not thread-safe; concurrent first calls could create two.
-		if (RuntimeServices.EqualityOperator(OptionManager.instance, null))
+		if (OptionManager.instance == null)
 		{
 			OptionManager.instance = new OptionManager();
 			OptionManager.instance.loadOptions();
