@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -150,7 +149,7 @@ public class scriptPlayerUpgrades
     public static scriptPlayerUpgrades getInstance()
     {
         // Boo's equality operator is used for the null check, not C# reference equality.
-        if (RuntimeServices.EqualityOperator(instance, null))
+        if (instance == null)
             instance = new scriptPlayerUpgrades();
         return instance;
     }
