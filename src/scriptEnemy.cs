@@ -72,7 +72,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		// The material is read once here; Update restores exactly this instance after a hit flash.
-		if (((bool)GetComponent<UnityEngine.Renderer>()))
+		if (GetComponent<UnityEngine.Renderer>())
 			mainMat = GetComponent<UnityEngine.Renderer>().material;
 		
 		// Spawning enemies stay hidden with their movement script off until Spawn runs spawnTime
@@ -84,15 +84,15 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			// appearing.
 			Invoke("Spawn", spawnTime);
 			
-			if (((bool)GetComponent<UnityEngine.Renderer>()))
+			if (GetComponent<UnityEngine.Renderer>())
 				GetComponent<UnityEngine.Renderer>().enabled = false;
 			
 			// GetScript returns null for types it does not list, so the check skips them and their
 			// script stays enabled.
-			if (((bool)GetScript()))
+			if (GetScript())
 				GetScript().enabled = false;
 			
-			if (((bool)GetComponent<UnityEngine.Renderer>()))
+			if (GetComponent<UnityEngine.Renderer>())
 				GetComponent<UnityEngine.Renderer>().enabled = false; 
 		}
 		else
@@ -103,7 +103,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			canCollide = false;
 			Invoke("CollideOn", collideDelay);
 			
-			if (((bool)GetComponent<UnityEngine.Renderer>()))
+			if (GetComponent<UnityEngine.Renderer>())
 				GetComponent<UnityEngine.Renderer>().enabled = true; 
 		}
 		
@@ -125,7 +125,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Spawn()
 	{
-		if (((bool)GetScript()))
+		if (GetScript())
 				GetScript().enabled = true;
 		
 		// Half a second of damage immunity after appearing; CollideOn then sets canCollide and
@@ -133,7 +133,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		canCollide = false;
 		Invoke("CollideOn", 0.5f);
 		
-		if (((bool)GetComponent<UnityEngine.Renderer>()))
+		if (GetComponent<UnityEngine.Renderer>())
 			GetComponent<UnityEngine.Renderer>().enabled = true;
 		
 		// The collider stays off until CollideOn runs, so the enemy cannot touch anything during
@@ -180,7 +180,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		
 		// A differing material means a hit flash is showing; the first frame only marks it, so the
 		// flash lasts at least one full frame.
-		if (((bool)GetComponent<UnityEngine.Renderer>()) && GetComponent<UnityEngine.Renderer>().material != mainMat)
+		if (GetComponent<UnityEngine.Renderer>() && GetComponent<UnityEngine.Renderer>().material != mainMat)
 		{
 			if(hitShown == false)
 				hitShown = true;
@@ -203,7 +203,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		{
 			// Only scriptMoveEnemy16 shrinks back down, at 2 per second; other types oversized
 			// past maxScale keep their scale.
-			if(((bool)GetComponent(typeof(scriptMoveEnemy16))))
+			if(GetComponent(typeof(scriptMoveEnemy16)))
 			{
 				scale -= (2.0f * UnityEngine.Time.deltaTime);
 				scale = UnityEngine.Mathf.Max(scale, maxScale);
@@ -231,59 +231,59 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		
 		// The first matching type wins, so an object carrying two of these scripts only uses the
 		// earlier one in this list.
-		if(((bool)GetComponent(typeof(scriptMoveEnemy1))))
+		if(GetComponent(typeof(scriptMoveEnemy1)))
 			pfDamage = (float)((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy2))))
+		else if(GetComponent(typeof(scriptMoveEnemy2)))
 			pfDamage = (float)((scriptMoveEnemy2)GetComponent(typeof(scriptMoveEnemy2))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy3))))
+		else if(GetComponent(typeof(scriptMoveEnemy3)))
 			pfDamage = (float)((scriptMoveEnemy3)GetComponent(typeof(scriptMoveEnemy3))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy4))))
+		else if(GetComponent(typeof(scriptMoveEnemy4)))
 			pfDamage = (float)((scriptMoveEnemy4)GetComponent(typeof(scriptMoveEnemy4))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy5))))
+		else if(GetComponent(typeof(scriptMoveEnemy5)))
 			pfDamage = (float)((scriptMoveEnemy5)GetComponent(typeof(scriptMoveEnemy5))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy6))))
+		else if(GetComponent(typeof(scriptMoveEnemy6)))
 			pfDamage = (float)((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy7))))
+		else if(GetComponent(typeof(scriptMoveEnemy7)))
 			pfDamage = (float)((scriptMoveEnemy7)GetComponent(typeof(scriptMoveEnemy7))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy8))))
+		else if(GetComponent(typeof(scriptMoveEnemy8)))
 			pfDamage = (float)((scriptMoveEnemy8)GetComponent(typeof(scriptMoveEnemy8))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy9))))
+		else if(GetComponent(typeof(scriptMoveEnemy9)))
 			pfDamage = (float)((scriptMoveEnemy9)GetComponent(typeof(scriptMoveEnemy9))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy10))))
+		else if(GetComponent(typeof(scriptMoveEnemy10)))
 			pfDamage = (float)((scriptMoveEnemy10)GetComponent(typeof(scriptMoveEnemy10))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy11))))
+		else if(GetComponent(typeof(scriptMoveEnemy11)))
 			pfDamage = (float)((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy12))))
+		else if(GetComponent(typeof(scriptMoveEnemy12)))
 			pfDamage = (float)((scriptMoveEnemy12)GetComponent(typeof(scriptMoveEnemy12))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy13))))
+		else if(GetComponent(typeof(scriptMoveEnemy13)))
 			pfDamage = (float)((scriptMoveEnemy13)GetComponent(typeof(scriptMoveEnemy13))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy14))))
+		else if(GetComponent(typeof(scriptMoveEnemy14)))
 			pfDamage = (float)((scriptMoveEnemy14)GetComponent(typeof(scriptMoveEnemy14))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy15))))
+		else if(GetComponent(typeof(scriptMoveEnemy15)))
 			pfDamage = (float)((scriptMoveEnemy15)GetComponent(typeof(scriptMoveEnemy15))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy16))))
+		else if(GetComponent(typeof(scriptMoveEnemy16)))
 			pfDamage = (float)((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy17))))
+		else if(GetComponent(typeof(scriptMoveEnemy17)))
 			pfDamage = ((scriptMoveEnemy17)GetComponent(typeof(scriptMoveEnemy17))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy18))))
+		else if(GetComponent(typeof(scriptMoveEnemy18)))
 			pfDamage = (float)((scriptMoveEnemy18)GetComponent(typeof(scriptMoveEnemy18))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy19))))
+		else if(GetComponent(typeof(scriptMoveEnemy19)))
 			pfDamage = ((scriptMoveEnemy19)GetComponent(typeof(scriptMoveEnemy19))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy20))))
+		else if(GetComponent(typeof(scriptMoveEnemy20)))
 			pfDamage = ((scriptMoveEnemy20)GetComponent(typeof(scriptMoveEnemy20))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy25))))
+		else if(GetComponent(typeof(scriptMoveEnemy25)))
 			pfDamage = (float)((scriptMoveEnemy25)GetComponent(typeof(scriptMoveEnemy25))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy26))))
+		else if(GetComponent(typeof(scriptMoveEnemy26)))
 			pfDamage = (float)((scriptMoveEnemy26)GetComponent(typeof(scriptMoveEnemy26))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy27))))
+		else if(GetComponent(typeof(scriptMoveEnemy27)))
 			pfDamage = (float)((scriptMoveEnemy27)GetComponent(typeof(scriptMoveEnemy27))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptBoss3Rock))))
+		else if(GetComponent(typeof(scriptBoss3Rock)))
 			pfDamage = ((scriptBoss3Rock)GetComponent(typeof(scriptBoss3Rock))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy29))))
+		else if(GetComponent(typeof(scriptMoveEnemy29)))
 			pfDamage = (float)((scriptMoveEnemy29)GetComponent(typeof(scriptMoveEnemy29))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy30))))
+		else if(GetComponent(typeof(scriptMoveEnemy30)))
 			pfDamage = ((scriptMoveEnemy30)GetComponent(typeof(scriptMoveEnemy30))).DamageLogic(pfDamage);
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy31))))
+		else if(GetComponent(typeof(scriptMoveEnemy31)))
 			pfDamage = ((scriptMoveEnemy31)GetComponent(typeof(scriptMoveEnemy31))).DamageLogic(pfDamage);
 		
 		// Zero damage from DamageLogic skips the flash and the health change entirely.
@@ -292,7 +292,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		
 		// assign hit feedback
 		UnityEngine.Material hitMat = UnityEngine.Resources.Load("hitMaterial") as UnityEngine.Material;
-		if (((bool)GetComponent<UnityEngine.Renderer>()))
+		if (GetComponent<UnityEngine.Renderer>())
 			GetComponent<UnityEngine.Renderer>().material = hitMat;
 		hitShown = false;
 		
@@ -315,7 +315,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		
 		// assign hit feedback
 		UnityEngine.Material hitMat = UnityEngine.Resources.Load("hitMaterial") as UnityEngine.Material;
-		if (((bool)GetComponent<UnityEngine.Renderer>()))
+		if (GetComponent<UnityEngine.Renderer>())
 			GetComponent<UnityEngine.Renderer>().material = hitMat;
 		hitShown = false;
 		
@@ -333,7 +333,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Die(bool withScore, UnityEngine.Transform shot)
 	{
-		if(((bool)explosion))
+		if(explosion)
 			UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
 		
 		// Only kills that award score drop loot, so deaths from collisions with the player never
@@ -343,7 +343,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			// Loot drop
 			((LootManager)GameManager.getInstance().GetComponent(typeof(LootManager))).SpawnLoot(enemyID, transform.position);
 			
-			if(((bool)textType))
+			if(textType)
 			{
 				UnityEngine.Transform textThing;
 				textThing = (UnityEngine.Transform)UnityEngine.Object.Instantiate(textType, transform.position, UnityEngine.Quaternion.Euler(90, 0, 0));
@@ -362,8 +362,8 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			GameManager.getInstance().addKill(1);
 			
 			// count kills made by any hypercharge shot
-			if(((bool)shot))
-				if(((bool)shot.GetComponent(typeof(scriptHyperShot1))) || ((bool)shot.GetComponent(typeof(scriptHyperShot2))) || ((bool)shot.GetComponent(typeof(scriptHyperShot3))))
+			if(shot)
+				if(shot.GetComponent(typeof(scriptHyperShot1)) || ((bool)shot.GetComponent(typeof(scriptHyperShot2))) || ((bool)shot.GetComponent(typeof(scriptHyperShot3))))
 					if(GameManager.difficulty > 0)
 					{
 						// Hyper kills count only when the shot carries one of the three
@@ -375,59 +375,59 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		
 		// Each type's own cleanup runs before the object is destroyed; the first matching type
 		// wins, as in Damage.
-		if(((bool)GetComponent(typeof(scriptMoveEnemy1))))
+		if(GetComponent(typeof(scriptMoveEnemy1)))
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy2))))
+		else if(GetComponent(typeof(scriptMoveEnemy2)))
 			((scriptMoveEnemy2)GetComponent(typeof(scriptMoveEnemy2))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy3))))
+		else if(GetComponent(typeof(scriptMoveEnemy3)))
 			((scriptMoveEnemy3)GetComponent(typeof(scriptMoveEnemy3))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy4))))
+		else if(GetComponent(typeof(scriptMoveEnemy4)))
 			((scriptMoveEnemy4)GetComponent(typeof(scriptMoveEnemy4))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy5))))
+		else if(GetComponent(typeof(scriptMoveEnemy5)))
 			((scriptMoveEnemy5)GetComponent(typeof(scriptMoveEnemy5))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy6))))
+		else if(GetComponent(typeof(scriptMoveEnemy6)))
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy7))))
+		else if(GetComponent(typeof(scriptMoveEnemy7)))
 			((scriptMoveEnemy7)GetComponent(typeof(scriptMoveEnemy7))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy8))))
+		else if(GetComponent(typeof(scriptMoveEnemy8)))
 			((scriptMoveEnemy8)GetComponent(typeof(scriptMoveEnemy8))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy9))))
+		else if(GetComponent(typeof(scriptMoveEnemy9)))
 			((scriptMoveEnemy9)GetComponent(typeof(scriptMoveEnemy9))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy10))))
+		else if(GetComponent(typeof(scriptMoveEnemy10)))
 			((scriptMoveEnemy10)GetComponent(typeof(scriptMoveEnemy10))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy11))))
+		else if(GetComponent(typeof(scriptMoveEnemy11)))
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy12))))
+		else if(GetComponent(typeof(scriptMoveEnemy12)))
 			((scriptMoveEnemy12)GetComponent(typeof(scriptMoveEnemy12))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy13))))
+		else if(GetComponent(typeof(scriptMoveEnemy13)))
 			((scriptMoveEnemy13)GetComponent(typeof(scriptMoveEnemy13))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy14))))
+		else if(GetComponent(typeof(scriptMoveEnemy14)))
 			((scriptMoveEnemy14)GetComponent(typeof(scriptMoveEnemy14))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy15))))
+		else if(GetComponent(typeof(scriptMoveEnemy15)))
 			((scriptMoveEnemy15)GetComponent(typeof(scriptMoveEnemy15))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy16))))
+		else if(GetComponent(typeof(scriptMoveEnemy16)))
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy17))))
+		else if(GetComponent(typeof(scriptMoveEnemy17)))
 			((scriptMoveEnemy17)GetComponent(typeof(scriptMoveEnemy17))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy18))))
+		else if(GetComponent(typeof(scriptMoveEnemy18)))
 			((scriptMoveEnemy18)GetComponent(typeof(scriptMoveEnemy18))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy19))))
+		else if(GetComponent(typeof(scriptMoveEnemy19)))
 			((scriptMoveEnemy19)GetComponent(typeof(scriptMoveEnemy19))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy20))))
+		else if(GetComponent(typeof(scriptMoveEnemy20)))
 			((scriptMoveEnemy20)GetComponent(typeof(scriptMoveEnemy20))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy25))))
+		else if(GetComponent(typeof(scriptMoveEnemy25)))
 			((scriptMoveEnemy25)GetComponent(typeof(scriptMoveEnemy25))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy26))))
+		else if(GetComponent(typeof(scriptMoveEnemy26)))
 			((scriptMoveEnemy26)GetComponent(typeof(scriptMoveEnemy26))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy27))))
+		else if(GetComponent(typeof(scriptMoveEnemy27)))
 			((scriptMoveEnemy27)GetComponent(typeof(scriptMoveEnemy27))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptBoss3Rock))))
+		else if(GetComponent(typeof(scriptBoss3Rock)))
 			((scriptBoss3Rock)GetComponent(typeof(scriptBoss3Rock))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy29))))
+		else if(GetComponent(typeof(scriptMoveEnemy29)))
 			((scriptMoveEnemy29)GetComponent(typeof(scriptMoveEnemy29))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy30))))
+		else if(GetComponent(typeof(scriptMoveEnemy30)))
 			((scriptMoveEnemy30)GetComponent(typeof(scriptMoveEnemy30))).DieLogic();
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy31))))
+		else if(GetComponent(typeof(scriptMoveEnemy31)))
 			((scriptMoveEnemy31)GetComponent(typeof(scriptMoveEnemy31))).DieLogic();
 		
 		// The enemy manager is told first, then the object is destroyed; keep this order when
@@ -445,57 +445,57 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		UnityEngine.MonoBehaviour curScript;
 		// Same order as the chains in Damage and Die, so the first matching type is the one
 		// returned.
-		if(((bool)GetComponent(typeof(scriptMoveEnemy1))))
+		if(GetComponent(typeof(scriptMoveEnemy1)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy2))))
+		else if(GetComponent(typeof(scriptMoveEnemy2)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy2)GetComponent(typeof(scriptMoveEnemy2)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy3))))
+		else if(GetComponent(typeof(scriptMoveEnemy3)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy3)GetComponent(typeof(scriptMoveEnemy3)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy4))))
+		else if(GetComponent(typeof(scriptMoveEnemy4)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy4)GetComponent(typeof(scriptMoveEnemy4)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy5))))
+		else if(GetComponent(typeof(scriptMoveEnemy5)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy5)GetComponent(typeof(scriptMoveEnemy5)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy6))))
+		else if(GetComponent(typeof(scriptMoveEnemy6)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy7))))
+		else if(GetComponent(typeof(scriptMoveEnemy7)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy7)GetComponent(typeof(scriptMoveEnemy7)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy8))))
+		else if(GetComponent(typeof(scriptMoveEnemy8)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy8)GetComponent(typeof(scriptMoveEnemy8)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy9))))
+		else if(GetComponent(typeof(scriptMoveEnemy9)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy9)GetComponent(typeof(scriptMoveEnemy9)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy10))))
+		else if(GetComponent(typeof(scriptMoveEnemy10)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy10)GetComponent(typeof(scriptMoveEnemy10)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy11))))
+		else if(GetComponent(typeof(scriptMoveEnemy11)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy12))))
+		else if(GetComponent(typeof(scriptMoveEnemy12)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy12)GetComponent(typeof(scriptMoveEnemy12)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy13))))
+		else if(GetComponent(typeof(scriptMoveEnemy13)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy13)GetComponent(typeof(scriptMoveEnemy13)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy14))))
+		else if(GetComponent(typeof(scriptMoveEnemy14)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy14)GetComponent(typeof(scriptMoveEnemy14)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy15))))
+		else if(GetComponent(typeof(scriptMoveEnemy15)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy15)GetComponent(typeof(scriptMoveEnemy15)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy16))))
+		else if(GetComponent(typeof(scriptMoveEnemy16)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy17))))
+		else if(GetComponent(typeof(scriptMoveEnemy17)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy17)GetComponent(typeof(scriptMoveEnemy17)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy18))))
+		else if(GetComponent(typeof(scriptMoveEnemy18)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy18)GetComponent(typeof(scriptMoveEnemy18)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy19))))
+		else if(GetComponent(typeof(scriptMoveEnemy19)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy19)GetComponent(typeof(scriptMoveEnemy19)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy20))))
+		else if(GetComponent(typeof(scriptMoveEnemy20)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy20)GetComponent(typeof(scriptMoveEnemy20)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy25))))
+		else if(GetComponent(typeof(scriptMoveEnemy25)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy25)GetComponent(typeof(scriptMoveEnemy25)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy26))))
+		else if(GetComponent(typeof(scriptMoveEnemy26)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy26)GetComponent(typeof(scriptMoveEnemy26)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy27))))
+		else if(GetComponent(typeof(scriptMoveEnemy27)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy27)GetComponent(typeof(scriptMoveEnemy27)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy29))))
+		else if(GetComponent(typeof(scriptMoveEnemy29)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy29)GetComponent(typeof(scriptMoveEnemy29)));
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy30))))
+		else if(GetComponent(typeof(scriptMoveEnemy30)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy30)GetComponent(typeof(scriptMoveEnemy30)));
-		else if (((bool)GetComponent(typeof(scriptMoveEnemy31))))
+		else if (GetComponent(typeof(scriptMoveEnemy31)))
 			curScript = (UnityEngine.MonoBehaviour)((scriptMoveEnemy31)GetComponent(typeof(scriptMoveEnemy31)));
 		else
 			curScript = null;
@@ -506,7 +506,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 	// Use this function to initiate an enemy after spawning
 	public virtual void InitEnemy()
 	{
-		if(((bool)GetComponent(typeof(scriptMoveEnemy1))))
+		if(GetComponent(typeof(scriptMoveEnemy1)))
 		{
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).setSplit((int)(float)enemyParams.@params[0], 1.2f);
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).maxSpeed = enemyParams.speedMax;
@@ -514,7 +514,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).accSpeed = enemyParams.speedAcc;
 			((scriptMoveEnemy1)GetComponent(typeof(scriptMoveEnemy1))).movementSpeed = enemyParams.speedMax;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy2))))
+		else if(GetComponent(typeof(scriptMoveEnemy2)))
 		{
 			((scriptMoveEnemy2)GetComponent(typeof(scriptMoveEnemy2))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy2)GetComponent(typeof(scriptMoveEnemy2))).minSpeed = enemyParams.speedMin;
@@ -523,7 +523,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy2)GetComponent(typeof(scriptMoveEnemy2))).shotDelay = (float)enemyParams.@params[0];
 			((scriptMoveEnemy2)GetComponent(typeof(scriptMoveEnemy2))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy3))))
+		else if(GetComponent(typeof(scriptMoveEnemy3)))
 		{
 			((scriptMoveEnemy3)GetComponent(typeof(scriptMoveEnemy3))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy3)GetComponent(typeof(scriptMoveEnemy3))).minSpeed = enemyParams.speedMin;
@@ -531,7 +531,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy3)GetComponent(typeof(scriptMoveEnemy3))).movementSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy3)GetComponent(typeof(scriptMoveEnemy3))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy4))))
+		else if(GetComponent(typeof(scriptMoveEnemy4)))
 		{
 			((scriptMoveEnemy4)GetComponent(typeof(scriptMoveEnemy4))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy4)GetComponent(typeof(scriptMoveEnemy4))).minSpeed = enemyParams.speedMin;
@@ -542,7 +542,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			// 2.
 			maxScale = 2.0f;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy5))))
+		else if(GetComponent(typeof(scriptMoveEnemy5)))
 		{
 			((scriptMoveEnemy5)GetComponent(typeof(scriptMoveEnemy5))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy5)GetComponent(typeof(scriptMoveEnemy5))).minSpeed = enemyParams.speedMin;
@@ -551,7 +551,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy5)GetComponent(typeof(scriptMoveEnemy5))).shotDelay = (float)enemyParams.@params[0];
 			((scriptMoveEnemy5)GetComponent(typeof(scriptMoveEnemy5))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy6))))
+		else if(GetComponent(typeof(scriptMoveEnemy6)))
 		{
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).setSplit((int)(float)enemyParams.@params[0], 1.5f);
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).maxSpeed = enemyParams.speedMax;
@@ -559,7 +559,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).accSpeed = enemyParams.speedAcc;
 			((scriptMoveEnemy6)GetComponent(typeof(scriptMoveEnemy6))).movementSpeed = enemyParams.speedMax;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy7))))
+		else if(GetComponent(typeof(scriptMoveEnemy7)))
 		{
 			((scriptMoveEnemy7)GetComponent(typeof(scriptMoveEnemy7))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy7)GetComponent(typeof(scriptMoveEnemy7))).minSpeed = enemyParams.speedMin;
@@ -569,7 +569,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy7)GetComponent(typeof(scriptMoveEnemy7))).turnSpeed = (float)enemyParams.@params[1];
 			((scriptMoveEnemy7)GetComponent(typeof(scriptMoveEnemy7))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy8))))
+		else if(GetComponent(typeof(scriptMoveEnemy8)))
 		{
 			((scriptMoveEnemy8)GetComponent(typeof(scriptMoveEnemy8))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy8)GetComponent(typeof(scriptMoveEnemy8))).minSpeed = enemyParams.speedMin;
@@ -577,7 +577,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy8)GetComponent(typeof(scriptMoveEnemy8))).movementSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy8)GetComponent(typeof(scriptMoveEnemy8))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy9))))
+		else if(GetComponent(typeof(scriptMoveEnemy9)))
 		{
 			((scriptMoveEnemy9)GetComponent(typeof(scriptMoveEnemy9))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy9)GetComponent(typeof(scriptMoveEnemy9))).minSpeed = enemyParams.speedMin;
@@ -587,7 +587,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy9)GetComponent(typeof(scriptMoveEnemy9))).rotSpeed = (float)enemyParams.@params[1];
 			((scriptMoveEnemy9)GetComponent(typeof(scriptMoveEnemy9))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy10))))
+		else if(GetComponent(typeof(scriptMoveEnemy10)))
 		{
 			((scriptMoveEnemy10)GetComponent(typeof(scriptMoveEnemy10))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy10)GetComponent(typeof(scriptMoveEnemy10))).minSpeed = enemyParams.speedMin;
@@ -596,7 +596,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy10)GetComponent(typeof(scriptMoveEnemy10))).turnSpeed = (float)enemyParams.@params[0];
 			((scriptMoveEnemy10)GetComponent(typeof(scriptMoveEnemy10))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy11))))
+		else if(GetComponent(typeof(scriptMoveEnemy11)))
 		{
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).setSplit((int)(float)enemyParams.@params[0], 1.4f);
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).maxSpeed = enemyParams.speedMax;
@@ -604,7 +604,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).accSpeed = enemyParams.speedAcc;
 			((scriptMoveEnemy11)GetComponent(typeof(scriptMoveEnemy11))).movementSpeed = enemyParams.speedMax;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy12))))
+		else if(GetComponent(typeof(scriptMoveEnemy12)))
 		{
 			// Only this type sets maxScale before its movement values; it also leaves minSpeed
 			// unset.
@@ -615,7 +615,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy12)GetComponent(typeof(scriptMoveEnemy12))).turnSpeed = (float)enemyParams.@params[0];
 			((scriptMoveEnemy12)GetComponent(typeof(scriptMoveEnemy12))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy13))))
+		else if(GetComponent(typeof(scriptMoveEnemy13)))
 		{
 			((scriptMoveEnemy13)GetComponent(typeof(scriptMoveEnemy13))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy13)GetComponent(typeof(scriptMoveEnemy13))).minSpeed = enemyParams.speedMin;
@@ -626,7 +626,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy13)GetComponent(typeof(scriptMoveEnemy13))).shotDelayMax = (float)enemyParams.@params[2];
 			((scriptMoveEnemy13)GetComponent(typeof(scriptMoveEnemy13))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy14))))
+		else if(GetComponent(typeof(scriptMoveEnemy14)))
 		{
 			// Doubles the full size for this type; Update reaches it at 3 units per second.
 			maxScale = 2.0f;
@@ -635,7 +635,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy14)GetComponent(typeof(scriptMoveEnemy14))).accSpeed = enemyParams.speedAcc;
 			((scriptMoveEnemy14)GetComponent(typeof(scriptMoveEnemy14))).movementSpeed = enemyParams.speedMax;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy15))))
+		else if(GetComponent(typeof(scriptMoveEnemy15)))
 		{
 			((scriptMoveEnemy15)GetComponent(typeof(scriptMoveEnemy15))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy15)GetComponent(typeof(scriptMoveEnemy15))).minSpeed = enemyParams.speedMin;
@@ -643,7 +643,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy15)GetComponent(typeof(scriptMoveEnemy15))).movementSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy15)GetComponent(typeof(scriptMoveEnemy15))).playerMargin = (float)enemyParams.@params[0];
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy16))))
+		else if(GetComponent(typeof(scriptMoveEnemy16)))
 		{
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).setSplit((int)(float)enemyParams.@params[0]);
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).initSize();
@@ -652,7 +652,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).accSpeed = enemyParams.speedAcc;
 			((scriptMoveEnemy16)GetComponent(typeof(scriptMoveEnemy16))).movementSpeed = enemyParams.speedMax;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy17))))
+		else if(GetComponent(typeof(scriptMoveEnemy17)))
 		{
 			((scriptMoveEnemy17)GetComponent(typeof(scriptMoveEnemy17))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy17)GetComponent(typeof(scriptMoveEnemy17))).minSpeed = enemyParams.speedMin;
@@ -660,7 +660,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy17)GetComponent(typeof(scriptMoveEnemy17))).movementSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy17)GetComponent(typeof(scriptMoveEnemy17))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy18))))
+		else if(GetComponent(typeof(scriptMoveEnemy18)))
 		{
 			((scriptMoveEnemy18)GetComponent(typeof(scriptMoveEnemy18))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy18)GetComponent(typeof(scriptMoveEnemy18))).minSpeed = enemyParams.speedMin;
@@ -671,13 +671,13 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy18)GetComponent(typeof(scriptMoveEnemy18))).shotDelay = (float)enemyParams.@params[2];
 			((scriptMoveEnemy18)GetComponent(typeof(scriptMoveEnemy18))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy19))))
+		else if(GetComponent(typeof(scriptMoveEnemy19)))
 		{
 			((scriptMoveEnemy19)GetComponent(typeof(scriptMoveEnemy19))).shotDelay = (float)enemyParams.@params[0];
 			((scriptMoveEnemy19)GetComponent(typeof(scriptMoveEnemy19))).shotSpeed = (float)enemyParams.@params[1];
 			((scriptMoveEnemy19)GetComponent(typeof(scriptMoveEnemy19))).Variance();
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy20))))
+		else if(GetComponent(typeof(scriptMoveEnemy20)))
 		{
 			((scriptMoveEnemy20)GetComponent(typeof(scriptMoveEnemy20))).iSplitChildren = 1;
 			((scriptMoveEnemy20)GetComponent(typeof(scriptMoveEnemy20))).maxSpeed = enemyParams.speedMax;
@@ -685,17 +685,17 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy20)GetComponent(typeof(scriptMoveEnemy20))).accSpeed = enemyParams.speedAcc;
 			((scriptMoveEnemy20)GetComponent(typeof(scriptMoveEnemy20))).movementSpeed = enemyParams.speedMax;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy25))))
+		else if(GetComponent(typeof(scriptMoveEnemy25)))
 			maxScale = 0.4f;
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy26))))
+		else if(GetComponent(typeof(scriptMoveEnemy26)))
 		{
 			// Type 26 takes no parameters, and the early return leaves every field as the prefab
 			// set it.
 			return;
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy27))))
+		else if(GetComponent(typeof(scriptMoveEnemy27)))
 			maxScale = 1.5f;
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy29))))
+		else if(GetComponent(typeof(scriptMoveEnemy29)))
 		{
 			((scriptMoveEnemy29)GetComponent(typeof(scriptMoveEnemy29))).maxSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy29)GetComponent(typeof(scriptMoveEnemy29))).minSpeed = enemyParams.speedMin;
@@ -703,7 +703,7 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			((scriptMoveEnemy29)GetComponent(typeof(scriptMoveEnemy29))).movementSpeed = enemyParams.speedMax;
 			((scriptMoveEnemy29)GetComponent(typeof(scriptMoveEnemy29))).playerMargin = (float)enemyParams.@params[0];
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy30))))
+		else if(GetComponent(typeof(scriptMoveEnemy30)))
 		{
 		}
 	}
@@ -740,78 +740,78 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 		// Types not listed below deal 2 and take no harm themselves.
 		returnDamage = 2;
 		
-		if(((bool)GetComponent(typeof(scriptMoveEnemy1))))
+		if(GetComponent(typeof(scriptMoveEnemy1)))
 		{
 			returnDamage = 1.5f;
 			// Collision deaths pass false, so no score, loot or kill is given for ramming the
 			// player.
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy2))))
+		else if(GetComponent(typeof(scriptMoveEnemy2)))
 		{
 			returnDamage = 1.5f;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy3))))
+		else if(GetComponent(typeof(scriptMoveEnemy3)))
 		{
 			returnDamage = 3f;
 			// Goes through Damage, so DamageLogic and the canCollide guard apply; with healthMax
 			// 10, 3.5 per contact kills on the third.
 			Damage(healthMax * 0.35f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy4))))
+		else if(GetComponent(typeof(scriptMoveEnemy4)))
 		{
 			returnDamage = 2f;
 			Damage(healthMax * 0.2f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy5))))
+		else if(GetComponent(typeof(scriptMoveEnemy5)))
 		{
 			returnDamage = 2;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy6))))
+		else if(GetComponent(typeof(scriptMoveEnemy6)))
 		{
 			returnDamage = 1f;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy7))))
+		else if(GetComponent(typeof(scriptMoveEnemy7)))
 		{
 			returnDamage = 3;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy8))))
+		else if(GetComponent(typeof(scriptMoveEnemy8)))
 		{
 			returnDamage = 3f;
 			Damage(healthMax * 0.2f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy9))))
+		else if(GetComponent(typeof(scriptMoveEnemy9)))
 		{
 			returnDamage = 2f;
 			Damage(healthMax * 0.3f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy10))))
+		else if(GetComponent(typeof(scriptMoveEnemy10)))
 		{
 			returnDamage = 3;
 			Damage(healthMax * 0.4f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy11))))
+		else if(GetComponent(typeof(scriptMoveEnemy11)))
 		{
 			returnDamage = 2f;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy12))))
+		else if(GetComponent(typeof(scriptMoveEnemy12)))
 		{
 			// Type 12 takes its contact damage from its own script instead of a fixed value.
 			returnDamage = ((scriptMoveEnemy12)GetComponent(typeof(scriptMoveEnemy12))).GetDamage();
 			Damage(healthMax * 0.1f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy13))))
+		else if(GetComponent(typeof(scriptMoveEnemy13)))
 		{
 			returnDamage = 2;
 			// The only collision death here that awards score and loot.
 			Die(true, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy14))))
+		else if(GetComponent(typeof(scriptMoveEnemy14)))
 		{
 			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).Freeze(0.2f);
 			// Freezes the player for 0.2 as well as dealing 4; the enemy loses a fifth of
@@ -819,13 +819,13 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			returnDamage = 4;
 			Damage(healthMax * 0.2f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy15))))
+		else if(GetComponent(typeof(scriptMoveEnemy15)))
 		{
 			returnDamage = 1;
 			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).Freeze(0.2f);
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy16))))
+		else if(GetComponent(typeof(scriptMoveEnemy16)))
 		{
 			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).Slime(0.2f);
 			// The enemy only shrinks back after this if it is oversized, since the shrinking in
@@ -833,50 +833,50 @@ public class scriptEnemy : UnityEngine.MonoBehaviour
 			returnDamage = 3;
 			Damage(healthMax * 0.2f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy17))))
+		else if(GetComponent(typeof(scriptMoveEnemy17)))
 			returnDamage = 5;
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy18))))
+		else if(GetComponent(typeof(scriptMoveEnemy18)))
 		{
 			returnDamage = 3;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy19))))
+		else if(GetComponent(typeof(scriptMoveEnemy19)))
 		{
 			returnDamage = 4;
 			Damage(healthMax * 0.35f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy20))))
+		else if(GetComponent(typeof(scriptMoveEnemy20)))
 		{
 			returnDamage = 2f;
 			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).Slime(0.2f);
 			Damage(healthMax * 0.2f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy25))))
+		else if(GetComponent(typeof(scriptMoveEnemy25)))
 		{
 			returnDamage = 1.5f;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy26))))
+		else if(GetComponent(typeof(scriptMoveEnemy26)))
 		{
 			returnDamage = 3f;
 			Damage(healthMax * 0.35f, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy27))))
+		else if(GetComponent(typeof(scriptMoveEnemy27)))
 		{
 			returnDamage = 1f;
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptBoss3Rock))))
+		else if(GetComponent(typeof(scriptBoss3Rock)))
 			returnDamage = 1;
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy29))))
+		else if(GetComponent(typeof(scriptMoveEnemy29)))
 		{
 			returnDamage = 1;
 			((scriptPlayer)GameManager.getInstance().player.GetComponent(typeof(scriptPlayer))).Freeze(0.2f);
 			Die(false, null);
 		}
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy30))))
+		else if(GetComponent(typeof(scriptMoveEnemy30)))
 			returnDamage = 4;
-		else if(((bool)GetComponent(typeof(scriptMoveEnemy31))))
+		else if(GetComponent(typeof(scriptMoveEnemy31)))
 		{
 			// Slimes and freezes the player for 1 each, five times longer than the other types,
 			// then dies without score.
