@@ -1431,7 +1431,7 @@ public class scriptBoss4 : MonoBehaviour
         }
     }
     /// <summary>
-    /// Move1a with the wiggle scaled to 40%. It also steers in 3D, because target1 keeps y. The
+    /// Move1a with the wiggle scaled to 40%. It also steers in 3D, because toTarget keeps y. The
     /// spiral's downward path is followed through this.
     /// </summary>
     public virtual void Move2a()

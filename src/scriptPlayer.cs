@@ -450,7 +450,7 @@ public class scriptPlayer : MonoBehaviour
 				for(int shotIndex = 0; shotIndex < shotPrimaryAmount; shotIndex++)
 				{
 					Vector3 pos = transform.position;
-					// This centres the volley across the aim line: each shot is offset by i1*width
+					// This centres the volley across the aim line: each shot is offset by shotIndex*width
 					// - width/2*(amount-1). For 3 shots with width 0.2 the offsets are -0.2, 0 and
 					// 0.2 along (sin, cos) of the aim direction.
 					pos.x += rightX*0.5f + Mathf.Sin(direction) * shotPrimaryWidth * shotIndex - Mathf.Sin(direction) * (shotPrimaryWidth / 2) * (shotPrimaryAmount - 1);

@@ -38,8 +38,6 @@ namespace Boo.Lang.Runtime
 
 		public static int UnboxInt32(object value) => Convert.ToInt32(value, CultureInfo.CurrentCulture);
 		public static float UnboxSingle(object value) => Convert.ToSingle(value, CultureInfo.CurrentCulture);
-
-		/// <summary>The `+` of the scripts when one side is a string: both sides as text.</summary>
 	}
 }
 
